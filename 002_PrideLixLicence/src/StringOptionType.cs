@@ -1,0 +1,35 @@
+using System;
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace PrideLix.Licence {
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.450")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://PrideLix/PrideLix.Licence/Licence")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://PrideLix/PrideLix.Licence/Licence", IsNullable=true)]
+    public class StringOptionType : OptionType {
+        
+        private string valueField;
+        
+        public StringOptionType() {
+        }
+        public StringOptionType(string name)
+            :base(name)
+        {
+        }
+
+        public string Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+                RaisePropertyChanged("Value");
+            }
+        }
+    }
+}

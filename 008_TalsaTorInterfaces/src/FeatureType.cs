@@ -1,0 +1,16 @@
+namespace TalsaTor.Interfaces
+{
+  /// <summary>
+  /// Stored as a short. Null is 0, so an unset value means no geometry.
+  /// </summary>
+  public enum FeatureType : short
+  {
+    Null,      // No geometry.
+    Point,     // PointFeature.
+    Line,      // LineString.
+    Polygon,   // Polygon.
+    Circle,    // CircleFeature
+    Group,     // Geometry Collection.
+    Other      // No renderer found.
+  }
+}

@@ -1,0 +1,12 @@
+namespace TalsaTor.Interfaces
+{
+    /// <summary>
+    /// Image formats available for export.
+    /// </summary>
+    public enum ImageExportType
+    {
+        Bitmap,
+        MetaFile,
+        HighRes
+    }
+}

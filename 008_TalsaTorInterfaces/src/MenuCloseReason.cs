@@ -1,0 +1,14 @@
+namespace TalsaTor.Interfaces
+{
+    /// <summary>
+    /// Why a menu closed.
+    /// </summary>
+    public enum MenuCloseReason
+    {
+        AppFocusChange,
+        AppClicked,
+        ItemClicked,
+        Keyboard,
+        CloseCalled
+    }
+}

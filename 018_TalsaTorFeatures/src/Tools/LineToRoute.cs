@@ -1,0 +1,51 @@
+using TalsaTor.Data.FeatureModel;
+using TalsaTor.Interfaces;
+
+namespace TalsaTor.Features.Tools
+{
+    /// <summary>
+    /// LineToRoute tool class.
+    /// </summary>
+    /// <seealso cref="FeatureEditToolBase" />
+    internal class LineToRoute : FeatureEditToolBase
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="LineToRoute" /> class.
+        /// </summary>
+        public LineToRoute() : base("{CE8CBD9A-689A-4CE5-ACB0-3D24A87D38FB}", "Line To Route", "Convert a line to a route")
+        {
+            // Converts a line into a new route in the same layer and removes the original line.
+            Index = 0;
+            Requires(Edition.Premium);
+        }
+
+        /// <summary>
+        /// Determines whether the tool supports the specified item.
+        /// </summary>
+        /// <param name="item">The item.</param>
+        /// <returns><c>true</c> if supported, <c>false</c> otherwise.</returns>
+        public override bool IsSupported(IFeature item)
+        {
+            return item is LineFeature;
+        }
+
+        /// <summary>
+        /// Executes the tool with specified parameters.
+        /// </summary>
+        /// <param name="controller"></param>
+        /// <param name="layer">The layer holding the feature.</param>
+        /// <param name="item">The feature to convert.</param>
+        public override void Execute(IController controller, ILayer layer, IFeature item)
+        {
+            // Does nothing unless both the layer and the item are of the expected types.
+            if (!(layer is FeaturesLayer featuresLayer)) return;
+            if (!(item is LineFeature lineFeature)) return;
+
+            RouteFeature route = lineFeature.ToRoute();
+            featuresLayer.Add(route);
+            // Remove pushes the line onto the layer's Deleted stack, so undeleting brings the line
+            // back without taking away the route.
+            featuresLayer.Remove(lineFeature);
+        }
+    }
+}

@@ -1,0 +1,305 @@
+namespace TalsaTor.GPS.Plugins {
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using System.IO;
+    using System.IO.Ports;
+    using System.Linq;
+    using System.Security;
+    using System.Windows.Forms;
+    using PrideLix.Utility;
+    using TalsaTor.CommonUI;
+    using TalsaTor.Controls;
+    using TalsaTor.Data.FeatureModel;
+    using TalsaTor.Features;
+    using TalsaTor.Interfaces;
+    using TalsaTor.Common;
+
+    [DebuggerDisplay("Plugin: {Name} ({ID})")]
+    internal class GarminExport : ExportPluginBase {
+        #region Constructors
+        public GarminExport()
+            : base("{C827F4CF-846A-4B94-8958-AFE774DDD1EB}",
+            "Garmin Export",
+            "Export Data to a Garmin GPS")
+        {
+            Priority = 700;
+            Requires(Edition.GPS);
+            // The device is picked in GPSDialog, so the plugin does not prompt for a connection.
+            PromptForConnection = false;
+            LayerID = PluginIDs.FEATURES_LAYER_ID;
+            Icon = TalsaTor.GPS.Properties.Resources.Garmin_eTrex;
+        }
+        #endregion
+
+        #region IExportPlugin Members
+
+        /// <summary>
+        /// Export from a design layer to the GPS
+        /// </summary>
+        protected override bool ExportInternal(IController controller, string connection, IList<ILayer> layers) {
+
+            //get the first active feature layer
+            try {
+                // Only the first active layer is exported, and it must be a FeaturesLayer. An
+                // active layer of any other type becomes null and raises the export error.
+                var source = layers.FirstOrDefault(x => x.IsActive) as FeaturesLayer;
+                if (source == null) throw new ExportException("No features layer selected");
+
+                GPSDialog dialog = new GPSDialog(Controller);
+                // Cancelling either dialog returns false without an error.
+                if (dialog.ShowDialog(controller.MainForm as IWin32Window) != DialogResult.OK) return false;
+
+                var selectItems = new SelectMapItemsForm {
+                    Features = source.Data.Collection.Cast<IFeature>().ToList()
+                    
+                };
+                if (selectItems.ShowDialog(controller.MainForm as IWin32Window) != DialogResult.OK) return false;
+                // Only checked features go on. An empty selection is rejected in ExportFeatures.
+                var withChecks = selectItems.Features.Where(x => x.IsSelected).ToList();
+
+                //main action to write features to GPS (connection)
+                var InfoStick = dialog.DeviceInfo;
+                if (InfoStick == null) throw new ExportException("Could not find Garmin GPS");
+
+                return ExportFeatures(withChecks, InfoStick);
+            }
+            catch (Exception ex) {
+                Trace.TraceError("GarminExport.ExportInternal: Error writing to GPS :\r\n{0}", ex);
+                // The error is logged and then rethrown, so the caller still sees the exception.
+                throw;
+            }
+        }
+
+        private bool ExportFeatures(List<IFeature> features, DeviceInfo device) {
+            Trace.TraceInformation("GarminExport.ExportFeatures");
+            if (device == null) throw new ExportException("Garmin GPS is null");
+            if (features == null || features.Count == 0) throw new ExportException("No features selected for export");
+
+            // if a GPS device is set, access it directly; otherwise go through the file system path
+            if (device.GpsDevice != null) {
+                // When GpsDevice is set, the device is written directly, even if it is also a
+                // PathDeviceInfo. The file path is used only when there is no GpsDevice.
+                return ExportFeaturesDirect(device.GpsDevice, features);
+            }
+            else if (device is PathDeviceInfo) {
+                return ExportFeaturesPath(device as PathDeviceInfo, features);
+            }
+            else {
+                throw new ExportException("Garmin device is neither a path device nor a GPS device");
+            }
+        }
+        private bool ExportFeaturesPath(PathDeviceInfo pathDeviceInfo, List<IFeature> features) {
+            Trace.TraceInformation("GarminExport.ExportFeaturesPath");
+
+            if (pathDeviceInfo == null) {
+                Trace.TraceError("GarminExport.ExportFeaturesPath: pathDeviceInfo is null");
+                throw new ExportException("pathDeviceInfo is null");
+            }
+            if (StringHelper.IsNullOrEmpty(pathDeviceInfo.Path)) {
+                Trace.TraceError("GarminExport.ExportFeaturesPath: pathDeviceInfo.Path is null or empty");
+                throw new ExportException("pathDeviceInfo Path is null or empty");
+            }
+            if (!Directory.Exists(pathDeviceInfo.Path)) {
+                Trace.TraceError("GarminExport.ExportFeaturesPath: Path \"{0}\" does not exist", pathDeviceInfo.Path);
+                throw new ExportException(string.Format("Path \"{0}\" does not exist", pathDeviceInfo.Path));
+            }
+            // Garmin\GPX must already exist on the device volume. This method never creates it.
+            string path = Path.Combine(pathDeviceInfo.Path, "Garmin\\GPX");
+            if (!Directory.Exists(path)) {
+                Trace.TraceError("GarminExport.ExportFeaturesPath: Path \"{0}\" does not exist", path);
+                throw new ExportException(string.Format("Path \"{0}\" does not exist", path));
+            }
+
+            var inputGpxFiles = Directory.GetFiles(path, "*.gpx").ToList();
+            // The output file goes into the Current subfolder under a fixed file name.
+            path = Path.Combine(pathDeviceInfo.Path, "Garmin\\GPX\\Current");
+            Trace.TraceInformation("GarminExport.ExportFeaturesPath: {0} files found", inputGpxFiles.Count);
+
+            var fileName = Path.Combine(path, "Exported from TalsaTor.gpx");
+
+            // A new layer holds only the selected features, so the GPX file contains just those.
+            FeaturesLayer layer = new FeaturesLayer();
+            // Cast<Feature> throws if any selected feature does not derive from Feature.
+            layer.Data.Collection.AddRange(features.Cast<Feature>());
+            return Extensions.ExportToGpx(Controller, fileName, layer);
+        }
+
+        /// <summary>
+        /// accesses the device directly
+        /// </summary>
+        private bool ExportFeaturesDirect(GarXface.Devices.GpsDevice device, List<IFeature> features) {
+            // Errors here are logged and returned as false, not rethrown. The using block disposes
+            // the connection even when a transfer throws.
+            bool success;
+            try {
+                using (GarXface.Gps gps = new GarXface.Gps()) {
+                    #region handlers
+                    // Handlers are attached before Open, so progress and cancel work from the
+                    // first transfer.
+                    gps.InquireAbort += Gps_InquireAbort;
+                    gps.NotifyCurrent += Gps_NotifyCurrent;
+                    gps.NotifyTotal += Gps_NotifyTotal;
+                    gps.NotifyTransferComplete += Gps_NotifyTransferComplete;
+                    gps.NotifyTransferCanceled += Gps_NotifyTransferCanceled;
+                    #endregion
+
+                    // opens a connection to the gps
+                    gps.Open(device);
+                    // Each Export call transmits once per feature type, in this order: waypoints,
+                    // lines, tracks, routes, polygons.
+                    ExportWaypoints(features.OfType<WaypointFeature>(), gps);
+                    ExportLines(features.OfType<LineFeature>(), gps);
+                    ExportTracks(features.OfType<TrackFeature>(), gps);
+                    ExportRoutes(features.OfType<RouteFeature>(), gps);
+                    // Polygons are sent as tracks, and only when at least one exists.
+                    if (features.OfType<PolygonFeature>().Count() > 0) ExportTracks(features.OfType<PolygonFeature>().Select(x=>x.ToTrack()), gps);
+                    gps.Close();
+                }
+                success = true; //no failures on the way here
+            }
+            catch (Exception ex) {
+                Trace.TraceError("GarminExport.ExportFeaturesDirect: Error:\r\n{0}", ex);
+                success = false;
+            }
+            return success;
+        }
+
+        /// <summary>
+        /// Lines as tracks
+        /// </summary>
+        private void ExportLines(IEnumerable<LineFeature> lines, GarXface.Gps gps) {
+            // A null input gives null here, which ExportTracks ignores.
+            var tracks = lines?.Select(x => x.ToTrack()).ToList();
+
+            ExportTracks(tracks, gps);
+        }
+
+        private void ExportRoutes(IEnumerable<RouteFeature> lines, GarXface.Gps gps) {
+            if (lines == null) return;
+
+            foreach (var line in lines) {
+                gps.Routes.Add(ToRoute(line));
+            }
+            gps.TxRoutes();
+            
+        }
+
+        private void ExportTracks(IEnumerable<TrackFeature> complexLines, GarXface.Gps gps) {
+            if (complexLines == null) return;
+            foreach (var complexLine in complexLines) {
+                // Each RouteFeature inside a track becomes its own track log, so a track with
+                // three parts arrives as three track logs.
+                foreach (var route in complexLine.Routes) {
+                    gps.TrackLogs.Add(ToTrack(route));
+                }
+            }
+            gps.TxTrackLogs();
+        }
+
+        private void ExportWaypoints(IEnumerable<WaypointFeature> points, GarXface.Gps gps) {
+            if (points == null) return;
+            foreach (var point in points) {
+                gps.Waypoints.Add(ToWaypoint(point));
+            }
+            gps.TxWaypoints();
+        }
+
+        private GarXface.Waypoint ToWaypoint(WaypointFeature point) {
+
+
+            // This default symbol is kept when the style names no Garmin symbol or names one the
+            // enum lacks.
+            short icon = 18;
+            if (!point.Style.IsEmpty() && point.Style is TalsaTor.Data.StyleModel.StyleRef && (point.Style as TalsaTor.Data.StyleModel.StyleRef).Ref.StartsWith("Features.WaypointFeature.Garmin.")) {
+                // The text after the prefix must exactly match a Symbols member name, because
+                // Enum.Parse is case-sensitive here. A failed parse silently keeps the default.
+                string refName = (point.Style as TalsaTor.Data.StyleModel.StyleRef).Ref.Replace("Features.WaypointFeature.Garmin.", "");
+                try {
+                    GarXface.Waypoint.Symbols symbol =(GarXface.Waypoint.Symbols)Enum.Parse(typeof(GarXface.Waypoint.Symbols), refName);
+                    icon = (short)symbol;
+                } catch {
+
+                }
+            }
+
+            // Degrees become Garmin semicircles, where 180 degrees is 2^31. For example, latitude
+            // 90 (Y) becomes 1073741824.
+            GarXface.Waypoint gpsPoint = new GarXface.Waypoint() {
+                Latitude = GarXface.Math.WGS84.degreesToSemicircles(point.Location.Y),
+                Longitude = GarXface.Math.WGS84.degreesToSemicircles(point.Location.X),
+                Altitude = (float)point.Location.Altitude,       //in meters already
+                Identifier = point.Name,
+                Comment = point.Comment,
+                Symbol = icon,
+                Color = GarminHelpers.GetGarminColour(point)
+            };
+            // Time is set only when Created is specified.
+            if (point.CreatedSpecified) gpsPoint.Time = (int)GarXface.Math.UTC.DateTimeToGarminTime(point.Created);
+
+            return gpsPoint;
+        }
+
+        private GarXface.Route ToRoute(RouteFeature complexLine) {
+            var line = new GarXface.Route {
+                Comment = complexLine.Name
+            };
+            foreach (var comp in complexLine.Waypoints) {
+                line.Waypoints.Add(ToWaypoint(comp));
+            }
+            return line;
+        }
+
+        private GarXface.TrackLog ToTrack(RouteFeature route) {
+            var line = new GarXface.TrackLog {
+                DisplayOnMap = true,
+                Identifier = route.Name,
+                Color = GarminHelpers.GetGarminColour(route)
+            };
+            foreach (var comp in route.Waypoints) {
+                // Only coordinates are kept. Waypoint names, symbols and times are not carried
+                // into track points.
+                line.Trackpoints.Add(ToTrackPoint(comp.Point));
+            }
+            return line;
+        }
+
+        private GarXface.Trackpoint ToTrackPoint(TalsaTor.Data.GeometryModel.Point point) {
+            return new GarXface.Trackpoint {
+                Latitude = GarXface.Math.WGS84.degreesToSemicircles(point.Y),
+                Longitude = GarXface.Math.WGS84.degreesToSemicircles(point.X),
+                Altitude = (float)point.Z
+            };
+        }
+
+
+        #region Download Data - Notification handlers
+
+        private void Gps_NotifyTransferCanceled() {
+            Trace.TraceWarning("GarminExport.NotifyTransferCanceled: Gps tranfer cancelled");
+        }
+
+        private void Gps_NotifyTransferComplete() {
+            Trace.TraceWarning("GarminExport.NotifyTransferComplete: Gps tranfer complete");
+        }
+
+        private void Gps_NotifyTotal(int total) {
+            // Sets the scale that later NotifyCurrent values are reported against.
+            Progress.Maximum = total;
+        }
+
+        private void Gps_NotifyCurrent(int current) {
+            RaiseUpdateProgress(current);
+        }
+
+        private bool Gps_InquireAbort() {
+            // The user's cancel in the progress display becomes the answer to the transfer's abort
+            // inquiry.
+            return Progress.IsCancelled;
+        }
+        #endregion
+
+
+        #endregion
+    }
+}

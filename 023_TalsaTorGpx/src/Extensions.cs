@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SharpGPX;
+using SharpGPX.GPX1_1;
+using TalsaTor.Data;
+using TalsaTor.Core;
+using TalsaTor.Features;
+using TalsaTor.Data.FeatureModel;
+using PrideLix.Utility;
+using TalsaTor.Data.GeometryModel;
+using TalsaTor.Interfaces;
+using TalsaTor.Data.StyleModel;
+
+namespace TalsaTor.Gpx
+{
+	public static class Extensions
+	{
+		public static GpxClass ToGpx(this FeaturesLayer layer)
+		{
+			var gpx = new GpxClass(GpxVersion.Gpx11) {
+				Creator = layer.Controller.Name + " " + layer.Controller.Version + " (http://www.mapping-vendor.example)",
+				Metadata = new metadataType() {
+					author = new personType(System.Security.Principal.WindowsIdentity.GetCurrent().Name, ""),
+					time = DateTime.UtcNow,
+					timeSpecified = true,
+					desc = layer.Name
+				}
+			};
+
+			// Waypoints come first, then plain points, then routes and tracks, so GPX output order
+			// follows feature type rather than layer order.
+			gpx.Waypoints.AddRange(layer.Data.OfType<WaypointFeature>().Select(x => CreateWpt(x)));
+			gpx.Waypoints.AddRange(layer.Data.OfType<PointFeature>().Select(x => CreateWpt(x)));
+			gpx.Routes.AddRange(layer.Data.OfType<RouteFeature>().Select(x => CreateRoute(x)));
+			gpx.Tracks.AddRange(layer.Data.OfType<TrackFeature>().Select(x => CreateTrack(x)));
+
+			// Only direct children of a group are visited; a group nested inside another group is
+			// not matched by the switch and is skipped.
+			var groups = layer.Data.OfType<FeatureGroup>();
+
+			foreach (var group in groups) {
+				group.ForEach(item => {
+					// WaypointFeature is tested after PointFeature, so if one derives from the
+					// other the earlier case wins; both build the same wptType.
+					switch (item as IFeature) {
+						case PointFeature point:
+							gpx.Waypoints.Add(CreateWpt(point));
+							break;
+
+						case WaypointFeature waypoint:
+							gpx.Waypoints.Add(CreateWpt(waypoint));
+							break;
+
+						case RouteFeature route:
+							gpx.Routes.Add(CreateRoute(route));
+							break;
+
+						case TrackFeature track:
+							gpx.Tracks.Add(CreateTrack(track));
+							break;
+					}
+				});
+			}
+
+			return gpx;
+		}
+
+		private static trkType CreateTrack(TrackFeature track)
+		{
+			var trk = new trkType() {
+				name = track.Name,
+				cmt = track.Comment,
+				desc = track.Description,
+				src = track.Source
+			};
+
+			foreach (var route in track.Routes) {
+				var seg = new trksegType();
+
+				seg.trkpt.AddRange(route.Waypoints.Select(x => CreateWpt(x)));
+
+				trk.trkseg.Add(seg);
+			}
+
+			return trk;
+		}
+
+		private static rteType CreateRoute(RouteFeature route)
+		{
+			var rte = new rteType() {
+				cmt = route.Comment,
+				desc = route.Description,
+				name = route.Name,
+				src = route.Source,
+				type = route.Type
+			};
+
+			rte.rtept.AddRange(route.Waypoints.Select(x => CreateWpt(x)));
+
+			return rte;
+		}
+
+		/// <summary>
+		/// Elevation is always written, even when the feature has no altitude, so Z is exported
+		/// as-is (often 0).
+		/// </summary>
+		private static wptType CreateWpt(WaypointFeature point) => new wptType() {
+			lat = (decimal)point.Location.Y,
+			lon = (decimal)point.Location.X,
+			ele = (decimal)point.Location.Z,
+			name = point.Name,
+			time = point.Created,
+			timeSpecified = point.CreatedSpecified,
+			type = point.Type,
+			src = point.Source,
+			cmt = point.Comment,
+			desc = point.Description,
+			eleSpecified = true,
+			sym = point.Style.Name == "EMPTY" ? null : point.Style.Name,
+		};
+
+		private static wptType CreateWpt(PointFeature point) => new wptType() {
+			lat = (decimal)point.Location.Y,
+			lon = (decimal)point.Location.X,
+			ele = (decimal)point.Location.Z,
+			name = point.Name,
+			time = point.Created,
+			timeSpecified = point.CreatedSpecified,
+			type = point.Type,
+			src = point.Source,
+			cmt = point.Comment,
+			desc = point.Description,
+			eleSpecified = true,
+			sym = point.Style.Name == "EMPTY" ? null : point.Style.Name,
+		};
+
+		/// <summary>
+		/// An empty licence yields a single space after the comma rather than dropping it.
+		/// </summary>
+		public static string ToText(this copyrightType copyright) => copyright == null ? null : $"Copyright © {copyright.year} {copyright.author}, {(copyright.license.IsNullOrEmpty() ? " " : copyright.license)}";
+
+		public static DateTime GetTime(this wptType pte)
+		{
+			// Untimed points map to NullDate so callers can compare against one sentinel instead
+			// of checking timeSpecified.
+			return pte.timeSpecified ? pte.time : MetaDataHelper.NullDate;
+		}
+	}
+}
