@@ -45,7 +45,7 @@ namespace PrideLix.Licence
             return null;
         }
 
-        internal static bool CompareBytes(Byte[] a_Value1, Byte[] a_Value2, Int32 a_Length)
+        internal static bool CompareBytes(this Byte[] a_Value1, Byte[] a_Value2, Int32 a_Length)
         {
             Boolean l_Value = true;
 

@@ -85,7 +85,7 @@ namespace PrideLix.Licence
             var daysInt = BitConverter.ToInt32(bytes, 0);
 
             var dateString = daysInt.ToString("000000");
-            return DateTime.ParseExact(dateString, "ddMMyy", System.Threading.Thread.CurrentThread.CurrentUICulture);
+            return DateTime.ParseExact(dateString.Insert(4, "20"), "ddMMyyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
 

@@ -232,7 +232,7 @@ namespace PrideLix.Licence
                     // EncodedDate holds ddMMyy as an integer, so a leading zero is lost; 5 Jan
                     // 2030 is stored as 50130 and "D6" restores "050130" before parsing.
                     string s = m_encoded.EncodedDate.ToString("D6");
-                    return DateTime.ParseExact(s, "ddMMyy", System.Threading.Thread.CurrentThread.CurrentUICulture);
+                    return DateTime.ParseExact(s.Insert(4, "20"), "ddMMyyyy", System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             set

@@ -16,10 +16,9 @@ namespace PrideLix.WorkItem
         public List<IWorkItem> Items { get; } = new List<IWorkItem>();
 
         /// <summary>
-        /// FromCurrentSynchronizationContext throws on a thread without a synchronization context,
-        /// so Instance must first be used on the UI thread.
+        /// The UI thread's scheduler when Instance is first used there, otherwise the default one.
         /// </summary>
-        internal TaskScheduler m_ts = TaskScheduler.FromCurrentSynchronizationContext();
+        internal TaskScheduler m_ts = System.Threading.SynchronizationContext.Current == null ? TaskScheduler.Default : TaskScheduler.FromCurrentSynchronizationContext();
 
         public WorkItemManager()
         {

@@ -1,0 +1,12 @@
+namespace TalsaTor.Common
+{
+    /// <summary>
+    /// The fonts of the style library, shared through <see cref="Singleton{T}"/>.
+    /// </summary>
+    public sealed class FontManager
+    {
+        FontManager()
+        {
+        }
+    }
+}
