@@ -25,7 +25,7 @@ namespace TalsaTor.Geographic
         // The default extents are the whole world projected to Web Mercator. Longitude ±300 goes
         // past the antimeridian, and latitude stops at ±89.9 because Mercator diverges at the
         // poles.
-        IProjection srs = ProjectionFactory.Create("ProjNetProjection", ProjectionDefinition.WebMercator);
+        IProjection srs = ProjectionFactory.Create("Web Mercator", ProjectionDefinition.WebMercator);
         extents = ProjectionHelper.Project(srs, Extents.FromBounds(-300.0, -89.9, 300.0, 89.9));
       }
 

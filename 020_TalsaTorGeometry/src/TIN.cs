@@ -70,7 +70,7 @@ namespace TalsaTor.Geometry
             Triangles.ForEach(x => x.Extents = Geographic.Extents.FromPoints(x.GetPoints(Points)));
 
             //Create a new spatial index from the points.
-            m_spatialIndex = SpatialIndexFactory<Triangle>.Create(Geographic.Extents.FromPoints(Points), "RTree");
+            m_spatialIndex = SpatialIndexFactory<Triangle>.Create(Geographic.Extents.FromPoints(Points), "QuadTree");
 
             //Insert each triangle in the spatial index.
             Triangles.ForEach(x => m_spatialIndex.Insert(x));

@@ -28,7 +28,7 @@ namespace TalsaTor.Geographic.Projections
 
             // Latitude 0 gives y = 0.5, and y decreases northward. 0.5f is exactly 0.5.
             double y = 0.5f - Math.Log(a / b) / (Constants.FOUR_PI);
-            return new PointDType(x, y, z);
+            return new Coordinate(x, y, z, SRS);
         }
 
         public override IPointD Unproject(double x, double y, double z = 0)
@@ -38,8 +38,8 @@ namespace TalsaTor.Geographic.Projections
             // Inverse of Project: y = 0.5 gives latitude 0.
             var latitude = Math.Atan(Math.Sinh(Math.PI * (1.0 - 2.0 * y))) * (180.0 / Math.PI);
 
-            // Returns latitude first, longitude second.
-            return new PointDType(latitude, longitude, z);
+            // GeographicCoordinate takes latitude first, longitude second.
+            return new GeographicCoordinate(latitude, longitude, z);
         }
 
         public IProjection Create(string parameter) => this;

@@ -30,8 +30,9 @@ namespace TalsaTor.Geographic.Projections
         {
             // Math.Cos(0.0) is 1, for a standard parallel of 0. Example: lon 180 gives π *
             // 6378137, about 20037508.34 m; lat 90 gives about 10018754.17 m.
-            var ret = new PointDType
+            var ret = new Coordinate
             {
+                SRS = SRS,
                 X = ((x * (Math.PI / 180)) * Math.Cos(0.0)) * WGS84SEMIMAJOR,
                 Y = ((y * (Math.PI / 180))) * WGS84SEMIMAJOR,
                 Z = z
@@ -46,9 +47,8 @@ namespace TalsaTor.Geographic.Projections
 
         public override IPointD Unproject(double x, double y, double z = 0)
         {
-            // Exact inverse of Project. It keeps (lon, lat) order in X and Y, unlike the MS and
-            // Web Mercator Unproject.
-            var ret = new PointDType
+            // Exact inverse of Project, with (lon, lat) in X and Y.
+            var ret = new GeographicCoordinate
             {
                 X = ((x * ONEOVERWGS84SEMIMAJOR) / Math.Cos(0.0)) * (180.0 / Math.PI),
                 Y = ((y * ONEOVERWGS84SEMIMAJOR)) * (180.0 / Math.PI),

@@ -12,6 +12,18 @@ namespace TalsaTor.Geographic.Projections
         private static readonly Dictionary<string, IProjection> m_cache = new Dictionary<string, IProjection>();
 
         /// <summary>
+        /// Registers the built-in projections: "MS", "PlateCaree", "TransverseMercator" and
+        /// "Web Mercator".
+        /// </summary>
+        static ProjectionFactory()
+        {
+            Register(new MSProjection());
+            Register(new PlateCareeProjection());
+            Register(new TransverseMercatorProjection());
+            Register(new WebMercatorProjection());
+        }
+
+        /// <summary>
         /// Uses an empty SRS, so the cache key is the name followed by "|".
         /// </summary>
         public static IProjection Create(string name) => Create(name, string.Empty);

@@ -40,7 +40,7 @@ namespace TalsaTor.Geographic.Projections
             e = Math.Pow((1.0 - e) / (1.0 + e), COM);
             var tan = Math.Tan(0.5 * (Constants.PI_2 - latR)) / e;
             var y = 0.0 - R_MAJOR * Math.Log(tan);
-            return new PointDType(x, y, z);
+            return new Coordinate(x, y, z, SRS);
         }
 
         // X and Y to LATITUDE and LONGITUDE
@@ -72,8 +72,8 @@ namespace TalsaTor.Geographic.Projections
             // 57.29577951308232 is 180 / π.
             double latitude = 57.29577951308232 * latRad;
 
-            // Returns latitude first, the reverse of Project's (lon, lat) input order.
-            return new PointDType(latitude, longitude, z);
+            // GeographicCoordinate takes latitude first, the reverse of Project's (lon, lat) input order.
+            return new GeographicCoordinate(latitude, longitude, z);
         }
 
         public IProjection Create(string parameter)
