@@ -6,8 +6,8 @@ using System.Text.RegularExpressions;
 namespace PrideLix.Utility
 {
     /// <summary>
-    /// Well-known folders and "{Token}" path expansion. {CommonApplicationData}, {MyDocuments}
-    /// and {ApplicationDirectory} are registered from the start; others through Register.
+    /// Well-known folders and "{Token}" path expansion. {CommonApplicationData}, {ApplicationData},
+    /// {MyDocuments} and {ApplicationDirectory} are registered from the start; others through Register.
     /// </summary>
     public static class Paths
     {
@@ -16,6 +16,7 @@ namespace PrideLix.Utility
         static Paths()
         {
             Register("{CommonApplicationData}", CommonApplicationData);
+            Register("{ApplicationData}", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
             Register("{MyDocuments}", MyDocuments);
             Register("{ApplicationDirectory}", ApplicationDirectory);
         }

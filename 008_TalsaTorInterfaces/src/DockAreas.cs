@@ -31,6 +31,15 @@ namespace TalsaTor.Interfaces
     /// <summary>
     /// Every side together with Float and Document.
     /// </summary>
-    All = Float | Borders | Document
+    All = Float | Borders | Document,
+    /// <summary>
+    /// The docking library's names (WeifenLuo DockAreas), with the same values.
+    /// </summary>
+    FloatWindow = Float,
+    DockLeft = Left,
+    DockRight = Right,
+    DockTop = Top,
+    DockBottom = Bottom,
+    AnyDockArea = All
   }
 }

@@ -51,6 +51,13 @@ namespace TalsaTor.Interfaces
     /// <summary>
     /// The form is not visible and does not have a dock style selected.
     /// </summary>
-    Hidden = 11
+    Hidden = 11,
+    /// <summary>
+    /// The docking library's names (WeifenLuo DockState), with the same values.
+    /// </summary>
+    DockTop = Top,
+    DockLeft = Left,
+    DockBottom = Bottom,
+    DockRight = Right
   }
 }

@@ -18,6 +18,25 @@ namespace TalsaTor.Interfaces
     Professional = 8,
     Enterprise = 16,
     Developer = 32,
-    Debug = 64
+    Debug = 64,
+    Premium = 128,
+    Express = 256,
+    Desktop = 512,
+    GPS = 1024,
+    PAID = 2048,
+    ADVANCED = 4096,
+    PLUS = 8192,
+    Foundation = 16384,
+    /// <summary>
+    /// Short and mixed-case names that callers use for the editions above.
+    /// </summary>
+    Pro = Professional,
+    Advanced = ADVANCED,
+    StandardOrProfessional = Standard | Professional,
+    StandardProfessionalOrBasic = Light | Standard | Professional,
+    /// <summary>
+    /// Every edition bit, so a plugin requiring All is available in any edition.
+    /// </summary>
+    All = Any | Light | Standard | Professional | Enterprise | Developer | Debug | Premium | Express | Desktop | GPS | PAID | ADVANCED | PLUS | Foundation
   }
 }

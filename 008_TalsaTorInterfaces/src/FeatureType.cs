@@ -11,6 +11,14 @@ namespace TalsaTor.Interfaces
     Polygon,   // Polygon.
     Circle,    // CircleFeature
     Group,     // Geometry Collection.
-    Other      // No renderer found.
+    Other,     // No renderer found.
+    Location,  // Location marker.
+    Graphic,   // Picture or drawing.
+    Any,       // Matches every type.
+    // Other names callers use for the values above; Unknown is the unset value.
+    None = Null,
+    LineString = Line,
+    Area = Polygon,
+    Unknown = Null
   }
 }

@@ -8,6 +8,10 @@ namespace TalsaTor.Interfaces
     void Show(IForm form);
 
     void Show(int index);
+    /// <summary>
+    /// Shows the form itself in the given dock state.
+    /// </summary>
+    void Show(DockState dockState);
 
     DockState DockState { get; set; }
 

@@ -13,6 +13,6 @@ namespace TalsaTor.Interfaces
     /// <summary>
     /// Execute the editing operations.
     /// </summary>
-    void Execute(IController controller, IFeature item);
+    void Execute(IController controller, ILayer layer, IFeature item);
   }
 }

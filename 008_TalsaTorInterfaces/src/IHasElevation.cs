@@ -12,7 +12,7 @@ namespace TalsaTor.Interfaces
     /// <summary>
     /// Gets the elevation at the given coordinate, this is a projected coordinate.
     /// </summary>
-    Distance GetElevation(Coordinate coordinate);
+    double GetElevation(Coordinate coordinate);
 
     /// <summary>
     /// Gets the elevation grid between and provided the given extents.

@@ -3,7 +3,10 @@ using System.ComponentModel;
 
 namespace TalsaTor.Interfaces
 {
-    public interface IHasFeatures : IMetaData, IHistory, IIDBase
+    /// <summary>
+    /// A feature holder; it is also an IFeatureContainer, so it can be handed to the feature commands.
+    /// </summary>
+    public interface IHasFeatures : IFeatureContainer, IMetaData, IHistory, IIDBase
     {
         /// <summary>
         /// Hidden from property grids so the editor does not list every feature as an editable

@@ -33,6 +33,10 @@ namespace TalsaTor.Interfaces
         PointF Dpi { get; }
 
         IMap Map { get; }
+        /// <summary>
+        /// The controller of the view's application.
+        /// </summary>
+        IController Controller { get; }
 
         /// <summary>
         /// Projected and geographic forms of the position last reported to CurrentPositionChanged.
@@ -44,6 +48,12 @@ namespace TalsaTor.Interfaces
         PointF CurrentScreenPosition { get; }
 
         void RefreshGraphics();
+        /// <summary>
+        /// Redraws the part of the view covering the extents, or the feature, widened by size
+        /// pixels (-1 for the default margin).
+        /// </summary>
+        void Refresh(Extents extents, int size);
+        void Refresh(IFeature feature, int size);
 
         /// <summary>
         /// WorldToImage and ImageToWorld are inverses between projected coordinates and image

@@ -22,5 +22,11 @@ namespace TalsaTor.Interfaces
         IRenderFlags Flags { get; }
 
         ILowLevelRenderer Renderer { get; }
+        /// <summary>
+        /// The render options as named fields (Poster, PagesX, CurrentX, NoGrid, Print, TILES ...)
+        /// and the frame's DPI, for drawing code that reads them by name.
+        /// </summary>
+        IFieldCollection Fields { get; }
+        float DPI { get; }
     }
 }

@@ -25,6 +25,7 @@ namespace TalsaTor.Interfaces
         /// Areas limits where the window can dock; state is the initial dock state.
         /// </summary>
         IForm OpenWindow(IControl control, DockAreas areas, DockState state);
+        IForm OpenWindow(IControl control, DockAreas areas, DockState state, Icon icon);
 
         IForm CreateWindow(IForm form);
 
@@ -33,6 +34,7 @@ namespace TalsaTor.Interfaces
         IForm CreateWindow(IControl control, DockState state);
         
         IForm CreateWindow(IControl control, DockAreas areas, DockState state);
+        IForm CreateWindow(IControl control, DockAreas areas, DockState state, Icon icon);
 
         void ShowWindow(IForm form);
 

@@ -8,6 +8,11 @@ namespace TalsaTor.Interfaces
         None=0,
         Selected = 1,
         Drawing = 2,
-        Editing = 3
+        Editing = 3,
+        /// <summary>
+        /// Other names callers use for None.
+        /// </summary>
+        Default = None,
+        Normal = None
     }
 }

@@ -9,6 +9,8 @@ namespace TalsaTor.Interfaces
         AppClicked,
         ItemClicked,
         Keyboard,
-        CloseCalled
+        CloseCalled,
+        KeyboardEsc,
+        FocusLost
     }
 }

@@ -16,6 +16,10 @@ namespace TalsaTor.Interfaces
         /// </summary>
         Yes = Cancel << 1,
         No = Yes << 1,
-        YesNo = Yes | No
+        YesNo = Yes | No,
+        /// <summary>
+        /// Another spelling of OK that callers use.
+        /// </summary>
+        Ok = OK
     }
 }
