@@ -41,7 +41,7 @@ namespace PrideLix.Serial
 
         public void Release(ISerialDevice serialPort)
         {
-            (serialPort as TcpDevice).Dispose();
+            serialPort.Dispose();
         }
 
         #endregion

@@ -72,18 +72,23 @@ namespace PrideLix.Serial.Devices
                 SerialPortSettings.DataBits,
                 SerialPortSettings.StopBits.ToStopBits())
             {
-                DiscardNull = SerialPortSettings.DiscardNull,
                 DtrEnable = SerialPortSettings.DtrEnable,
                 Handshake = SerialPortSettings.Handshake.ToHandShake(),
                 NewLine = SerialPortSettings.NewLine,
-                ParityReplace = (byte)SerialPortSettings.ParityReplace,
                 ReadBufferSize = SerialPortSettings.ReadBufferSize,
                 ReadTimeout = SerialPortSettings.ReadTimeout,
-                ReceivedBytesThreshold = SerialPortSettings.ReceivedBytesThreshold,
                 RtsEnable = SerialPortSettings.RtsEnable,
                 WriteBufferSize = SerialPortSettings.WriteBufferSize,
                 WriteTimeout = SerialPortSettings.WriteTimeout,
             };
+            // Mono's SerialPort throws on any DiscardNull, ParityReplace or ReceivedBytesThreshold
+            // set, so these are set only off Mono.
+            if (!Utility.OS.IsRunningOnMono)
+            {
+                m_serialPort.DiscardNull = SerialPortSettings.DiscardNull;
+                m_serialPort.ParityReplace = (byte)SerialPortSettings.ParityReplace;
+                m_serialPort.ReceivedBytesThreshold = SerialPortSettings.ReceivedBytesThreshold;
+            }
 
             // Force ASCII encoding since encoding types are so limited
             if (SerialPortSettings.Encoding != 0 && SerialPortSettings.Encoding == EncodingType.ASCII && (object)m_serialPort.Encoding != (object)System.Text.Encoding.ASCII)

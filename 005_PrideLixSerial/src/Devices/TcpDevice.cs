@@ -6,6 +6,7 @@ using System.Threading;
 
 namespace PrideLix.Serial.Devices
 {
+	using ProtocolType = System.Net.Sockets.ProtocolType;
 	/// <summary>
 	/// Implementation of ISerialDevice for Transmission Control Protocol connected serial devices over ethernet or wifi.
 	/// </summary>

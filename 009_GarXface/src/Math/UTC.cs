@@ -18,13 +18,13 @@ namespace GarXface.Math
         /// Converts the date through time_t, so results share the range and whole-second resolution
         /// of time_t.
         /// </summary>
-        public static System.ValueType GarminTimeToDateTime(uint WeekNumberDays, double TimeOfWeek, uint LeapSeconds)
+        public static System.DateTime GarminTimeToDateTime(uint WeekNumberDays, double TimeOfWeek, uint LeapSeconds)
         {
             // The leap-second count is passed to rv so it can be applied in the conversion.
             return (Module1.DateTime_From_time_t((Module1.rv(WeekNumberDays, TimeOfWeek, LeapSeconds, true))));
         }
 
-        public static System.ValueType GarminTimeToDateTime(uint GarminTime)
+        public static System.DateTime GarminTimeToDateTime(uint GarminTime)
         {
             return (Module1.DateTime_From_time_t((Module1.rv(GarminTime))));
         }
