@@ -58,6 +58,17 @@ namespace PrideLix.Utility
         }
 
         /// <summary>
+        /// A copy drawn at exactly the given size.
+        /// </summary>
+        public static Image Resize(this Image image, Size size)
+        {
+            var result = new Bitmap(size.Width, size.Height);
+            using (var g = Graphics.FromImage(result))
+                g.DrawImage(image, 0, 0, size.Width, size.Height);
+            return result;
+        }
+
+        /// <summary>
         /// The image encoded in format; the image is disposed afterwards when dispose is set.
         /// </summary>
         public static byte[] ToBytes(this Image image, ImageFormat format, bool dispose)

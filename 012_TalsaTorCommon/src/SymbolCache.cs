@@ -8,7 +8,7 @@ namespace TalsaTor.Common
     /// <summary>
     /// Symbol images cached by name as PNG bytes, shared through <see cref="Singleton{T}"/>.
     /// </summary>
-    public sealed class SymbolCache
+    public sealed partial class SymbolCache
     {
         readonly Dictionary<string, byte[]> m_symbols = new Dictionary<string, byte[]>();
 

@@ -15,7 +15,7 @@ namespace TalsaTor.CommonUI
     /// Base for export plug-ins. Export finds the active map and its window, asks for a target file
     /// and layers when they are not given, then runs ExportInternal inside a progress scope.
     /// </summary>
-    public abstract class ExportPluginBase : PluginBase, IExportPlugin
+    public abstract class ExportPluginBase : PluginBase, IExportPlugin, IHandleProgress
     {
         /// <summary>
         /// When true, an Export call with an empty connection shows a save dialog instead of

@@ -20,7 +20,7 @@ namespace TalsaTor.CommonUI
     /// </summary>
     /// <seealso cref="TalsaTor.PluginLib.PluginBase" />
     /// <seealso cref="TalsaTor.Interfaces.IImportPlugin" />
-    public abstract class ImportPluginBase : PluginBase, IImportPlugin
+    public abstract class ImportPluginBase : PluginBase, IImportPlugin, IHandleProgress
     {
         #region Properties
 

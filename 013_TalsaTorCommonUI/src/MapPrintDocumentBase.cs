@@ -12,6 +12,7 @@ using TalsaTor.Geometry;
 using TalsaTor.Core;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.UI;
+using Point = System.Drawing.Point;
 
 // ReSharper disable once CheckNamespace
 namespace TalsaTor.CommonUI {
@@ -70,6 +71,10 @@ namespace TalsaTor.CommonUI {
 
         public void RefreshGraphics() {
         }
+
+        public void Refresh(Extents extents, int size) { }
+
+        public void Refresh(IFeature feature, int size) { }
 
         public string Name {
             get => DocumentName;

@@ -10,7 +10,7 @@ namespace TalsaTor.CommonUI
     /// <summary>
     /// Common form used to display progress for any operation.
     /// </summary>
-    public class ProgressFormBase : Form
+    public class ProgressFormBase : Form, TalsaTor.Interfaces.IHandleProgress
     {
         /// <summary>
         /// With FormBorderStyle None there is no caption to drag. OnMouseDown sends

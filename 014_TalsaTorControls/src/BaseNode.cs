@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Aga.Controls.Tree;
 using TalsaTor.Interfaces;
-using TalsaTor.Data.LayerModel;
 
 namespace TalsaTor.Controls
 {

@@ -139,7 +139,7 @@ namespace TalsaTor.Controls
                     };
                     // The tool is read back from Tag when clicked, and Feature is read at that
                     // moment too.
-                    item.Click += (s, e) => { (item.Tag as IFeatureToolEdit)?.Execute(Controller, Feature); };
+                    item.Click += (s, e) => { (item.Tag as IFeatureToolEdit)?.Execute(Controller, Controller.Maps.FindLayer(Feature), Feature); };
                     toolsMenuItem.DropDownItems.Add(item);
                 }
                 

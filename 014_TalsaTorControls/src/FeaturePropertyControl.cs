@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using TalsaTor.Controllers;
+using Extensions = TalsaTor.Controllers.Extensions;
 using TalsaTor.Interfaces;
 
 namespace TalsaTor.Controls

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using TalsaTor.Common;
-using TalsaTor.Data.LayerModel;
 using TalsaTor.Interfaces;
 
 namespace TalsaTor.Controls

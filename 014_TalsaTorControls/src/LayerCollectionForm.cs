@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using WeifenLuo.WinFormsUI.Docking;
+using DockAreas = WeifenLuo.WinFormsUI.Docking.DockAreas;
+using DockState = WeifenLuo.WinFormsUI.Docking.DockState;
 
 using TalsaTor.Interfaces;
 

@@ -4,7 +4,6 @@ using TalsaTor.Core;
 using PrideLix.Utility;
 using TalsaTor.Interfaces;
 using System.Linq;
-using TalsaTor.Data.LayerModel;
 
 namespace TalsaTor.Controls
 {

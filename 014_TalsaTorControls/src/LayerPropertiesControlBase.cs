@@ -29,7 +29,9 @@ namespace TalsaTor.Controls
 			SetLayer(layer);
 		}
 
-		public virtual ILayer Layer { get; private set; }
+		public virtual ILayer Layer { get; set; }
+
+		public virtual IComponent LayerContextMenu => null;
 
 		public virtual void SetLayer(ILayer layer)
 		{

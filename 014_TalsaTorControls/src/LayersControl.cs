@@ -464,7 +464,7 @@ namespace TalsaTor.Controls
 
         protected override void OnVisibleChanged(EventArgs e)
         {
-            if (Visible) 
+            if (!Visible) 
                 return;
 
             UpdateData();
@@ -506,7 +506,7 @@ namespace TalsaTor.Controls
                         Controller.Execute(new TalsaTor.Core.RemoveLayer(_layer, true));
                         break;
                     case IFeature _feature:
-                        Controller.Execute(new TalsaTor.Core.RemoveFeature(feature: _feature, container: null, suspendEvents: true));
+                        Controller.Execute(new TalsaTor.Core.RemoveFeature(feature: _feature, container: null));
                         break;
                     default:
                         break;

@@ -23,7 +23,7 @@ namespace TalsaTor.Controls
     /// input to InputHandler as WinForms-style arguments. In design mode only the designer layout
     /// is built.
     /// </summary>
-    public class MapControl : UserControl, IControllable, IControl, ISynchronizeInvoke, IMapView, INotifyPropertyChanged, IHaveInput, IHasNavigator
+    public partial class MapControl : UserControl, IControllable, IControl, ISynchronizeInvoke, IMapView, INotifyPropertyChanged, IHaveInput, IHasNavigator
     {
         private readonly KeysConverter m_kc = new KeysConverter();
         private IMapControl m_innerMapControl = null;

@@ -1,4 +1,5 @@
 using PrideLix.EventBroker;
+using PrideLix.Utility;
 using System;
 using TalsaTor.Core;
 using TalsaTor.Interfaces;
@@ -357,7 +358,7 @@ namespace TalsaTor.Controls
         }
 
         [EventSubscription("event:Window/MapWindow/DrawEnd", HandlerStrategy.Asynchronous)]
-        public void DrawEnd(object sender, FeatureEventArgs e) => Controller.Execute(new BasicFeatureProperties(e.Feature));
+        public void DrawEnd(object sender, FeatureEventArgs e) => Controller.Execute(new ShowFeatureProperties(e.Feature));
         #endregion
 
         #region Utilities

@@ -1,3 +1,4 @@
+using PrideLix.Utility;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using Aga.Controls.Tree;
 using TalsaTor.Interfaces;
 using System.Linq;
-using TalsaTor.Data.LayerModel;
 
 namespace TalsaTor.Controls
 {

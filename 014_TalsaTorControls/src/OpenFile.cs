@@ -1,8 +1,10 @@
 namespace TalsaTor.Controls
 {
     using System;
+    using CommonEvents = TalsaTor.Common.EventTopics;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using Trace = TalsaTor.Trace;
     using System.IO;
     using System.Linq;
     using PrideLix.EventBroker;

@@ -1,6 +1,7 @@
 namespace TalsaTor.Controls
 {
     using System;
+    using CommonEvents = TalsaTor.Common.EventTopics;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
@@ -17,7 +18,7 @@ namespace TalsaTor.Controls
     /// <summary>
     /// Open a set of files
     /// </summary>
-    public class OpenFiles : Command<List<ILayer>>
+    public partial class OpenFiles : Command<List<ILayer>>
     {
         // instance variables
         private readonly bool m_zoomTo;
@@ -116,6 +117,7 @@ namespace TalsaTor.Controls
                 // it stored itself, not this one.
                 StartProgressForm?.Invoke(this, new ProgressFormParameters("Open Files", "Loading files...", "", Resources.FolderOpened, ProgressBarStyle.Blocks, 100).ToEventArgs());
                 var open = new List<ILayer>();
+                if (m_favorMaps) open.AddRange(OpenMaps(controller));
 
                 // are any of the files folders?  if so open them specially
                 var folders = m_files.Where(x => Directory.Exists(x));

@@ -1,6 +1,7 @@
 namespace TalsaTor.Controls
 {
     using System;
+    using CommonEvents = TalsaTor.Common.EventTopics;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;

@@ -24,11 +24,11 @@ namespace TalsaTor.Controls
             InitializeComponent();
 
             m_screenExtents = view.Viewport.Extents.Clone();
-            PrintScale = view.MapScale;
+            PrintScale = (double)view.MapScale;
 
             myMapControl.Map = map;
             myMapControl.Viewport.Extents = m_screenExtents;
-            myScaleComboBox.Items.AddRange(Scale.StandardScales);
+            myScaleComboBox.Items.AddRange(Geographic.Scale.StandardScales);
         }
 
         public double PrintScale { get; set; }
@@ -147,7 +147,7 @@ namespace TalsaTor.Controls
                 // A zero scale is ignored. Any failure below is only traced and the previous scale
                 // stays.
                 if (selected == 0) return;
-                PrintScale = selected;
+                PrintScale = (double)selected;
 
                 myMapControl.MapScale = selected;
                 InitViewport();

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 namespace TalsaTor.Controls
 {
     partial class PrintPreviewForm

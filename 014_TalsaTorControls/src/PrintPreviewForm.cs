@@ -199,7 +199,7 @@ namespace TalsaTor.Controls
             // then loaded and saved for the new one.
             this.Document.SaveSettings();
             this.Document.PrinterSettings.PrinterName = e.ClickedItem.Text;
-            this.Document.LoadPageSettings();
+            this.Document.LoadSettings();
             this.Document.SaveSettings();
             // The paper sizes and orientation shown must be refreshed to match the newly loaded
             // page settings.

@@ -12,6 +12,7 @@ using TalsaTor.Data.GeometryModel;
 using TalsaTor.Data.StyleModel;
 using TalsaTor.Geographic;
 using TalsaTor.Geographic.Projections;
+using ProjectionHelper = TalsaTor.Geographic.Projections.ProjectionHelper;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.UI;
 
@@ -56,7 +57,7 @@ namespace TalsaTor.Controls
 
       m_screenExtents = view.Viewport.Extents.Clone();
       m_view = view;
-      PrintScale = view.MapScale;
+      PrintScale = (double)view.MapScale;
 
       var unprojected = ProjectionHelper.Unproject(view.Projection, view.Viewport.Extents);
       m_selectedArea = view.WorldToImage(unprojected);
@@ -218,7 +219,7 @@ namespace TalsaTor.Controls
         if (scale == 0) return;
 
         // set the print scale
-        PrintScale = scale;
+        PrintScale = (double)scale;
 
         // this will update the current map
         myMapControl.MapScale = scale;

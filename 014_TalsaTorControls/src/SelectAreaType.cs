@@ -19,6 +19,8 @@ namespace TalsaTor.Controls
     {
         CurrentArea = 0,
         PrintArea = 1,
-        PixelArea = 2
+        PixelArea = 2,
+        View = 3,
+        Map = 4
     }
 }

@@ -7,7 +7,7 @@ using TalsaTor.Core.Rendering;
 using TalsaTor.Data.StyleModel;
 using TalsaTor.Interfaces;
 
-namespace TalsaTor.Controls
+namespace TalsaTor.Controls.StyleControls
 {
 	using Interfaces = TalsaTor.Interfaces;
 

@@ -36,7 +36,7 @@ namespace TalsaTor.Core
             try
             {
                 // convert xml to an IStyleGroup to add to the collection
-                var toAdd = StyleGroup.FromXml(m_styleXML);
+                var toAdd = StyleGroup.FromXml(m_styleXML) as StyleGroup;
                 if (toAdd == null)
                 {
                     Trace.TraceError("AddStyle.Execute: Error, could not deserialize style XML");
@@ -147,14 +147,14 @@ namespace TalsaTor.Core
                 {
                     if (m_replace)
                     {
-                        var old = StyleHelpers.FindByName(addHere, toAdd.Name);
+                        var old = StyleHelpers.FindByName(addHere, item.Name);
 
                         var mark = addHere.ReadOnly;
                         addHere.ReadOnly = false;
 
                         // replace the old with the new
                         if (addHere.Remove(old))
-                            addHere.Add(toAdd);
+                            addHere.Add(item);
 
                         addHere.ReadOnly = mark;
                     }

@@ -1,4 +1,5 @@
 using System;
+using PrideLix.Utility;
 using TalsaTor.Common;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.Plugin;

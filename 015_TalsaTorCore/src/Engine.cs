@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using PrideLix.Utility;
 using TalsaTor.Interfaces;
+using PropertyFormatter = TalsaTor.Core.Rendering.PropertyFormatter;
 
 namespace TalsaTor.Core
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using TalsaTor.Data.FeatureModel;
-using TalsaTor.Geographic.Extensions;
 using TalsaTor.Interfaces;
 
 using Trace = TalsaTor.Common.Trace;
@@ -56,7 +55,7 @@ namespace TalsaTor.Core
             // Clearing the cached style makes the new style take effect on the next render.
             m_feature.CachedStyle = null;
             FeatureChanged?.Invoke(this, new FeatureLayerEventArgs(m_feature, controller.Maps.FindLayer(m_feature) as IHasFeatures));
-            return base.Execute(controller);
+            return true;
         }
     }
 

@@ -509,7 +509,7 @@ namespace TalsaTor.Core
             m_feature.CachedStyle = null;
             
             FeatureChanged?.Invoke(this, new FeatureLayerEventArgs(m_feature, controller.Maps.FindLayer(m_feature) as IFeatureContainer));
-            return base.Execute(controller);
+            return true;
         }
     }
 }

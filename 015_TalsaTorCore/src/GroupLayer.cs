@@ -43,6 +43,16 @@ namespace TalsaTor.Core
         ///<param name="name">The display name for the layer.</param>
         public GroupLayer(string name) : this(Guid.NewGuid().ToString(), name) {}
 
+        /// <summary>Restores a group from a serialization stream; its child collection starts empty.</summary>
+        protected GroupLayer(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        {
+            Icon = Resources.Layers;
+            Layers = new LayerCollection();
+            Layers.CollectionChanged += HandleLayers_CollectionChanged;
+            Layers.LayerChanged += HandleLayers_LayerChanged;
+            Layers.DataChanged += HandleLayers_DataChanged;
+        }
+
         /// <summary>
         /// Setting the map also pushes it to every child layer; assigning the same map returns
         /// early and skips that propagation.
@@ -54,7 +64,7 @@ namespace TalsaTor.Core
             {
                 if (Map == value) return;
                 base.Map = value;
-                ((Layers as LayerCollection).SetMap(Map));
+                (Layers as LayerCollection).SetMap(Map);
             }
         }
 

@@ -25,7 +25,7 @@ namespace TalsaTor.Core
 
         public override bool Execute(IController controller)
         {
-            (m_layer as Layer).Visible = m_hide;
+            m_layer.Visible = !m_hide;
 
             FeatureChanged?.Invoke(this, new LayerEventArgs(m_layer));
 

@@ -26,6 +26,29 @@ namespace TalsaTor.Core
 		public IProjection Projection { get; }
 		public ILowLevelRenderer Renderer { get; } 
 		public IRenderFlags Flags { get; }
+
+		/// <summary>The frame's DPI, from the flags (96 without flags).</summary>
+		public float DPI => Flags?.DPI ?? 96;
+
+		/// <summary>The flags that are set, as named fields; the page numbers come with Poster.</summary>
+		public IFieldCollection Fields
+		{
+			get
+			{
+				var fields = new TalsaTor.Data.FieldCollection();
+				if (Flags == null) return fields;
+				if (Flags.Poster)
+				{
+					fields.AddField("Poster", true);
+					fields.AddField("PagesX", Flags.PagesX).AddField("PagesY", Flags.PagesY);
+					fields.AddField("CurrentX", Flags.CurrentX).AddField("CurrentY", Flags.CurrentY);
+				}
+				if (Flags.NoGrid) fields.AddField("NoGrid", true);
+				if (Flags.Print) fields.AddField("Print", true);
+				if (Flags.Tiles) fields.AddField("TILES", true);
+				return fields;
+			}
+		}
 		
 	}
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using TalsaTor.Data.MapModel;
 using TalsaTor.Geographic;
 using TalsaTor.Geographic.Interfaces;
 using TalsaTor.Geographic.Projections;

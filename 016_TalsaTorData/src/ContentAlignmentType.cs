@@ -30,4 +30,8 @@
         BottomRight,
         /// <remarks/>
         Specified,
+        /// <remarks/>
+        UserDefined,
+        /// <remarks/>
+        TopLeftBound,
     }

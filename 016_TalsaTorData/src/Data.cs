@@ -7,8 +7,6 @@ using PrideLix.Utility.CastExtensions;
 using TalsaTor.Interfaces;
 using TalsaTor.Geographic;
 using TalsaTor.Geometry;
-using TalsaTor.Utility;
-using TalsaTor.Utility.Interfaces;
 using System.Diagnostics;
 using System.Dynamic;
 using System.Reflection;

@@ -29,6 +29,6 @@ namespace TalsaTor.Data
     /// <summary>
     /// Initializes a new instance of the FileType class.
     ///</summary>      
-		public FileType(string path) : base(path) => this.Name = Path.GetFileNameWithoutExtension(path);
+		public FileType(string path) : base(path) => this.Name = System.IO.Path.GetFileNameWithoutExtension(path);
   }
 }

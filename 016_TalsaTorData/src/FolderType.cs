@@ -27,7 +27,7 @@ namespace TalsaTor.Data
 
 		public FolderType(string path) : base(path,"")
 		{
-			Name = Path.GetFileNameWithoutExtension(path);
+			Name = System.IO.Path.GetFileNameWithoutExtension(path);
 			Paths = new PathTypeCollection();
 		}
 
@@ -89,7 +89,7 @@ namespace TalsaTor.Data
 		public void AddFolder(string path, bool recursion)
 		{
             // ignore hidden folders
-            if (Path.GetFileName(path).StartsWith(".")) return;
+            if (System.IO.Path.GetFileName(path).StartsWith(".")) return;
             var d = LoadDirectories(path, recursion);
 			Paths.Add(d);
 		}
@@ -97,7 +97,7 @@ namespace TalsaTor.Data
 		public void AddFile(string path)
 		{
             // ignore hidden files
-            if (Path.GetFileName(path).StartsWith(".")) return;
+            if (System.IO.Path.GetFileName(path).StartsWith(".")) return;
             Paths.Add(new FileType(path));
         }
 		#endregion

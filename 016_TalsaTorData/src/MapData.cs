@@ -81,8 +81,8 @@ namespace TalsaTor.Data
 		[XmlIgnore]
 		public string Directory
 		{
-			get => Fields.Get<string>(null, "Directory");
-			set => Fields.Set(value, "Directory");
+			get => Fields.Get<string>("Directory", null);
+			set => Fields.Set("Directory", value);
 		}
 
 		[XmlIgnore]

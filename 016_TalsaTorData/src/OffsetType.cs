@@ -154,7 +154,7 @@ namespace TalsaTor.Data
 
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public TalsaTor.Geographic.ContentAlignmentType Alignment
+        public ContentAlignmentType Alignment
         {
             get
             {

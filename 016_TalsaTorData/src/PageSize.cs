@@ -164,7 +164,7 @@ namespace TalsaTor.Data {
                 propertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
         
-        public TalsaTor.Geographic.SizeType Size {
+        public SizeType Size {
             get {
                 return this.sizeField;
             }

@@ -94,9 +94,9 @@ namespace TalsaTor.Data
         [System.Xml.Serialization.XmlIgnore()]
         public Guid ID { get; set; }
         [XmlIgnore]
-        public Interfaces.IPlugin Plugin { get; set; }
+        public global::TalsaTor.Interfaces.IPlugin Plugin { get; set; }
         [XmlIgnore]
-        int? Interfaces.IPluginData.Priority
+        int? global::TalsaTor.Interfaces.IPluginData.Priority
         {
             get => this.priorityField != PluginData.DefaultPriority ? priorityField : (int?)null;
             set { this.priorityField = value.GetValueOrDefault(PluginData.DefaultPriority); }
@@ -115,7 +115,7 @@ namespace TalsaTor.Data
             }
         }
 
-        Interfaces.IFieldCollection Interfaces.IPluginData.Fields
+        global::TalsaTor.Interfaces.IFieldCollection global::TalsaTor.Interfaces.IPluginData.Fields
         {
             get => this.Fields;
             set { }

@@ -37,6 +37,12 @@ namespace TalsaTor.Geographic
 
         public static explicit operator PointFType(PointF point) => new PointFType(point.X, point.Y);
 
+        /// <summary>Points are equal when their coordinates are (the input handlers compare positions).</summary>
+        public static bool operator ==(PointFType a, PointFType b) => ReferenceEquals(a, b) || a is object && b is object && a.X == b.X && a.Y == b.Y && a.Z == b.Z;
+        public static bool operator !=(PointFType a, PointFType b) => !(a == b);
+        public override bool Equals(object obj) => obj is PointFType other && this == other;
+        public override int GetHashCode() => X.GetHashCode() ^ Y.GetHashCode() * 31 ^ Z.GetHashCode() * 17;
+
         public override string ToString() => $"{X}, {Y}";
     }
 }

@@ -53,9 +53,11 @@ namespace PrideLix.EventBroker
                             Hook(registration, ev, a.Topic);
                     foreach (var method in type.GetMethods(Members))
                     {
-                        var a = method.GetCustomAttribute<EventSubscriptionAttribute>(false);
-                        if (a != null && !method.IsStatic && method.GetParameters().Length == 2 && seen.Add(method.GetBaseDefinition()))
-                            registration.Subscriptions.Add(new Subscription(obj, method, a, context));
+                        // a method may subscribe to several topics
+                        var attributes = method.GetCustomAttributes<EventSubscriptionAttribute>(false);
+                        if (attributes.Any() && !method.IsStatic && method.GetParameters().Length == 2 && seen.Add(method.GetBaseDefinition()))
+                            foreach (var a in attributes)
+                                registration.Subscriptions.Add(new Subscription(obj, method, a, context));
                     }
                 }
                 m_registrations.Add(registration);

@@ -6,7 +6,7 @@ namespace PrideLix.EventBroker
     /// Marks a method (object sender, SomeEventArgs e) that receives the topic's publications
     /// while its owner is registered with a <see cref="Broker"/>.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Method)]
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class EventSubscriptionAttribute : Attribute
     {
         public EventSubscriptionAttribute(string topic) => Topic = topic;

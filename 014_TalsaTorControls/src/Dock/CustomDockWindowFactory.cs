@@ -1,6 +1,5 @@
 using WeifenLuo.WinFormsUI.Docking;
 using Aga.Controls.Tree;
-using TalsaTor.Controls.Tree;
 
 namespace TalsaTor.Controls.Dock
 {

@@ -1,3 +1,4 @@
+using PrideLix.Utility;
 namespace TalsaTor.Controls.StyleControls
 {
     partial class LabelStyleControl

@@ -9,7 +9,7 @@ namespace TalsaTor.Core.Rendering
     ///     String.Format function.
     /// </summary>
     /// <seealso cref="LabelFormatter"/>
-    public interface ILabelFormatter
+    public interface ILabelFormatter : TalsaTor.Core.ILabelFormatter
     {
         /// <summary>
         ///     How the formatting cmmand appears in the FeatureProperties dialog.

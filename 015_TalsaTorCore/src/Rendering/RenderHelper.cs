@@ -277,7 +277,7 @@ namespace TalsaTor.Core.Rendering
 		/// Resolves the given feature taking the feature's existing cached style into account.
 		/// </summary>
 		public static IStyle Resolve(this IRenderContext context, IFeature feature)
-			=> feature.CachedStyle ?? (feature.CachedStyle = context.Renderer.StyleManager.ResolveStyle(feature));
+			=> feature.CachedStyle ?? (feature.CachedStyle = StyleHelpers.ResolveStyle(context.Renderer.StyleManager, feature));
 
 		/// <summary>
 		/// Pushes the given layer onto the style stack.

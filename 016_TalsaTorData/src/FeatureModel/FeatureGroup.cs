@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TalsaTor.Data.GeometryModel;
 using TalsaTor.Data.Interfaces;
-using TalsaTor.Data.SerializationModel;
 using TalsaTor.Data.StyleModel;
 using TalsaTor.Geographic;
 using TalsaTor.Geographic.Interfaces;
@@ -52,7 +51,7 @@ namespace TalsaTor.Data.FeatureModel
       : this() => Collection.AddRange(features);
 
     // copy creation
-    public FeatureGroup(string name, Geometry geometry, Style style)
+    public FeatureGroup(string name, GeometryModel.Geometry geometry, Style style)
       : base(name, geometry, style) => Collection = new FeatureCollection();
 
 

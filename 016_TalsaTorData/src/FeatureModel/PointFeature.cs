@@ -38,6 +38,7 @@ namespace TalsaTor.Data.FeatureModel
     public Point Point => this.Geometry as Point;
 
 
+    [System.Xml.Serialization.XmlIgnore]
     public override Distance Altitude
     {
       get => Point.Z;

@@ -29,7 +29,7 @@
         /// <remarks>
         /// New name must be assigned.
         /// </remarks>
-        public RouteFeature(RouteFeature route) : base(route.Name) => AddRange(route.Waypoints);
+        public RouteFeature(RouteFeature route) : this(route.Name) => AddRange(route.Waypoints);
 
         public RouteFeature(string name) : base(name) => Geometry = new LineString();
 

@@ -34,7 +34,7 @@ namespace TalsaTor.Data.FeaturesV1
     [XmlInclude(typeof(MultipointFeature))]
     [DebuggerDisplay("Aggregate = {Name} ({ID})")]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class AggregateFeature : Feature, IAggregateFeature, ICloneable {
+    public class AggregateFeature : Feature, IAggregateFeature, IFeatureContainer, IHasSpatialIndex, ICloneable {
         
         private FeatureCollection featuresField;
 
@@ -105,7 +105,7 @@ namespace TalsaTor.Data.FeaturesV1
             } else {
                 Features.ForEach(f => f.Project(projection));
                 Extents = CalculateExtents();
-                Bounds = ProjectionHelper.Unproject(projection, Extents);
+                Bounds = Geographic.Projections.ProjectionHelper.Unproject(projection, Extents);
                 IsProjected = true;
             }
         }
@@ -125,7 +125,7 @@ namespace TalsaTor.Data.FeaturesV1
         public override Coordinate Location {
             get {
                 if(Bounds.IsEmpty) Bounds = CalculateBounds();
-                return Bounds.Location;
+                return Bounds.Center;
             }
             set => base.Location = value;
         }

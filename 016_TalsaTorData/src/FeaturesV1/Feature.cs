@@ -30,7 +30,7 @@ namespace TalsaTor.Data.FeaturesV1
     [DesignerCategory("code")]
     [XmlRoot(Namespace = "http://PrideLix.ca/TalsaTor/Data", IsNullable = true)]
     [XmlTypeAttribute(Namespace = "http://PrideLix.ca/TalsaTor/Data")]
-    public class Feature : Serializable<Feature>,INotifyPropertyChanged,IFeature,IHasExtents,ICloneable
+    public class Feature : Serializable<Feature>,INotifyPropertyChanged,IFeature,IMetaData,IHasExtents,ICloneable
     {
         protected void RaisePropertyChanged(string propertyName)
         {
@@ -115,7 +115,7 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, Category("Data"), Description("Geographical coordinates of the feature")]
         public virtual Coordinate Location
         {
-            get => Bounds.Location;
+            get => Bounds.Center;
             set { }
         }
 
@@ -140,8 +140,8 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, Category("Data"), Description("The text displayed in the user interface"), Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
         public string Text
         {
-            get => Fields?.Get<string>(null, "Text");
-            set => Fields.Set(value, "Text");
+            get => Fields?.Get<string>("Text", null);
+            set => Fields.Set("Text", value);
         }
 
         [XmlIgnore]
@@ -152,8 +152,8 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, Category("Data"), Description("Documentation, notes or comments not usually visible in the user interface"), Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
         public string Comment
         {
-            get => Fields?.Get<string>(null, "Comment");
-            set => Fields.Set(value, "Comment");
+            get => Fields?.Get<string>("Comment", null);
+            set => Fields.Set("Comment", value);
         }
         /// <summary>
         /// User defined category string
@@ -161,8 +161,8 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, Category("Data"), Description("Feature type, a general description")]
         public string Type
         {
-            get => Fields?.Get<string>(null, "Type");
-            set => Fields.Set(value, "Type");
+            get => Fields?.Get<string>("Type", null);
+            set => Fields.Set("Type", value);
         }
         #endregion
 
@@ -240,10 +240,10 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, Category("MetaData"), Description("Documentation, notes or comments not usually visible in the user interface"), Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
         public string Description
         {
-            get => Fields.Get<string>(null, "Description");
+            get => Fields.Get<string>("Description", null);
             set
             {
-                Fields.Set(value, "Description");
+                Fields.Set("Description", value);
                 RaisePropertyChanged("Description");
             }
         }
@@ -253,10 +253,10 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, ReadOnly(true), Category("MetaData")]
         public string Source
         {
-            get => Fields?.Get<string>(null, "Source");
+            get => Fields?.Get<string>("Source", null);
             set
             {
-                Fields.Set(value, "Source");
+                Fields.Set("Source", value);
                 RaisePropertyChanged("Source");
             }
         }
@@ -267,10 +267,10 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, ReadOnly(true), Category("MetaData")]
         public string Version
         {
-            get => Fields?.Get<string>(null, "Version");
+            get => Fields?.Get<string>("Version", null);
             set
             {
-                Fields.Set(value, "Version");
+                Fields.Set("Version", value);
                 RaisePropertyChanged("Version");
             }
         }
@@ -281,10 +281,10 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, ReadOnly(true), Category("MetaData")]
         public string CreatedBy
         {
-            get => Fields?.Get<string>(null, "CreatedBy");
+            get => Fields?.Get<string>("CreatedBy", null);
             set
             {
-                Fields.Set(value, "CreatedBy");
+                Fields.Set("CreatedBy", value);
                 RaisePropertyChanged("CreatedBy");
             }
         }
@@ -295,10 +295,10 @@ namespace TalsaTor.Data.FeaturesV1
         [XmlIgnore, ReadOnly(true), Category("MetaData")]
         public string ModifiedBy
         {
-            get => Fields?.Get<string>(null, "ModifiedBy");
+            get => Fields?.Get<string>("ModifiedBy", null);
             set
             {
-                Fields.Set(value, "ModifiedBy");
+                Fields.Set("ModifiedBy", value);
                 RaisePropertyChanged("ModifiedBy");
             }
         }
@@ -398,9 +398,9 @@ namespace TalsaTor.Data.FeaturesV1
         {
             if (IsProjected) return;
             if(this is IHasCoordinates hc )
-            {  Points = ProjectionHelper.Project(projection, hc.Coordinates).Select(x => (IPointD)x).ToList(); }
+            {  Points = Geographic.Projections.ProjectionHelper.Project(projection, hc.Coordinates).Select(x => (IPointD)x).ToList(); }
             Extents = CalculateExtents();
-            Bounds = ProjectionHelper.Unproject(projection, Extents);
+            Bounds = Geographic.Projections.ProjectionHelper.Unproject(projection, Extents);
             IsProjected = true;
         }
         #endregion

@@ -163,7 +163,7 @@ namespace TalsaTor.Data.FeaturesV1
 
             // One descriptor per field, in field order; two fields with the same name produce two
             // descriptors with the same name.
-            foreach (var result in Feature.Fields)
+            foreach (Field result in Feature.Fields)
             {
                 propertyDescriptors.Add(
                         new TestResultPropertyDescriptor(result));
@@ -205,7 +205,7 @@ namespace TalsaTor.Data.FeaturesV1
           
         }
 
-        public override Type ComponentType => typeof(Fields);
+        public override Type ComponentType => typeof(FieldCollection);
 
         public override bool IsReadOnly => false;
 

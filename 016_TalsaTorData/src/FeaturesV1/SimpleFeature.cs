@@ -257,10 +257,10 @@ namespace TalsaTor.Data.FeaturesV1
             if (this.Coordinates == null || this.Coordinates.Count == 0)
                 return;
 
-            this.Points = ProjectionHelper.Project(projection, this.Coordinates).Cast<IPointD>().ToList();
+            this.Points = Geographic.Projections.ProjectionHelper.Project(projection, this.Coordinates).Cast<IPointD>().ToList();
             this.m_handles = null;
             this.Extents = CalculateExtents();
-            this.Bounds =  ProjectionHelper.Unproject(projection, Extents);
+            this.Bounds =  Geographic.Projections.ProjectionHelper.Unproject(projection, Extents);
             this.IsProjected = true;
         }
 

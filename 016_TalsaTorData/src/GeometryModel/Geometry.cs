@@ -17,8 +17,8 @@ namespace TalsaTor.Data.GeometryModel
 	[Serializable()]
 	[TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 	[DebuggerDisplay("Type={GetType().Name} SRS={SRS}")]
-	[XmlType(Namespace = "http://PrideLix.example/TalsaTor/Data/Geometry")]
-	[XmlRoot(Namespace = "http://PrideLix.example/TalsaTor/Data/Geometry", IsNullable = true)]
+	[XmlType(Namespace = "http://PrideLix.ca/TalsaTor/Data/Geometry")]
+	[XmlRoot(Namespace = "http://PrideLix.ca/TalsaTor/Data/Geometry", IsNullable = true)]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
 	#pragma warning disable 1591
 	[DesignerCategoryAttribute("code")]
@@ -131,8 +131,8 @@ namespace TalsaTor.Data.GeometryModel
 		protected override XmlSerializerNamespaces Namespaces {
 			get {
 				XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
-				namespaces.Add("tnd", "http://PrideLix.example/TalsaTor/Data");
-				namespaces.Add("geo", "http://PrideLix.example/TalsaTor/Data/Geometry");
+				namespaces.Add("tnd", "http://PrideLix.ca/TalsaTor/Data");
+				namespaces.Add("geo", "http://PrideLix.ca/TalsaTor/Data/Geometry");
 				namespaces.Add("xsi", "http://www.w3.org/2001/XMLSchema-instance");
 				return namespaces;
 			}
@@ -176,8 +176,8 @@ namespace TalsaTor.Data.GeometryModel
 	/// </summary>
 	[Serializable()]
 	[TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
-	[XmlType(Namespace = "http://PrideLix.example/TalsaTor/Data/Geometry")]
-	[XmlRoot(Namespace = "http://PrideLix.example/TalsaTor/Data/Geometry", IsNullable = true)]
+	[XmlType(Namespace = "http://PrideLix.ca/TalsaTor/Data/Geometry")]
+	[XmlRoot(Namespace = "http://PrideLix.ca/TalsaTor/Data/Geometry", IsNullable = true)]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
 	#pragma warning disable 1591
 	[DesignerCategoryAttribute("code")]
@@ -358,7 +358,7 @@ namespace TalsaTor.Data.GeometryModel
 	/// <summary>A simple collection of Geometries</summary>
 	[Serializable()]
 	#pragma warning disable 1591
-	[XmlType(Namespace = "http://PrideLix.example/TalsaTor/Data/Geometry")]
+	[XmlType(Namespace = "http://PrideLix.ca/TalsaTor/Data/Geometry")]
 	public class GeometryCollection : List<Geometry>, IEquatable<GeometryCollection> {
 	#pragma warning restore 1591
 		public GeometryCollection() {}

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 
 using PrideLix.Utility;
 
-using TalsaTor.Interfaces.Attributes;
 
 namespace TalsaTor.Data.GeometryModel
 {

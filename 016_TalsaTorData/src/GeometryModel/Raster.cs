@@ -93,7 +93,7 @@ namespace TalsaTor.Data.GeometryModel
         /// <remarks></remarks>
         public override void Project(IProjection projection)
         {
-            Extents = ProjectionHelper.Project(projection, Extents);
+            Extents = Geographic.Projections.ProjectionHelper.Project(projection, Extents);
         }
 
         public void Set(byte[] data)

@@ -144,7 +144,7 @@ namespace TalsaTor.Data.StyleModel
         protected override Style OnPreSerialize()
         {
             if (Font.IsDefault) Font = null;
-            if (Offset.IsDefault) Offset = null;
+            if (Offset != null && Offset.IsDefault) Offset = null;
             Font?.PreSerialize();
             PrioritySpecified = Priority != 0;
             return base.OnPreSerialize();

@@ -73,7 +73,7 @@ namespace TalsaTor.Data.StyleModel
          get
          {
             var s = Name;
-            for (var g = Parent; g != null; g = g.Parent) s = $"{g.Name}.{s}";
+            for (var g = Parent; g != null; g = g.Parent) if (!g.Name.IsNullOrEmpty()) s = $"{g.Name}.{s}";
             return s;
          }
       }

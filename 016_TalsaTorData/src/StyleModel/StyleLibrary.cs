@@ -23,7 +23,7 @@ namespace TalsaTor.Data.StyleModel
    [XmlType(Namespace = "http://PrideLix.ca/TalsaTor/Data/Style")]
    [XmlRoot(Namespace = "http://PrideLix.ca/TalsaTor/Data/Style", IsNullable=true)]
    [TypeConverter(typeof(ExpandableObjectConverter))]
-   public class StyleLibrary : Serializable<StyleLibrary>, IStyleManager, INotifyPropertyChanged
+   public class StyleLibrary : SingletonBase<StyleLibrary>, IStyleManager, INotifyPropertyChanged
    {
       [XmlIgnore] public Common.FontManager Fonts => Singleton<FontManager>.Instance;
       [XmlIgnore] public SymbolCache Symbols => Singleton<SymbolCache>.Instance;

@@ -29,6 +29,9 @@ namespace TalsaTor.Data.StyleModel {
         
         /// <remarks/>
         Custom,
+        ShortDash,
+        SO,
+        Pattern,
     }
     
     /// <remarks/>
@@ -51,6 +54,7 @@ namespace TalsaTor.Data.StyleModel {
         
         /// <remarks/>
         Triangle,
+        SquareAnchored,
     }
     
     /// <remarks/>
@@ -248,6 +252,13 @@ namespace TalsaTor.Data.StyleModel {
         
         /// <remarks/>
         SolidDiamond,
+        Horz,
+        Vert,
+        Both,
+        Circle,
+        ForwardDiago,
+        BackwardDiago,
+        BackwarDiago,
     }
     
     /// <remarks/>

@@ -1,0 +1,45 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TalsaTor.Management
+{
+    /// <summary>
+    /// Dialog asking for the licence key, beside the program's logo.
+    /// </summary>
+    public class PromptForKeyForm : Form
+    {
+        private readonly PictureBox myPictureBox;
+        private readonly TextBox myKeyTextBox;
+
+        public PromptForKeyForm()
+        {
+            Text = "TalsaTor Licence";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(460, 150);
+
+            myPictureBox = new PictureBox { Location = new Point(12, 12), Size = new Size(100, 100), SizeMode = PictureBoxSizeMode.Zoom };
+            var label = new Label { Text = "Please enter your licence key:", Location = new Point(124, 16), AutoSize = true };
+            myKeyTextBox = new TextBox { Location = new Point(124, 42), Width = 324, CharacterCasing = CharacterCasing.Upper };
+            var okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(292, 112) };
+            var cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(373, 112) };
+            Controls.AddRange(new Control[] { myPictureBox, label, myKeyTextBox, okButton, cancelButton });
+            AcceptButton = okButton;
+            CancelButton = cancelButton;
+        }
+
+        public Image Image
+        {
+            get { return myPictureBox.Image; }
+            set { myPictureBox.Image = value; }
+        }
+
+        /// <summary>The key as entered, without surrounding spaces.</summary>
+        public string Key
+        {
+            get { return myKeyTextBox.Text.Trim(); }
+            set { myKeyTextBox.Text = value; }
+        }
+    }
+}
