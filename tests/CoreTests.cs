@@ -112,6 +112,7 @@ namespace TalsaTor.Tests
             var map = NewMap();
             var group = new GroupLayer("Folder A");
             map.Add(group);
+            map.Layers.Active = group;
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tnm");
             try
             {
@@ -125,6 +126,7 @@ namespace TalsaTor.Tests
                 Assert.Equal(group.ID, layer.ID);
                 Assert.Equal("Folder A", layer.Name);
                 Assert.Same(copy, layer.Map);
+                Assert.Same(layer, copy.Layers.Active);
                 Assert.Empty(MapFactory.Instance.LoadErrors);
 
                 // A layer whose type is gone loads as a placeholder and is reported.

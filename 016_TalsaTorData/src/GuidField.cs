@@ -26,6 +26,7 @@ namespace TalsaTor.Data
             : base(name)
         {
             Value = value;
+            ValueSpecified = true;
         }
 
         [XmlAttribute]

@@ -54,7 +54,7 @@ namespace TalsaTor.Data
 			Extents = new TalsaTor.Geographic.Extents();
 		}
 
-		public MapData(IMap map)
+		public MapData(IMap map) : this()
 		{
 			if (map == null) throw new ArgumentNullException("map");
 
