@@ -3,7 +3,9 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using TalsaTor.CommonUI;
+using TalsaTor.Controls;
 using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
 using TalsaTor.Data;
 using TalsaTor.Data.GeometryModel;
 using TalsaTor.Geographic;
@@ -140,11 +142,11 @@ namespace TalsaTor.Print
             // the bounds follow the printed orientation.
             if (pageSettings.Landscape)
             {
-                rectangle = (new RectangleF(pageSettings.PrintableArea.Y, pageSettings.PrintableArea.X, pageSettings.PrintableArea.Height, pageSettings.PrintableArea.Width)).Round();
+                rectangle = (new RectangleF(pageSettings.GetPrintableArea().Y, pageSettings.GetPrintableArea().X, pageSettings.GetPrintableArea().Height, pageSettings.GetPrintableArea().Width)).Round();
             }
             else
             {
-                rectangle = pageSettings.PrintableArea.Round();
+                rectangle = pageSettings.GetPrintableArea().Round();
             }
             return rectangle;
         }

@@ -101,8 +101,8 @@ namespace TalsaTor.Print
         internal static SizeF GetPageSize(PageSettings pageSettings, double printScale, double pixelSize)
         {
             // Landscape swaps width and height so the size follows the printed orientation.
-            float width = pageSettings.Landscape ? pageSettings.PrintableArea.Size.Height : pageSettings.PrintableArea.Size.Width;
-            float height = pageSettings.Landscape ? pageSettings.PrintableArea.Size.Width : pageSettings.PrintableArea.Size.Height;
+            float width = pageSettings.Landscape ? pageSettings.GetPrintableArea().Size.Height : pageSettings.GetPrintableArea().Size.Width;
+            float height = pageSettings.Landscape ? pageSettings.GetPrintableArea().Size.Width : pageSettings.GetPrintableArea().Size.Height;
             SizeF size = new SizeF((float)(width / 100f * Distance.METERS_PER_INCH), (float)(height / 100f * Distance.METERS_PER_INCH));
 
             size = new SizeF(

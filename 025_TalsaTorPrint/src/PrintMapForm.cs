@@ -62,7 +62,7 @@ namespace TalsaTor.Print
 			myMapControl.Viewport.Extents = m_controlExtents;
 			// This is a starting value; LoadPrintingDone replaces it with the map control's scale.
 			PrintScale = view.MapScale;
-			myScaleComboBox.Items.AddRange(Scale.StandardScales);
+			myScaleComboBox.Items.AddRange(Geographic.Scale.StandardScales);
 		}
 
 		/// <summary>Gets or sets the controller.</summary>

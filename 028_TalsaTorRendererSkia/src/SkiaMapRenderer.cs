@@ -114,7 +114,7 @@ namespace TalsaTor.Renderer.Skia
                 case Raster raster:
                     DrawRaster(context, raster);
                     break;
-                case Geometry geometry1:
+                case Data.GeometryModel.Geometry geometry1:
                     break;
             }
         }

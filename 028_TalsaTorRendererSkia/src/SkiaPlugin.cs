@@ -22,6 +22,7 @@ namespace TalsaTor.Renderer.Skia
         public void Starting()
         {
             RenderFactory.Register(this);
+            RenderFactory.RegisterLowLevel(typeof(SkiaRenderer), Name);
             MapControlFactory.Register(this);
         }
 

@@ -9,7 +9,6 @@ using PrideLix.Utility;
 using SkiaSharp;
 using SkiaSharp.Views.Desktop;
 
-using TalsaTor.Controls.CollectionEditor;
 using TalsaTor.Core;
 using TalsaTor.Data;
 using TalsaTor.Data.GeometryModel;

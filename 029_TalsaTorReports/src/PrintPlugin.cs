@@ -10,6 +10,7 @@ using TalsaTor.Data;
 using TalsaTor.Interfaces;
 using TalsaTor.Geographic;
 using TalsaTor.Geographic.Projections;
+using ProjectionHelper = TalsaTor.Geographic.Projections.ProjectionHelper;
 using TalsaTor.Reports.Properties;
 using Convert = TalsaTor.Geographic.Convert;
 using System.Xml;
@@ -78,7 +79,7 @@ namespace TalsaTor.Reports
 		/// <summary>
 		/// Static, so replacing it through Any affects every plugin instance and LoadReport.
 		/// </summary>
-		public static ReportsConfig Configuration { get; set; }
+		public static ReportsConfig Configuration { get; set; } = new ReportsConfig();
 		
 		public override XmlElement Any
 		{

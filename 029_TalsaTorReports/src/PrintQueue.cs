@@ -7,6 +7,7 @@ using PrideLix.Utility;
 using PrideLix.WorkItem;
 using TalsaTor.Common;
 using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
 using TalsaTor.PluginLib;
@@ -50,7 +51,7 @@ namespace TalsaTor.Reports
             size.Height *= 100;
             Extents extents = PrintPlugin.GetExtents(view, size, reportType.Bounds);
             IMapRenderer renderer = RenderFactory.Create("Skia");
-            IViewport viewport = new Core.Viewport(reportType.Bounds, size);
+            IViewport viewport = new Core.Viewport(extents, size);
 
             reportType.MapImage = renderer.RenderToImage(viewport, view.Map);
              // The printed scale is taken from the view when printing, not from when the report

@@ -17,11 +17,13 @@ using TalsaTor.Common;
 using TalsaTor.CommonUI;
 using TalsaTor.Controls;
 using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
 using TalsaTor.Data;
 using TalsaTor.Data.GeometryModel;
 using TalsaTor.Data.StyleModel;
 using TalsaTor.Geographic;
 using TalsaTor.Geographic.Projections;
+using ProjectionHelper = TalsaTor.Geographic.Projections.ProjectionHelper;
 using TalsaTor.Interfaces;
 using PrideLix.WorkItem;
 using TalsaTor.Print;
@@ -78,8 +80,8 @@ namespace TalsaTor.Reports
             m_reports       = Directory.GetFiles(path, "*.tnrt")
                 .Select(x => new ReportDef(x)).ToList();
             myReportsComboBox.Items.AddRange(m_reports.ToArray());
-            myScaleComboBox.Items.AddRange(Scale.StandardScales);
-            PrintScale  = view.MapScale;
+            myScaleComboBox.Items.AddRange(Geographic.Scale.StandardScales);
+            PrintScale  = (double)view.MapScale;
 
             m_selectedPrinter = PrintPlugin.Configuration.DefaultPrinter;
         }
@@ -124,7 +126,7 @@ namespace TalsaTor.Reports
             {
                 string value = myScaleComboBox.Text;
                 Scale scale = (Scale)myScaleComboBox.SelectedItem;
-                return scale;
+                return (float)scale;
             }
         }
         
@@ -419,7 +421,7 @@ namespace TalsaTor.Reports
             // The scale is read again once the form is shown at its final size. The extents are
             // applied before InitViewport so the control fits them. They are applied again
             // afterwards to show the recomputed extents.
-            PrintScale = myMapControl.MapScale;
+            PrintScale = (double)myMapControl.MapScale;
             myMapControl.Viewport.Extents = m_screenExtents;
             InitViewport();
             myMapControl.Viewport.Extents = m_screenExtents;
@@ -473,7 +475,7 @@ namespace TalsaTor.Reports
                 myScaleComboBox.Text = string.Format("1:{0:N0}", myMapControl.MapScale);
                 return;
             }
-            PrintScale  = myMapControl.MapScale;
+            PrintScale  = (double)myMapControl.MapScale;
             // Clearing the text makes the next frame rebuild the print area label.
             m_pageText  = null;
             m_screenExtents             = myMapControl.Viewport.Extents.Clone();
@@ -493,7 +495,7 @@ namespace TalsaTor.Reports
                 if (scale == 0) return;
 
                 PrintScale                  = scale;
-                myMapControl.MapScale       = scale;
+                myMapControl.MapScale       = (Scale)scale;
                 InitViewport();
                 m_pageText  = null;
                 myMapControl.Viewport.Extents = m_screenExtents;
@@ -555,7 +557,7 @@ namespace TalsaTor.Reports
         private void PrintQueueToolStripMenuItem_Click(object sender, EventArgs e)
         {
             PrintQueueControl control = new PrintQueueControl();
-            Content content = Controller.CreateWindow(control,
+            IForm content = Controller.CreateWindow(control,
                 DockAreas.DockLeft | DockAreas.DockRight | DockAreas.DockTop | DockAreas.DockBottom,
                 DockState.DockRight, null);
             Controller.UIManager.ShowWindow(content);

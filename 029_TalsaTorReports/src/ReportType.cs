@@ -240,7 +240,7 @@ namespace TalsaTor.Reports
                 PreviewImage.Dispose();
                 PreviewImage = null;
             }
-            return Common.ImageHelper.Resize(this.MapImage, new Size((int)(MapImage.Width / shrink), (int)(MapImage.Height / shrink)));
+            return ImageHelper.Resize(this.MapImage, new Size((int)(MapImage.Width / shrink), (int)(MapImage.Height / shrink)));
         }
 
         #region IDispose Pattern

@@ -10,6 +10,7 @@ namespace TalsaTor.Reports
         {
             // "{TalsaTorTemp}" is a token that Paths.Expand resolves wherever TempPath is used.
             TempPath = Path.Combine("{TalsaTorTemp}", "Reports");
+            ReportsPath = Path.Combine("{ApplicationDirectory}", "Reports");
         }
     }
 }
