@@ -117,14 +117,6 @@ namespace TalsaTor.Core
             return layer;
         }
 
-        public static IMap NewIDs(this IMap map)
-        {
-            if (map == null) return null;
-            map.ID = Guid.NewGuid();
-            map.Layers.ToList().ForEach(x => x.NewIDs());
-            return map;
-        }
-
         /// <summary>Registers the layer with the event broker through its controller.</summary>
         public static void Register(this ILayer layer) => GetController(layer)?.Register(layer);
 
