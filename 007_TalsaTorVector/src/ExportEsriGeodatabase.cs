@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 using TalsaTor.CommonUI;
-using TalsaTor.Features.Interfaces;
-using TalsaTor.Features.Interfaces.NetworkAnalysis;
 using TalsaTor.Interfaces;
 
 namespace TalsaTor.Vector

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using PrideLix.GDAL;
 using TalsaTor.CommonUI;
-using TalsaTor.Features.Interfaces;
-using TalsaTor.Features.Interfaces.NetworkAnalysis;
 using TalsaTor.Interfaces;
 using TalsaTor.Features;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using TalsaTor.CommonUI;
-using TalsaTor.Features.Interfaces;
-using TalsaTor.Features.Interfaces.NetworkAnalysis;
 using TalsaTor.Interfaces;
 using TalsaTor.Features;
 using PrideLix.GDAL;

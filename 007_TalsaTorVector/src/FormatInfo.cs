@@ -93,8 +93,8 @@ namespace TalsaTor.Vector
         {
             Formats.Sort(Comparison);
             return write ?
-                   Formats.Where(x => x.Type == FormatType.File).Where(x => x.WriteSpecified && x.Write && !String.IsNullOrEmpty(x.Filter)).Select(x => x.Filter.Replace("*", "")).ToList() :
-                   Formats.Where(x => x.Type == FormatType.File).Where(x => !String.IsNullOrEmpty(x.Filter)).Select(x => x.Filter.Replace("*", "")).ToList();
+                   Formats.Where(x => x.Type == FormatType.File).Where(x => x.WriteSpecified && x.Write && !String.IsNullOrEmpty(x.Filter)).SelectMany(x => x.Extension).Select(x => x.Replace("*", "")).ToList() :
+                   Formats.Where(x => x.Type == FormatType.File).Where(x => !String.IsNullOrEmpty(x.Filter)).SelectMany(x => x.Extension).Select(x => x.Replace("*", "")).ToList();
         }
 
         [field: System.NonSerialized]

@@ -6,6 +6,8 @@ using TalsaTor.Geometry.Algorithms;
 
 namespace TalsaTor.Vector
 {
+    using Geometry = OSGeo.OGR.Geometry;
+
     /// <summary>
     /// Simplifies OGR line and polygon geometries with Douglas-Peucker, using a tolerance of one
     /// screen pixel expressed in map units.

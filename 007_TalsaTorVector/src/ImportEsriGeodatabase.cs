@@ -2,8 +2,6 @@ using System.Diagnostics;
 using OSGeo.OGR;
 using TalsaTor.Data;
 using TalsaTor.Features;
-using TalsaTor.Features.Interfaces;
-using TalsaTor.Features.Interfaces.NetworkAnalysis;
 using TalsaTor.Interfaces;
 
 namespace TalsaTor.Vector

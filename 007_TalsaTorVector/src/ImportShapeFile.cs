@@ -4,8 +4,6 @@ using OSGeo.OGR;
 using PrideLix.GDAL;
 using TalsaTor.Data;
 using TalsaTor.Features;
-using TalsaTor.Features.Interfaces;
-using TalsaTor.Features.Interfaces.NetworkAnalysis;
 using TalsaTor.Interfaces;
 
 namespace TalsaTor.Vector

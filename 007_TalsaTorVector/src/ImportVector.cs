@@ -6,8 +6,6 @@ using PrideLix.GDAL;
 using TalsaTor.CommonUI;
 using TalsaTor.Data;
 using TalsaTor.Features;
-using TalsaTor.Features.Interfaces;
-using TalsaTor.Features.Interfaces.NetworkAnalysis;
 using TalsaTor.Interfaces;
 
 namespace TalsaTor.Vector

@@ -13,7 +13,6 @@ using TalsaTor.Common;
 using TalsaTor.Core;
 using TalsaTor.Data.FeatureModel;
 using TalsaTor.Data.GeometryModel;
-using TalsaTor.Features;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.UI;
@@ -32,6 +31,7 @@ namespace TalsaTor.BaseMap
         /// Constructor for base map layer.
         /// </summary>
         public BaseMapFileLayer()
+            : base(Guid.NewGuid(), string.Empty)
         {
             ID = Guid.NewGuid();
             BaseMapConfig = new BaseMapConfig();

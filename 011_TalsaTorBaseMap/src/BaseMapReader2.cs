@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using PrideLix.Utility;
 using TalsaTor.BaseMap.Objects;
 using TalsaTor.Common;
 using TalsaTor.Core;
@@ -364,9 +365,9 @@ namespace TalsaTor.BaseMap
             catch (Exception e)
             {
                 Trace.TraceError("BaseMapFileReader2.ParseCoordinates: Error parsing coordinates:\r\n{0}", e);
-                // A parse failure yields Point.Empty, while a wrong number of parts yields null;
-                // both can reach the shape.
-                return Point.Empty;
+                // A parse failure yields an empty (NaN) point, while a wrong number of parts yields
+                // null; both can reach the shape.
+                return new Point(double.NaN, double.NaN, string.Empty);
             }
         }
         private void ReadObjectCommon(SimpleFeature feature, string name, string value)

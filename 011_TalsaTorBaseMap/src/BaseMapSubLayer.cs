@@ -57,6 +57,7 @@ namespace TalsaTor.BaseMap
         /// <param name="info">Serialization info.</param>
         /// <param name="context">Serialization context.</param>
         protected BaseMapSubLayer(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            : base(info, context)
         {
           }
         /// <summary>

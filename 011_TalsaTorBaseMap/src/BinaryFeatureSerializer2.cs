@@ -41,7 +41,9 @@ namespace TalsaTor.BaseMap
             // is read with the wrong stream type.
             if (Path.GetExtension(fileName).ToLower() == ".tzb")
             {
-                using (var writer = new BinaryWriter(new ZipOutputStream(File.Open(fileName, FileMode.Create, FileAccess.Write))))
+                var zip = new ZipOutputStream(File.Open(fileName, FileMode.Create, FileAccess.Write));
+                zip.PutNextEntry(new ZipEntry(Path.GetFileNameWithoutExtension(fileName)));
+                using (var writer = new BinaryWriter(zip))
                 {
                     bfs.Serialize(items, writer);
                 }
@@ -64,7 +66,9 @@ namespace TalsaTor.BaseMap
 
             if (Path.GetExtension(fileName).ToLower() == ".tzb")
             {
-                using (var reader = new BinaryReader(new ZipInputStream(File.OpenRead(fileName))))
+                var zip = new ZipInputStream(File.OpenRead(fileName));
+                zip.GetNextEntry();
+                using (var reader = new BinaryReader(zip))
                 {
                     result = bfs.Deserialize(reader);
                 }
@@ -139,16 +143,16 @@ namespace TalsaTor.BaseMap
             // which case is taken.
             switch (feature.GetType().ToString())
             {
-                case "TalsaTor.BaseMap.Objects.Point":
+                case "TalsaTor.Data.FeatureModel.PointFeature":
                     var pf = feature as PointFeature;
                     writer.Write(POINT);
                     WriteBaseFeature(writer, pf);
-                    writer.Write(pf.Point.X);
-                    writer.Write(pf.Point.Y);
-                    writer.Write(pf.Point.Z);
+                    writer.Write((float)pf.Point.X);
+                    writer.Write((float)pf.Point.Y);
+                    writer.Write((float)pf.Point.Z);
                     break;
 
-                case "TalsaTor.BaseMap.Objects.Polyline":
+                case "TalsaTor.Data.FeatureModel.LineFeature":
                     var lf = feature as LineFeature;
                     writer.Write(LINE);
                     WriteBaseFeature(writer, lf);
@@ -156,7 +160,7 @@ namespace TalsaTor.BaseMap
                     WritePointCollection(writer, lf.Line.Vertices);
                     break;
 
-                case "TalsaTor.BaseMap.Objects.Polygon":
+                case "TalsaTor.Data.FeatureModel.PolygonFeature":
                     var polyf = feature as PolygonFeature;
                     writer.Write(POLY);
                     WriteBaseFeature(writer, polyf);

@@ -13,7 +13,7 @@ namespace TalsaTor.Controls
         /// <summary>
         /// Height a grid needs to show all its rows and its header, kept between min and max.
         /// </summary>
-        public static int TotalHeight(DataGridView grid, int max, int min)
+        public static int TotalHeight(this DataGridView grid, int max, int min)
         {
             int height = grid.Rows.Cast<DataGridViewRow>().Where(x => x.Visible).Sum(x => x.Height)
                          + (grid.ColumnHeadersVisible ? grid.ColumnHeadersHeight : 0) + 2;

@@ -9,5 +9,8 @@ namespace TalsaTor.Controls
     public class FeatureAspectBase : InternalUserControl, IFeatureControl
     {
         public virtual IFeature Feature { get; set; }
+
+        /// <summary>Help topic of the tab.</summary>
+        public string HelpKey { get; set; }
     }
 }

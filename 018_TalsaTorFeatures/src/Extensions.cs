@@ -60,7 +60,7 @@ namespace TalsaTor.Features
         /// <summary>
         /// Given an xml element which may be in old or new format. Return new format
         /// </summary>
-        public static Data.FeatureModel.FeaturesData FromXmlElement(XmlElement element)
+        public static Data.FeatureModel.FeaturesData FromXmlElement(this XmlElement element)
         {
             // Try new feature format first
             try

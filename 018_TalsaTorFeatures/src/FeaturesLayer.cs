@@ -27,7 +27,7 @@ namespace TalsaTor.Features
     /// hit testing and rendering combine this layer's features with those of the nested layers.
     /// </summary>
     [Serializable]
-    public class FeaturesLayer : GroupLayer, ILayerUI, IMetaData, IHistory, IControllable, IHasFeatures, IHasStyle, IHasSpatialIndex, ISupportUndo, ISupportSelection, ISupportInput, ISupportMenu, IImplementRibbon
+    public partial class FeaturesLayer : GroupLayer, ILayerUI, IMetaData, IHistory, IControllable, IHasFeatures, IHasStyle, IHasSpatialIndex, ISupportUndo, ISupportSelection, ISupportInput, ISupportMenu, IImplementRibbon
     {
         #region Constructors
         /// <summary>

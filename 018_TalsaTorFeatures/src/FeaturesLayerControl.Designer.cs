@@ -438,15 +438,15 @@ namespace TalsaTor.Features
     private System.Windows.Forms.ToolStripMenuItem layerPropertiesToolStripMenuItem;
     private System.Windows.Forms.BindingSource featuresLayerBindingSource;
     private System.Windows.Forms.TextBox nameTextBox;
-    private Controls.CollapsibleGroupBox extentsCollapsibleGroupBox;
+    private TalsaTor.Controls.CollapsibleGroupBox extentsCollapsibleGroupBox;
     private System.Windows.Forms.Panel panel1;
-    private Controls.CollapsibleGroupBox historyCollapsibleGroupBox;
-    private Controls.CollapsibleGroupBox fieldsCollapsibleGroupBox;
-    private Controls.FieldsControl myFieldsControl;
+    private TalsaTor.Controls.CollapsibleGroupBox historyCollapsibleGroupBox;
+    private TalsaTor.Controls.CollapsibleGroupBox fieldsCollapsibleGroupBox;
+    private TalsaTor.Controls.FieldsControl myFieldsControl;
     private System.Windows.Forms.SplitContainer mySplitContainer;
     private System.Windows.Forms.TextBox descriptionTextBox;
     private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
-    private Controls.ExtentsControl extentsControl1;
-    private Controls.HistoryControl historyControl1;
+    private TalsaTor.Controls.ExtentsControl extentsControl1;
+    private TalsaTor.Controls.HistoryControl historyControl1;
   }
 }

@@ -6,7 +6,6 @@ namespace TalsaTor.Features
     using TalsaTor.CommonUI;
     using TalsaTor.Core;
     using TalsaTor.Data;
-    using TalsaTor.Data.SpatialReferenceModel;
     using TalsaTor.Geographic;
     using TalsaTor.Interfaces;
     using System.Xml.XPath;

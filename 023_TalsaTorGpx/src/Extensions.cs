@@ -117,7 +117,7 @@ namespace TalsaTor.Gpx
 			cmt = point.Comment,
 			desc = point.Description,
 			eleSpecified = true,
-			sym = point.Style.Name == "EMPTY" ? null : point.Style.Name,
+			sym = point.Style?.Name == "EMPTY" ? null : point.Style?.Name,
 		};
 
 		private static wptType CreateWpt(PointFeature point) => new wptType() {
@@ -132,7 +132,7 @@ namespace TalsaTor.Gpx
 			cmt = point.Comment,
 			desc = point.Description,
 			eleSpecified = true,
-			sym = point.Style.Name == "EMPTY" ? null : point.Style.Name,
+			sym = point.Style?.Name == "EMPTY" ? null : point.Style?.Name,
 		};
 
 		/// <summary>

@@ -128,6 +128,7 @@ namespace TalsaTor.Gpx
 
 			wp.CreatedBy = null;
 			wp.Created = point.GetTime();
+			wp.CreatedSpecified = point.timeSpecified;
 
 			// A comment identical to the description is dropped so the same text is not stored
 			// twice.

@@ -168,7 +168,7 @@ namespace TalsaTor.Kml
             };
         }
 
-        private Geometry ToGeometry(IFeature feature)
+        private SharpKml.Dom.Geometry ToGeometry(IFeature feature)
         {
             switch (feature.Geometry)
             {
@@ -191,7 +191,7 @@ namespace TalsaTor.Kml
                         Id = Guid.NewGuid().ToString(),
                         OuterBoundary = new OuterBoundary
                         {
-                            LinearRing = new LinearRing { Coordinates = ToVectorCoordinates(polygon.ExteriorRing.Vertices) }
+                            LinearRing = new SharpKml.Dom.LinearRing { Coordinates = ToVectorCoordinates(polygon.ExteriorRing.Vertices) }
                         }
                     };
             }

@@ -187,7 +187,7 @@ namespace TalsaTor.Kml
 			return new Data.GeometryModel.Point(vector.Longitude, vector.Latitude, "4326");
 		}
 
-		private PointCollection ToPoints(CoordinateCollection collection)
+		private PointCollection ToPoints(SharpKml.Dom.CoordinateCollection collection)
 		{
 			return new PointCollection(collection.Select(x => ToPoint(x)));
 		}
@@ -238,7 +238,7 @@ namespace TalsaTor.Kml
 
             try
             {
-                s_layerStack.Push(layer);
+                s_folderStack.Push(layer);
                 Convert2(KmlFile.Root.Flatten());
 
                 if (IsCancelled) return layer;
@@ -248,7 +248,7 @@ namespace TalsaTor.Kml
             }
             finally
             {
-                s_layerStack.Pop();
+                s_folderStack.Pop();
             }
             return layer;
         }
@@ -259,7 +259,7 @@ namespace TalsaTor.Kml
 
             try
             {
-                s_layerStack.Push(layer);
+                s_folderStack.Push(layer);
                 Convert2(folder.Features);
                 if (IsCancelled) return layer;
             }
@@ -268,7 +268,7 @@ namespace TalsaTor.Kml
             }
             finally
             {
-                s_layerStack.Pop();
+                s_folderStack.Pop();
             }
 
             return layer;
@@ -546,7 +546,7 @@ namespace TalsaTor.Kml
             return feature;
         }
 
-        Geometry ToGeometry(SharpKml.Dom.Geometry geometry)
+        Data.GeometryModel.Geometry ToGeometry(SharpKml.Dom.Geometry geometry)
         {
             switch (geometry)
             {
@@ -578,14 +578,14 @@ namespace TalsaTor.Kml
             return null;
         }
 
-        Geometry ToTrack(GX.MultipleTrack track)
+        Data.GeometryModel.Geometry ToTrack(GX.MultipleTrack track)
         {
             return
                 new Geometries(track.Tracks.Select(
                     x => new Data.GeometryModel.LineString(x.Coordinates.Select(y => ToPoint(y)))));
         }
 
-        private Geometry ToGeometries(IReadOnlyCollection<SharpKml.Dom.Geometry> geometries)
+        private Data.GeometryModel.Geometry ToGeometries(IReadOnlyCollection<SharpKml.Dom.Geometry> geometries)
         {
             var output = new Geometries();
 
@@ -643,7 +643,7 @@ namespace TalsaTor.Kml
 			if (!KmlHelper.IsNullOrEmpty(style.Label))
 				styleGroup.Add(new LabelStyle { Font = new FontType {Colour = style.Label.Color.ToColour(), Size = (float) (FontType.DefaultSize * KmlHelper.GetScale(style.Label))}, Offset = new OffsetType(ContentAlignmentType.BottomCenter, 0, 5)});
 
-		    return styleGroup.Count == 0 ? null : styleGroup;
+		    return styleGroup.Collection.Count == 0 ? null : styleGroup;
 		}
 
 		private Style Resolve(string val)

@@ -27,6 +27,7 @@ namespace TalsaTor.Kml
             try
             {
                 var expKmlFile = new ExportKmlFile();
+                expKmlFile.SetController(controller);
                 string tempName = FileHelper.GetTempFileName("SendTo", "kml");
                 // A false result is only traced and never shown to the user. Thrown exceptions are
                 // displayed below.

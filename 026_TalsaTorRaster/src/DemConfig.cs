@@ -19,7 +19,7 @@ namespace TalsaTor.Raster {
         private XmlElement anyField;
 
         public string Retrieve(string name) {
-            var value = Options.FirstOrDefault(x => string.Compare(x.Name, name, true) == 0);
+            var value = Options?.FirstOrDefault(x => string.Compare(x.Name, name, true) == 0);
             return value == null ? string.Empty : value.Value;
         }
 

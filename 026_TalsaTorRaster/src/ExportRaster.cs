@@ -13,6 +13,7 @@ using TalsaTor.Common;
 using TalsaTor.CommonUI;
 using TalsaTor.Controls;
 using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
 
@@ -142,7 +143,7 @@ namespace TalsaTor.Raster
                 // we will render the map to a temporary png image
                 // then copy that image to the output file using the selected driver
                 // and set the projection and geotransform on the copy
-                var temp = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "Raster", "GeoTIFF",
+                var temp = Path.Combine(GetTempPath("GeoTIFF"),
                                         Path.ChangeExtension(Path.GetFileName(connection), "png"));
                 // get the width and height to use
                 int width = rect.Size.Width,

@@ -52,8 +52,8 @@ namespace TalsaTor.Raster
 			protected set { }
 		}
 				
-		Utility Utility { get; set; }
-		DemConfig Config { get; set; }
+		PrideLix.GDAL.Utility Utility { get; set; } = new PrideLix.GDAL.Utility();
+		DemConfig Config { get; set; } = new DemConfig();
 		public override XmlElement Any
 		{
 			get { return Config.ToElement(); }

@@ -140,6 +140,8 @@ namespace TalsaTor.Raster
             this.components = new System.ComponentModel.Container();
             this.nameTextBox = new System.Windows.Forms.TextBox();
             this.rasterLayerBindingSource = new System.Windows.Forms.BindingSource(this.components);
+            // Set before the bindings below: Mono resolves a binding's member path when it is added.
+            this.rasterLayerBindingSource.DataSource = typeof(TalsaTor.Raster.RasterLayer);
             this.extentsCollapsibleGroupBox = new TalsaTor.Controls.CollapsibleGroupBox();
             this.extentsControl1 = new TalsaTor.Controls.ExtentsControl();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -223,10 +225,6 @@ namespace TalsaTor.Raster
             this.nameTextBox.Name = "nameTextBox";
             this.nameTextBox.Size = new System.Drawing.Size(287, 20);
             this.nameTextBox.TabIndex = 0;
-            // 
-            // rasterLayerBindingSource
-            // 
-            this.rasterLayerBindingSource.DataSource = typeof(TalsaTor.Raster.RasterLayer);
             // 
             // extentsCollapsibleGroupBox
             // 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TalsaTor.CommonUI;
 using TalsaTor.Common;
+using TalsaTor.GDAL;
 // ReSharper disable StringLiteralTypo
 
 namespace TalsaTor.Raster.Tile

@@ -8,7 +8,6 @@ using TalsaTor.Common;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
 using TalsaTor.PluginLib;
-using Extent = TalsaTor.Geographic.Extent;
 using System.Drawing;
 using System.Net.Http;
 using System.Security.Authentication;

@@ -98,7 +98,7 @@ namespace TalsaTor.BaseMap.Objects
       // Stored as an int rather than a bool so that Interlocked can swap it atomically; Load uses
       // CompareExchange on the same field.
       get => m_loading == 1;
-      set => Interlocked.Exchange(ref m_loading, Convert.ToInt32(value));
+      set => Interlocked.Exchange(ref m_loading, System.Convert.ToInt32(value));
     }
     /// <summary>
     /// Indicates whether this container has been loaded
@@ -106,7 +106,7 @@ namespace TalsaTor.BaseMap.Objects
     public bool                          Loaded
     {
       get => m_loaded == 1;
-      set => Interlocked.Exchange(ref m_loaded, Convert.ToInt32(value));
+      set => Interlocked.Exchange(ref m_loaded, System.Convert.ToInt32(value));
     }
     /// <summary>
     /// Gets the name of the file that might have been used to load this container

@@ -10,7 +10,6 @@ namespace TalsaTor.DefaultGrid.Data {
     using TalsaTor.DefaultGrid.Properties;
     using TalsaTor.Interfaces;
     using TalsaTor.Geographic;
-    using TalsaTor.Interfaces.Models;
 
 
     /// <remarks/>

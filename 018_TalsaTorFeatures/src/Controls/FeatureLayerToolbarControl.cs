@@ -6,6 +6,7 @@ namespace TalsaTor.Features.Controls
 	using System.Drawing;
 	using System.Linq;
 	using System.Windows.Forms;
+	using PrideLix.Utility;
 	using PrideLix.EventBroker;
 	using TalsaTor.CommonUI;
 	using TalsaTor.Controls;

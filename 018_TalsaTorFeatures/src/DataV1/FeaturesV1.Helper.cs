@@ -114,7 +114,7 @@ namespace TalsaTor.Features.DataV1
 			// Each point goes through ToNewFeature, so it also gets its own metadata, style and
 			// fields.
 			route.AddRange(clf.PointFeatures.Select(x => x.ToNewFeature()).ToList());
-			route.LineString = new Data.GeometryModel.LineString(clf.PointFeatures.Select(x => new Data.GeometryModel.Point(x.Point, ""))) { SRS = "4326" };
+			route.LineString = new Data.GeometryModel.LineString(clf.PointFeatures.Select(x => new Data.GeometryModel.Point(x.Point))) { SRS = "4326" };
 			// Guard against an empty route, where First and Last have no element to read; Modified
 			// takes the last point's creation time.
 			if (route.Collection.Count > 0)

@@ -1,5 +1,6 @@
 namespace TalsaTor.Features.Input
 {
+  using PrideLix.Utility;
   using System;
   using System.Drawing;
   using System.Linq;

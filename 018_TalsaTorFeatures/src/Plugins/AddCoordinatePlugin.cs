@@ -5,7 +5,6 @@ using TalsaTor.Data;
 using TalsaTor.Data.FeatureModel;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
-using TalsaTor.UIManagement;
 using FeaturesLayer = TalsaTor.Features.FeaturesLayer;
 
 namespace TalsaTor.Features.Plugins

@@ -46,8 +46,6 @@ namespace TalsaTor.Features.Tools
             // Uses the inherited Controller property, not the controller parameter passed in.
             Controller.Execute(new AddFeature(route, featuresLayer));
             Controller.Execute(new DeleteFeature(trackFeature, featuresLayer));
-
-            featuresLayer.Add(route);
         }
     }
 }

@@ -52,7 +52,7 @@ namespace TalsaTor.Gpx.Ozi
 					float.TryParse(tok[0], out var lat);
 					// Failed parses leave 0, so a bad row lands at 0,0 rather than being skipped.
 					float.TryParse(tok[1], out var lon);
-					float.TryParse(tok[2], out var alt);
+					float.TryParse(tok[3], out var alt);
 
 					feature_wpt.Coordinate = new GeographicCoordinate(lat, lon, alt);
 					DateTime.TryParse(tok[5], out var date);

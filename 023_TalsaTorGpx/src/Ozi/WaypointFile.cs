@@ -37,7 +37,7 @@ namespace TalsaTor.Gpx.Ozi
 					string[] tok = line.Trim().Split(',');
 
 					// parse the data
-					var point = new WaypointFeature(tok[2]);
+					var point = new WaypointFeature(tok[1]);
 
 					// Values that fail to parse become 0.
 					float.TryParse(tok[2], out var lat);

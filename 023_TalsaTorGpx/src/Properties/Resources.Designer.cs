@@ -66,7 +66,7 @@ namespace TalsaTor.Gpx.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0683F7F1-E641-43C8-CBAC-6EF216D0E795}.
+        ///   Looks up a localized string similar to {B54F9611-3C1A-4ff8-85F8-5FF310D47F9F}.
         /// </summary>
         internal static string ExportGpxID {
             get {
@@ -150,7 +150,7 @@ namespace TalsaTor.Gpx.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {5666EB5B-E80C-4ADF-8BEF-47F917F14947}.
+        ///   Looks up a localized string similar to {7D024DD4-2ED8-454f-B656-753033884A9A}.
         /// </summary>
         internal static string ImportGpxID {
             get {

@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
+using TalsaTor.Data;
+using TalsaTor.Data.FeatureModel;
+using TalsaTor.Data.GeometryModel;
+using TalsaTor.DefaultGrid;
+using TalsaTor.DefaultGrid.Data;
+using TalsaTor.Features;
+using TalsaTor.Features.Plugins;
+using TalsaTor.Features.Tools;
+using TalsaTor.Geographic;
+using TalsaTor.Geometry;
+using TalsaTor.Interfaces;
+using TalsaTor.Interfaces.UI;
+using TalsaTor.Renderer.Skia;
+using Xunit;
+using AppController = TalsaTor.Controller.Controller;
+using Point = TalsaTor.Data.GeometryModel.Point;
+
+namespace TalsaTor.Tests
+{
+    public class FeaturesTests
+    {
+        /// <summary>A map view whose pixels are 10 world units; it records the pushed input handler.</summary>
+        class View : RealProxy, IRemotingTypeInfo
+        {
+            public IInputHandler Pushed;
+            public IController Controller;
+            public View() : base(typeof(IMapForm)) { }
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type type, object o) => type == typeof(IHaveInput) || type.IsAssignableFrom(typeof(IMapForm)) && type != typeof(IWin32Window);
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                switch (call.MethodName)
+                {
+                    case "get_Controller": result = Controller; break;
+                    case "get_Viewport": result = new TalsaTor.Core.Viewport(new Extents(new Coordinate(0, 0), 4000, 4000), new SizeF(400, 400)); break;
+                    case "get_Renderer": result = new Answering(typeof(IMapRenderer)).GetTransparentProxy(); break;
+                    case "set_InputHandler": Pushed = (IInputHandler)call.Args[0]; break;
+                    case "get_InputHandler": result = Pushed; break;
+                    case "ImageToWorld" when call.Args[0] is PointF p: result = new Coordinate(p.X * 10, p.Y * 10); break;
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        readonly Answering m_ui = new Answering(typeof(IUIManager));
+        readonly AppController m_controller;
+        readonly View m_view = new View();
+        readonly IMapView m_mapView;
+
+        public FeaturesTests()
+        {
+            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
+            Configuration.Current.Settings.Projection = "3857";
+            m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
+            m_view.Controller = m_controller;
+            m_mapView = (IMapView)m_view.GetTransparentProxy();
+        }
+
+        PointerEventArgs At(double x, double y, MouseButtons button = MouseButtons.Left)
+            => new PointerEventArgs(m_mapView, new MouseEventArgs(button, 1, (int)(x / 10), (int)(y / 10), 0), new Coordinate(x, y));
+
+        void Click(IInputHandler handler, double x, double y)
+        {
+            handler.OnMouseMove(m_mapView, At(x, y, MouseButtons.None));
+            handler.OnMouseDown(m_mapView, At(x, y));
+            handler.OnMouseUp(m_mapView, At(x, y));
+            handler.OnMouseClick(m_mapView, At(x, y));
+        }
+
+        static Point[] Points(params double[] xy) => Enumerable.Range(0, xy.Length / 2).Select(i => new Point(xy[2 * i], xy[2 * i + 1])).ToArray();
+
+        static IEnumerable<(double, double)> XY(IFeature feature) => feature.Points.Select(p => (p.X, p.Y));
+
+        [Fact]
+        public void DrawPluginHandlersTurnClicksIntoFeatures()
+        {
+            var cases = new (FeaturePluginBase Plugin, Type Type, int Clicks)[]
+            {
+                (new DrawPointPlugin(), typeof(PointFeature), 1),
+                (new DrawLinePlugin(), typeof(LineFeature), 3),
+                (new DrawPolygonPlugin(), typeof(PolygonFeature), 3),
+                (new DrawCirclePlugin(), typeof(CircleFeature), 2),
+            };
+            foreach (var (plugin, type, clicks) in cases)
+            {
+                var layer = new FeaturesLayer();
+                Assert.True(plugin.Execute(m_mapView, layer));
+                for (var i = 0; i < clicks; i++)
+                    Click(m_view.Pushed, 100 * i, 50 * i);
+                if (type == typeof(LineFeature) || type == typeof(PolygonFeature))
+                    m_view.Pushed.OnMouseDoubleClick(m_mapView, At(200, 100));
+
+                var feature = Assert.Single(layer.Features);
+                Assert.IsType(type, feature);
+                if (type == typeof(CircleFeature))
+                {
+                    var circle = (CircleFeature)feature;
+                    Assert.Equal((0d, 0d), (circle.Centre.X, circle.Centre.Y));
+                    Assert.Equal(Math.Sqrt(100 * 100 + 50 * 50), (double)circle.Radius, 3);
+                }
+                else
+                    Assert.Equal(Enumerable.Range(0, clicks).Select(i => (100d * i, 50d * i)), XY(feature).Distinct());
+            }
+        }
+
+        [Fact]
+        public void ProjectLinePromptAddsLineAlongBearing()
+        {
+            m_view.Pushed = new TalsaTor.Controls.Input.DefaultInputHandler(m_mapView);
+            var map = m_controller.Execute(new CreateMap("Trip"));
+            var layer = new FeaturesLayer();
+            map.Layers.Add(layer);
+            var form = new TalsaTor.Features.Controls.ProjectPromptForm(layer, (IMapForm)m_mapView) { Bearing = 90, Distance = 1000 };
+            form.Show();
+            form.Coordinate = new GeographicCoordinate(45, -75);
+            form.AcceptButton.PerformClick();
+
+            var line = Assert.IsType<LineFeature>(Assert.Single(layer.Features));
+            var ends = line.Points.Select(p => (GeographicCoordinate)map.Projection.Unproject(p)).ToList();
+            Assert.Equal((45d, -75d), (Math.Round(ends[0].Latitude, 6), Math.Round(ends[0].Longitude, 6)));
+            Assert.Equal(1000, BasicGeometry.GCDistance(ends[0], ends[1]), 0);
+            Assert.True(ends[1].Longitude > -75 && Math.Abs(ends[1].Latitude - 45) < 1e-4);
+        }
+
+        [Fact]
+        public void EditHandlerMovesAndInsertsVertices()
+        {
+            var layer = new FeaturesLayer();
+            var line = new LineFeature(Points(0, 0, 100, 0, 200, 0));
+            layer.Add(line);
+            layer.Select(line);
+            Assert.True(new EditLinePlugin().Edit(m_mapView, layer, line));
+            var handler = m_view.Pushed;
+
+            void Drag(double x0, double y0, double x1, double y1)
+            {
+                handler.OnMouseDown(m_mapView, At(x0, y0));
+                handler.OnMouseMove(m_mapView, At(x0, y0));
+                handler.OnMouseMove(m_mapView, At(x1, y1));
+                handler.OnMouseUp(m_mapView, At(x1, y1));
+            }
+
+            Drag(100, 0, 100, 60);      // a vertex
+            Assert.Equal(new[] { (0d, 0d), (100d, 60d), (200d, 0d) }, XY(line));
+            Drag(150, 30, 150, 90);     // the handle halfway along the second edge
+            Assert.Equal(new[] { (0d, 0d), (100d, 60d), (150d, 90d), (200d, 0d) }, XY(line));
+        }
+
+        [Fact]
+        public void ConvertToolsReplaceFeatureByConvertedOne()
+        {
+            var xy = new[] { 0d, 0d, 100d, 0d, 100d, 100d };
+            RouteFeature Route() => new RouteFeature().AddRange(Points(xy).Select(p => new WaypointFeature(p)));
+            var cases = new (FeatureEditToolBase Tool, Feature Input, Type Output)[]
+            {
+                (new LineToRoute(), new LineFeature(Points(xy)), typeof(RouteFeature)),
+                (new LineToTrack(), new LineFeature(Points(xy)), typeof(TrackFeature)),
+                (new PolygonToTrack(), new PolygonFeature(Points(xy)), typeof(TrackFeature)),
+                (new RouteToTrack(), Route(), typeof(TrackFeature)),
+                (new TrackToRoute(), new TrackFeature(new[] { Route() }), typeof(RouteFeature)),
+            };
+            foreach (var (tool, input, output) in cases)
+            {
+                var layer = new FeaturesLayer();
+                m_controller.Execute(new CreateMap("Tools")).Layers.Add(layer);
+                layer.Add(input);
+                var expected = XY(input).Distinct().ToList();
+                tool.SetController(m_controller);
+                Assert.True(tool.IsSupported(input));
+                tool.Execute(m_controller, layer, input);
+
+                var result = Assert.Single(layer.Features);
+                Assert.IsType(output, result);
+                Assert.Equal(3, expected.Count);
+                Assert.Equal(expected, XY(result).Distinct());
+            }
+        }
+
+        [Fact]
+        public void FeaturesFileExportsAndImportsBack()
+        {
+            var map = m_controller.Execute(new CreateMap("Trip"));
+            var layer = new FeaturesLayer("Camps");
+            map.Layers.Add(layer);
+            layer.Add(new PointFeature(-75.7, 45.4) { Name = "Camp" });
+            layer.Add(new LineFeature(Points(-75.7, 45.4, -75.6, 45.5)) { Name = "Trail" });
+            m_ui.Answers["FindWindow"] = m_mapView;
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Core.Properties.Resources.ExtFeaturesFile);
+            try
+            {
+                var export = new ExportFeatures();
+                export.SetController(m_controller);
+                Assert.True(export.Export(m_controller, file, new List<ILayer> { layer }));
+
+                var import = new ImportFeatures();
+                import.SetController(m_controller);
+                var back = Assert.IsType<FeaturesLayer>(Assert.Single(import.Import(m_controller, file, false)));
+                Assert.Equal("Camps", back.Name);
+                Assert.Equal(new[] { "Camp", "Trail" }, back.Features.Select(x => x.Name));
+                Assert.Equal(layer.Features.SelectMany(XY), back.Features.SelectMany(XY));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void GridLayerDrawsUtmGridOntoMapImage()
+        {
+            var skia = new SkiaPlugin();
+            skia.SetController(m_controller);
+            skia.Starting();
+            var map = m_controller.Execute(new CreateMap("Grid"));
+            var viewport = new TalsaTor.Core.Viewport(new Extents(new Coordinate(-8420000, 5690000), 5000, 5000), new SizeF(200, 200));
+            int Black()
+            {
+                using (var image = (Bitmap)RenderFactory.Create("Skia").RenderToImage(viewport, map))
+                    return Enumerable.Range(0, 200 * 200).Count(i => image.GetPixel(i % 200, i / 200).ToArgb() == Color.Black.ToArgb());
+            }
+
+            Assert.Equal(0, Black());
+            var grid = (GridLayer)new GridLayerPlugin().CreateLayer();
+            grid.GridSettings.Overlays.OfType<UTMGridOverlayType>().Single().Enable();
+            map.Layers.Add(grid);
+            Assert.True(Black() > 200);
+        }
+    }
+}
