@@ -40,6 +40,13 @@ namespace TalsaTor.Tests
             [EventSubscription(EventTopics.File.Opening)]
             public void OtherTopic(object sender, EventArgs e) => Log.Add("other");
 
+        }
+
+        /// <summary>A window's control subscribing on the user interface thread, as the layers and property windows do.</summary>
+        class UiSubscriber : Control
+        {
+            public int Thread;
+
             [EventSubscription(EventTopics.File.Opened, HandlerStrategy.UserInterface)]
             public void OnUi(object sender, EventArgs<string> e) => Thread = System.Threading.Thread.CurrentThread.ManagedThreadId;
         }
@@ -69,7 +76,7 @@ namespace TalsaTor.Tests
         {
             var broker = new Broker();
             var publisher = new Publisher();
-            var subscriber = new Subscriber();
+            var subscriber = new UiSubscriber();
             broker.Register(publisher);
             Form form = null;
             int uiThread = 0;
@@ -80,6 +87,7 @@ namespace TalsaTor.Tests
                 form.Load += (s, e) =>
                 {
                     uiThread = Thread.CurrentThread.ManagedThreadId;
+                    form.Controls.Add(subscriber);
                     broker.Register(subscriber);
                     ready.Set();
                 };
