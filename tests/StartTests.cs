@@ -78,7 +78,7 @@ namespace TalsaTor.Tests
                 Assert.Equal(manager.GetPlugins<IPrintPlugin>().Count, TagsOf(form.MainMenu.PrintMenuItem).Count());
                 Assert.Contains(TagsOf(form.MainMenu.ImportMenuItem), x => x is StartTestImport);
 
-                var tools = form.ToolsTab.Controls.OfType<TalsaTor2.TNToolStrip>().ToList();
+                var tools = form.ToolsTab.Controls.OfType<TNToolStrip>().ToList();
                 Assert.Equal(manager.GetPlugins<IToolPlugin>().Count, tools.Sum(x => x.Items.Count));
                 Assert.Contains(tools.Single(x => x.Text == "Test").Items.Cast<ToolStripItem>(), x => x.Tag is StartTestTool);
             }

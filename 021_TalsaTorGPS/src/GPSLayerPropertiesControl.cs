@@ -1,5 +1,6 @@
 using PrideLix.NMEA;
 using System;
+using PrideLix.Utility;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;

@@ -70,7 +70,7 @@ namespace TalsaTor.GPS
     /// <summary>
     /// Static, so every plugin instance shares one profile.
     /// </summary>
-    public static GPSProfile Configuration { get; set; }
+    public static GPSProfile Configuration { get; set; } = new GPSProfile();
     public static bool Disable { get; internal set; }
   }
 }

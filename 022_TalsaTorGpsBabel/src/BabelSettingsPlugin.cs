@@ -37,8 +37,6 @@ namespace TalsaTor.GpsBabel
             Task.Run(() =>
             {
                 ExecuteBabel Babel = new ExecuteBabel();
-                // Relies on the static Settings having been assigned already, for example through
-                // Any.
                 Babel.BabelPath = Paths.Expand(Settings.Path);
                 return Info = Babel.GetVersion();
             });
@@ -62,6 +60,6 @@ namespace TalsaTor.GpsBabel
 		/// Gets or sets the settings.
 		/// </summary>
 		/// <value>The settings.</value>
-		public static Settings Settings { get; set; }
+		public static Settings Settings { get; set; } = new Settings();
     }
 }

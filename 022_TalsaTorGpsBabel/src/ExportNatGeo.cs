@@ -30,17 +30,17 @@ namespace TalsaTor.GpsBabel
         {
             var extension = Path.GetExtension(connection);
             // Lowercased before matching, so ".TPG" also counts as ".tpg"; any other extension
-            // falls back to "tp03".
+            // falls back to "tpo3".
             if (!this.Extensions.Contains(extension.ToLower()))
             {
                 // try 3d topos
-                extension = "tp03";
+                extension = "tpo3";
             }
 
-            // Drops the leading dot: ".tpg" becomes "tpg"; "tp03" has none and stays as is.
+            // Drops the leading dot: ".tpg" becomes "tpg"; "tpo3" has none and stays as is.
             extension = extension.TrimStart(new[] { '.' });
             return ExecuteBabel.ExecuteExport(controller, this, connection, "Tpg", "Exporting \"{0}\"",
-                string.Format("-?", extension));
+                string.Format("-w -i gpx -f \"{{0}}\" -o {0} -F \"{{1}}\" ", extension));
         }
     }
 }

@@ -24,11 +24,11 @@ namespace TalsaTor.GpsBabel
         protected override List<ILayer> ImportInternal(IController controller, string connection, bool ui = true)
         {
             var extension = Path.GetExtension(connection);
-            // Matching ignores case; unlisted extensions fall back to "tp03".
+            // Matching ignores case; unlisted extensions fall back to "tpo3".
             if (!this.Extensions.Contains(extension.ToLower()))
             {
                 // try 3d topos
-                extension = "tp03";
+                extension = "tpo3";
             }
 
             extension = extension.TrimStart(new[] { '.' });

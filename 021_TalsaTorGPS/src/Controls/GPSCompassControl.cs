@@ -1,4 +1,5 @@
 using System;
+using PrideLix.Utility;
 using System.Windows.Forms;
 using PrideLix.GPSControl;
 using PrideLix.NMEA;

@@ -1,4 +1,5 @@
 using System;
+using PrideLix.Utility;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;

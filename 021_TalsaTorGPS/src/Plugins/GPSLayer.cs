@@ -316,9 +316,9 @@ namespace TalsaTor.GPS.Plugins
                 throw new ArgumentException("Configuration is null");
             }
 
-            // Plain WGS 1984 needs no projection. Any other source system gets a projection
-            // object, which Terminate disposes.
-            if (Configuration.SourceCS == "EPSG:4326") //WGS 1984
+            // Plain WGS 1984, or no source system (NMEA positions are WGS 1984), needs no
+            // projection. Any other source system gets a projection object, which Terminate disposes.
+            if (Configuration.SourceCS.IsNullOrEmpty() || Configuration.SourceCS == "EPSG:4326") //WGS 1984
                 m_projection = null;
             else
             {
@@ -493,7 +493,7 @@ namespace TalsaTor.GPS.Plugins
             // An empty TrackID means no track has been started for this session. Start and Record
             // reset it, so the next accepted fix opens a new route named after the current route
             // count.
-            RouteFeature track = Configuration.TrackID == Guid.Empty ? null : Data.Collection.OfType<RouteFeature>().FirstOrDefault(x => x.ID == Configuration.TrackID);
+            RouteFeature track = Configuration.TrackID == Guid.Empty ? null : active.Collection.OfType<RouteFeature>().FirstOrDefault(x => x.ID == Configuration.TrackID);
 
             // The filter runs before any track is made, so a fix that is rejected never creates an
             // empty route.
@@ -501,7 +501,7 @@ namespace TalsaTor.GPS.Plugins
 
             if (track == null) // we've persisted a feature which wasn't there so recreate it
             {
-                int count = Data.Collection.OfType<RouteFeature>().Count() + 1;
+                int count = active.Collection.OfType<RouteFeature>().Count() + 1;
                 track = new RouteFeature
                 {
                     Name = $"Track {count}",

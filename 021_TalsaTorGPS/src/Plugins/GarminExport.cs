@@ -14,6 +14,7 @@ namespace TalsaTor.GPS.Plugins {
     using TalsaTor.Features;
     using TalsaTor.Interfaces;
     using TalsaTor.Common;
+    using Trace = TalsaTor.Common.Trace;
 
     [DebuggerDisplay("Plugin: {Name} ({ID})")]
     internal class GarminExport : ExportPluginBase {
@@ -105,7 +106,7 @@ namespace TalsaTor.GPS.Plugins {
                 throw new ExportException(string.Format("Path \"{0}\" does not exist", pathDeviceInfo.Path));
             }
             // Garmin\GPX must already exist on the device volume. This method never creates it.
-            string path = Path.Combine(pathDeviceInfo.Path, "Garmin\\GPX");
+            string path = Path.Combine(pathDeviceInfo.Path, "Garmin", "GPX");
             if (!Directory.Exists(path)) {
                 Trace.TraceError("GarminExport.ExportFeaturesPath: Path \"{0}\" does not exist", path);
                 throw new ExportException(string.Format("Path \"{0}\" does not exist", path));
@@ -113,16 +114,17 @@ namespace TalsaTor.GPS.Plugins {
 
             var inputGpxFiles = Directory.GetFiles(path, "*.gpx").ToList();
             // The output file goes into the Current subfolder under a fixed file name.
-            path = Path.Combine(pathDeviceInfo.Path, "Garmin\\GPX\\Current");
+            path = Path.Combine(pathDeviceInfo.Path, "Garmin", "GPX", "Current");
             Trace.TraceInformation("GarminExport.ExportFeaturesPath: {0} files found", inputGpxFiles.Count);
 
             var fileName = Path.Combine(path, "Exported from TalsaTor.gpx");
 
             // A new layer holds only the selected features, so the GPX file contains just those.
             FeaturesLayer layer = new FeaturesLayer();
+            layer.SetController(Controller);
             // Cast<Feature> throws if any selected feature does not derive from Feature.
             layer.Data.Collection.AddRange(features.Cast<Feature>());
-            return Extensions.ExportToGpx(Controller, fileName, layer);
+            return Controller.ExportToGpx(fileName, layer);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using TalsaTor.CommonUI;
 using TalsaTor.Controls;
 using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
 using TalsaTor.Geographic;
 using TalsaTor.Geographic.Projections;
 using TalsaTor.Interfaces;
@@ -72,7 +73,7 @@ namespace TalsaTor.GPS.Plugins
             try
             {
                 // we will use the current screen's local projection to calculate the area we need              
-                var area = this.GetExtents(SelectAreaType.Circle, 4.0f);
+                var area = this.GetExtents(SelectAreaType.CurrentArea, 4.0f);
                 if (area == null) return false;
                 return DoExport(View as IMapForm, connection, area.View, area.Extents);
             }
@@ -93,7 +94,7 @@ namespace TalsaTor.GPS.Plugins
             string path = string.Empty;
             foreach (var drive in drives)
             {
-                var customMapPath = System.IO.Path.Combine(drive.Name, "Garmin\\CustomMaps");
+                var customMapPath = System.IO.Path.Combine(drive.Name, "Garmin", "CustomMaps");
                 if (Directory.Exists(customMapPath))
                 {
                     path = customMapPath;
