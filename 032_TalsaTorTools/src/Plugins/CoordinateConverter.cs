@@ -25,8 +25,8 @@ namespace TalsaTor.Tools.Plugins
         /// </summary>
         public string CoordinateSystemsFile
         {
-            get { return Fields.Get<string>(null, "CoordinateSystemsFile"); }
-            set { Fields.Set(value, "CoordinateSystemsFile"); }
+            get { return Fields.Get<string>("CoordinateSystemsFile"); }
+            set { Fields.Set("CoordinateSystemsFile", value); }
         }
     }
 }

@@ -8,6 +8,7 @@ namespace TalsaTor.Tools.Plugins
   using Interfaces.Actions;
   using PluginLib;
   using System.Diagnostics;
+  using Trace = TalsaTor.Common.Trace;
   using System.IO;
   using System.Linq;
   using Forms = Tools.Forms;
@@ -254,7 +255,7 @@ namespace TalsaTor.Tools.Plugins
     /// <summary>
     /// Gets or sets the last file name
     /// </summary>
-    internal string LastFileName { get { return Fields.Get(default(string), nameof(LastFileName)); } set { Fields.Set(value, nameof(LastFileName)); } }
+    internal string LastFileName { get { return Fields.Get<string>(nameof(LastFileName)); } set { Fields.Set(nameof(LastFileName), value); } }
     #endregion
 
     #region Plugin overrides
@@ -267,7 +268,7 @@ namespace TalsaTor.Tools.Plugins
     public override bool Configure(System.Windows.Forms.IWin32Window parent)
     {
       // show the configuration form
-      return (Controller.UIManager.ShowDialog(new Forms.DefaultMapConfigForm(this)) != System.Windows.Forms.DialogResult.OK);
+      return (Controller.UIManager.ShowDialog(new Forms.DefaultMapConfigForm(this)) == System.Windows.Forms.DialogResult.OK);
     }
     #endregion
 

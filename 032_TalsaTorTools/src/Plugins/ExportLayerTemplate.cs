@@ -9,6 +9,7 @@ namespace TalsaTor.Tools.Plugins
   using System;
   using System.Collections.Generic;
   using System.Diagnostics;
+  using Trace = TalsaTor.Common.Trace;
   using System.Drawing;
   using System.IO;
   using System.Linq;

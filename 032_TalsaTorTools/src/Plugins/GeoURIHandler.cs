@@ -1,6 +1,7 @@
 namespace TalsaTor.Tools.Plugins
 {
   using Core;
+  using PrideLix.Utility;
   using Data;
   using Interfaces;
   using Interfaces.Plugin;

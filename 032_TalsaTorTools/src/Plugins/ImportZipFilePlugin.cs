@@ -8,6 +8,7 @@ namespace TalsaTor.Tools.Plugins
   using System;
   using System.Collections.Generic;
   using System.Diagnostics;
+  using Trace = TalsaTor.Common.Trace;
   using System.IO;
   using System.Windows.Forms;
   using ICSharpCode.SharpZipLib.Core;

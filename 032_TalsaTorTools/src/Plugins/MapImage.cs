@@ -9,9 +9,11 @@ namespace TalsaTor.Tools.Plugins
   using System;
   using System.Collections.Generic;
   using System.Diagnostics;
+  using Trace = TalsaTor.Common.Trace;
   using System.Drawing;
   using System.Drawing.Imaging;
   using System.Drawing.Printing;
+  using TalsaTor.Core.Rendering;
   using System.IO;
   using System.Windows.Forms;
 

@@ -11,7 +11,7 @@ namespace TalsaTor.Tools.Plugins
   /// Opens a docked overview map, or brings an existing one to the front.
   /// </summary>
   [DebuggerDisplay("Plugin: {Name} ({ID})")]
-  public class Overview : PluginBase, IExecutePlugin
+  public partial class Overview : PluginBase, IExecutePlugin, IToolPlugin
   {
     public Overview()
       : base("{85012660-E6D2-4573-936C-799F703DCBDC}", "Overview Map", "Show an overview map of the area aroud the current viewing area")

@@ -5,6 +5,7 @@ using PrideLix.EventBroker;
 using PrideLix.Utility;
 using PrideLix.WorkItem;
 using TalsaTor.Core;
+using TalsaTor.Data;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.Actions;

@@ -11,7 +11,6 @@ using System.Xml;
 using TalsaTor.Core;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.Actions;
-using TalsaTor.Interfaces.Events;
 using TalsaTor.PluginLib;
 
 namespace TalsaTor.Tools.Actions.Startup

@@ -187,7 +187,7 @@ namespace TalsaTor.Tools.Actions.Startup
 
         #endregion
 
-        public FileWatcherConfig Configuration { get; set; }
+        public FileWatcherConfig Configuration { get; set; } = new FileWatcherConfig();
 
         public override XmlElement Any
         {

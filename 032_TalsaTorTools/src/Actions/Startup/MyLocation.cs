@@ -10,7 +10,6 @@ using PrideLix.Utility;
 using System.Device.Location;
 using PrideLix.EventBroker;
 using TalsaTor.PluginLib;
-using TalsaTor.Interfaces.Map;
 
 namespace TalsaTor.Tools.Actions.Startup
 {

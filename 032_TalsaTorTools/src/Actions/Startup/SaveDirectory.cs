@@ -184,7 +184,7 @@ namespace TalsaTor.Tools.Actions.Startup
                         // These settings are applied only when the library is first populated, so
                         // user changes made later are kept.
                         library.LibraryType = LibraryFolderType.Documents;
-                        library.IconResourceId = new IconReference(Assembly.GetExecutingAssembly().Location, 0);
+                        library.IconResourceId = new IconReference(System.Reflection.Assembly.GetExecutingAssembly().Location, 0);
                         library.IsPinnedToNavigationPane = true;
                     
                         library.DefaultSaveFolder = AddDefaultFolder(library, LibraryPath);
@@ -210,8 +210,8 @@ namespace TalsaTor.Tools.Actions.Startup
         /// </summary>
         private string LibraryPath
         {
-            get { return Fields.Get<string>(null, "LibraryPath"); }
-            set { Fields.Set(value, "LibraryPath"); }
+            get { return Fields.Get<string>("LibraryPath"); }
+            set { Fields.Set("LibraryPath", value); }
         }
 
         /// <summary>

@@ -1,0 +1,252 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using TalsaTor.Core;
+using TalsaTor.Data;
+using TalsaTor.Data.FeatureModel;
+using TalsaTor.Features;
+using TalsaTor.Geographic;
+using TalsaTor.Interfaces;
+using TalsaTor.Renderer.Skia;
+using TalsaTor.Tools;
+using TalsaTor.Tools.Actions.Startup;
+using TalsaTor.Tools.Controls;
+using TalsaTor.Tools.Plugins;
+using Xunit;
+using AppController = TalsaTor.Controller.Controller;
+
+namespace TalsaTor.Tests
+{
+    public class ToolsTests : IDisposable
+    {
+        /// <summary>A map window over a map: its view model is a viewport moved by a map navigator.</summary>
+        class MapWindow : RealProxy, IRemotingTypeInfo
+        {
+            readonly IController m_controller;
+            readonly IMap m_map;
+            public readonly TalsaTor.Core.Viewport Viewport = new TalsaTor.Core.Viewport(new Extents(new Coordinate(0, 0, 0, "3857"), 4000, 4000), new SizeF(400, 400));
+            public MapWindow(IController controller, IMap map) : base(typeof(IMapForm)) { m_controller = controller; m_map = map; }
+            public string TypeName { get; set; }
+            public bool CanCastTo(Type type, object o) => type.IsAssignableFrom(typeof(IMapForm)) && type != typeof(IWin32Window);
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                switch (call.MethodName)
+                {
+                    case "get_Controller": result = m_controller; break;
+                    case "get_Map": result = m_map; break;
+                    case "get_Projection": result = m_map.Projection; break;
+                    case "get_Viewport": result = Viewport; break;
+                    case "get_Navigator": result = new MapNavigator(m_map, Viewport); break;
+                }
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>Stands for the main window's progress window, which OpenMap needs.</summary>
+        public class Progress
+        {
+            [PrideLix.EventBroker.EventSubscription("event:Progress/Start", PrideLix.EventBroker.HandlerStrategy.Publisher)]
+            public void Start(object sender, ProgressParametersEventArgs e) => e.Form = (IProgressForm)new Answering(typeof(IProgressForm)).GetTransparentProxy();
+        }
+
+        readonly Answering m_ui = new Answering(typeof(IUIManager));
+        readonly AppController m_controller;
+        readonly IMap m_map;
+        readonly MapWindow m_window;
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+        public ToolsTests()
+        {
+            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
+            Configuration.Current.Settings.Projection = "3857";
+            Configuration.RegisterPaths();
+            Directory.CreateDirectory(m_dir);
+            m_controller = new AppController((IMainForm)new Answering(typeof(IMainForm)).GetTransparentProxy(), (IUIManager)m_ui.GetTransparentProxy());
+            m_map = m_controller.Execute(new CreateMap("Tools"));
+            m_window = new MapWindow(m_controller, m_map);
+            m_ui.Answers["FindWindow"] = m_window.GetTransparentProxy();
+        }
+
+        public void Dispose() => Directory.Delete(m_dir, true);
+
+        T Plugin<T>(T plugin) where T : IPlugin
+        {
+            plugin.SetController(m_controller);
+            return plugin;
+        }
+
+        /// <summary>Projected position of the view's centre, as latitude and longitude.</summary>
+        (double, double) Centre()
+        {
+            var c = (GeographicCoordinate)m_map.Projection.Unproject(m_window.Viewport.Center);
+            return (Math.Round(c.Latitude, 6), Math.Round(c.Longitude, 6));
+        }
+
+        [Fact]
+        public void ConverterShowsTypedCoordinateInChosenFormat()
+        {
+            var control = new ConverterControl();
+            control.Input.Text = "45.51 -75.705";
+            control.Format.SelectedItem = CoordinateFormats.DM;
+            Assert.Equal("45°30.6'N 075°42.3'W", control.Output.Text);
+            control.Format.SelectedItem = CoordinateFormats.DMS;
+            Assert.Equal("45°30'36\"N 75°42'18\"W", control.Output.Text);
+            control.Input.Text = "north";
+            Assert.Equal("", control.Output.Text);
+        }
+
+        [Fact]
+        public void GoToPositionAndGeoUrlMoveTheMapView()
+        {
+            using (var form = new Form())
+            {
+                var control = new GoToPositionControl();
+                form.Controls.Add(control);
+                control.SetController(m_controller);
+                form.Show();
+                control.Position.Text = "45 -75";
+                control.Go.PerformClick();
+                Assert.Equal((45d, -75d), Centre());
+            }
+
+            m_controller.PluginManager.Add(Plugin(new GeoURIHandler()));
+            Assert.True(m_controller.Execute(new HandleProtocol("geo:-33.5,151.25")));
+            Assert.Equal((-33.5, 151.25), Centre());
+            Assert.False(m_controller.Execute(new HandleProtocol("geo:nowhere")));
+        }
+
+        [Fact]
+        public void LayerTemplateExportsAndImports()
+        {
+            var file = Path.Combine(m_dir, "roads" + Core.Properties.Resources.ExtLayerTemplate);
+            var layer = m_controller.Execute(new AddLayer(new GroupLayer("Roads"), m_map, false, false, false));
+
+            Assert.True(Plugin(new ExportLayerTemplate()).Export(m_controller, file, new[] { layer }));
+            var imported = Assert.Single(Plugin(new ImportLayerTemplate()).Import(m_controller, file, false));
+            Assert.IsType<GroupLayer>(imported);
+            Assert.Equal("Roads", imported.Name);
+            Assert.NotEqual(layer.ID, imported.ID);
+        }
+
+        [Fact]
+        public void ZipOfMapFilesOpensItsLayers()
+        {
+            var source = m_controller.Execute(new CreateMap("Zipped"));
+            source.Add(new GroupLayer("Trails"));
+            var mapFile = Path.Combine(m_dir, "trails" + Core.Properties.Resources.ExtMapFile);
+            MapFactory.Instance.Save(source, mapFile, Core.Properties.Resources.ExtMapFile);
+            m_controller.Maps.Remove(source);
+            var zip = Path.Combine(m_dir, "maps.zip");
+            new FastZip().CreateZip(zip, m_dir, false, @"\.tnm$");
+            m_controller.PluginManager.Add(Plugin(new MapImportPlugin()));
+            m_controller.Register(new Progress());
+
+            var layers = Plugin(new ImportZipFilePlugin()).Import(m_controller, zip, false);
+            Assert.Equal("Trails", Assert.Single(layers).Name);
+            Assert.Contains(m_map.Layers, x => x.Name == "maps");
+        }
+
+        [Fact]
+        public void MapImageWritesTheWholeMap()
+        {
+            var skia = new SkiaPlugin();
+            skia.SetController(m_controller);
+            skia.Starting();
+            var layer = new FeaturesLayer();
+            layer.Add(new WaypointFeature(new TalsaTor.Data.GeometryModel.Point(0, 0, "3857")));
+            layer.Add(new WaypointFeature(new TalsaTor.Data.GeometryModel.Point(2000, 1000, "3857")));
+            m_map.Add(layer);
+            var file = Path.Combine(m_dir, "map.png");
+
+            Assert.True(Plugin(new MapImage()).Export(m_controller, file, null));
+            using (var image = Image.FromFile(file))
+            {
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Png.Guid, image.RawFormat.Guid);
+                Assert.Equal(new Size(200, 100), image.Size);
+            }
+        }
+
+        [Fact]
+        public void AutoSaveSavesChangedMap()
+        {
+            var file = Path.Combine(m_dir, "auto" + Core.Properties.Resources.ExtMapFile);
+            m_controller.Execute(new SaveMap(m_map, file, false));
+            m_map.Source = file;
+            m_map.Add(new GroupLayer("Added"));
+            Assert.True(m_map.IsDirty);
+
+            var autoSave = Plugin(new AutoSave());
+            autoSave.Any = new AutoSaveConfig(TimeSpan.FromMilliseconds(100)).ToElement();
+            ((Interfaces.Actions.IStartupAction)autoSave).Starting();
+            var saved = "";
+            try
+            {
+                for (var i = 0; i < 50 && !(saved = File.ReadAllText(file)).Contains("Added"); i++) Thread.Sleep(100);
+            }
+            finally
+            {
+                ((Interfaces.Actions.IStartupAction)autoSave).Exiting();
+            }
+            Assert.Contains("Added", saved);
+        }
+
+        [Fact]
+        public void LocationServiceAsksTheConfiguredServer()
+        {
+            Assert.Null(GeoLocationService.GetLocationInfo("192.0.2.1"));
+
+            var listener = new LocalServer("<LocationInfo Latitude=\"45.25\" Longitude=\"-75.5\" />");
+            Configuration.Current.Settings.Fields.Set(GeoLocationService.UrlSetting, listener.Url);
+            try
+            {
+                var info = GeoLocationService.GetLocationInfo("192.0.2.1");
+                Assert.Equal((45.25, -75.5), (info.Latitude, info.Longitude));
+                Assert.Contains("ip=192.0.2.1", listener.Request.Result);
+            }
+            finally
+            {
+                Configuration.Current.Settings.Fields.Remove(GeoLocationService.UrlSetting);
+            }
+        }
+
+        /// <summary>An HTTP server on 127.0.0.1 that answers one request with a fixed body.</summary>
+        class LocalServer
+        {
+            public readonly string Url;
+            public readonly Task<string> Request;
+
+            public LocalServer(string body)
+            {
+                var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                Url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/location";
+                Request = Task.Run(() =>
+                {
+                    using (var client = listener.AcceptTcpClient())
+                    using (var stream = client.GetStream())
+                    {
+                        var buffer = new byte[4096];
+                        var line = System.Text.Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length)).Split('\r')[0];
+                        var answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/xml\r\nContent-Length: " + body.Length + "\r\n\r\n" + body);
+                        stream.Write(answer, 0, answer.Length);
+                        listener.Stop();
+                        return line;
+                    }
+                });
+            }
+        }
+    }
+}
