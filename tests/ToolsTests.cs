@@ -80,7 +80,11 @@ namespace TalsaTor.Tests
             m_ui.Answers["FindWindow"] = m_window.GetTransparentProxy();
         }
 
-        public void Dispose() => Directory.Delete(m_dir, true);
+        public void Dispose()
+        {
+            // A save of the auto save timer may still be finishing in the folder.
+            try { Directory.Delete(m_dir, true); } catch (IOException) { Thread.Sleep(500); Directory.Delete(m_dir, true); }
+        }
 
         T Plugin<T>(T plugin) where T : IPlugin
         {
@@ -194,7 +198,11 @@ namespace TalsaTor.Tests
             var saved = "";
             try
             {
-                for (var i = 0; i < 50 && !(saved = File.ReadAllText(file)).Contains("Added"); i++) Thread.Sleep(100);
+                for (var i = 0; i < 50 && !saved.Contains("Added"); i++)
+                {
+                    Thread.Sleep(100);
+                    try { saved = File.ReadAllText(file); } catch (IOException) { } // the timer may be writing it
+                }
             }
             finally
             {
