@@ -221,6 +221,19 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void OldFeaturesDocumentIsReadIntoTheCurrentModel()
+        {
+            var old = new TalsaTor.Features.DataV1.FeaturesData { Name = "Old camps" };
+            old.Features.Add(new TalsaTor.Data.FeaturesV1.PointFeature(new Coordinate(-75.7, 45.4)) { Name = "Camp" });
+
+            var data = old.ToElement().FromXmlElement();
+
+            var camp = Assert.IsType<WaypointFeature>(Assert.Single(data.Collection));
+            Assert.Equal("Camp", camp.Name);
+            Assert.Equal(new[] { (-75.7, 45.4) }, XY(camp));
+        }
+
+        [Fact]
         public void GridLayerDrawsUtmGridOntoMapImage()
         {
             var skia = new SkiaPlugin();
