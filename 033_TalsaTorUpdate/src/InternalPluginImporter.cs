@@ -3,7 +3,7 @@ using System.IO;
 using PrideLix.Utility;
 using TalsaTor.Data;
 using TalsaTor.Tools;
-using static TalsaTor.Tools.Utility;
+using static TalsaTor.Update.Utility;
 
 namespace TalsaTor.Update
 {

@@ -28,13 +28,13 @@ namespace TalsaTor.Update
 
         protected override List<ILayer> ImportInternal(TalsaTor.Interfaces.IController controller , String connection , Boolean ui = true)
         {
-            try
-            {
                 if(UpdateLock.TryLock())
                 {
                     Trace.TraceWarning("PluginImporter.ImportInternal: Already checking for update");
                     return null;
                 }
+            try
+            {
 
                 Trace.TraceVerbose("PluginImporter.ImportInternal \"{0}\"" , connection);
 
@@ -61,7 +61,7 @@ namespace TalsaTor.Update
             }
         }
 
-        private void CopyToStaging(String sourcePath , String destinationDirectory)
+        internal void CopyToStaging(String sourcePath , String destinationDirectory)
         {
             if(!Directory.Exists(destinationDirectory)) Directory.CreateDirectory(destinationDirectory);
 

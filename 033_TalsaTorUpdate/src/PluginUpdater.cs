@@ -144,7 +144,7 @@ namespace TalsaTor.Update
 
                     foreach(String file in Directory.GetFiles(PluginDownloadPath))
                     {
-                        pluginInstaller.Import(Controller , file , false);
+                        pluginInstaller.CopyToStaging(file , PluginImporter.PluginStaging);
                     }
 
                     FileSystem.DeleteFiles(PluginDownloadPath , false);

@@ -10,7 +10,7 @@ using TalsaTor.Data;
 
 namespace TalsaTor.Update
 {
-    public class UpdateChecker
+    public partial class UpdateChecker
     {
 
         public static ManifestType GetManifest(PrideLix.UpdateLib.UrlType url, string name)
@@ -37,7 +37,7 @@ namespace TalsaTor.Update
 
 
         // local properties
-        public static string TempPath => Path.Combine(Paths.Expand("{TalsaTorTemp}"), @"Update");
+        public static string TempPath { get; set; } = Path.Combine(Paths.Expand("{TalsaTorTemp}"), @"Update");
         /// <summary>
         /// Null when there is no entry assembly; the manifest query then carries an empty version
         /// value.

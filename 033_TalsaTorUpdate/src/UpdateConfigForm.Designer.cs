@@ -81,7 +81,7 @@ namespace TalsaTor.Update
             // 
             // manualCheckBox
             // 
-            this.manualCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.updateConfigBindingSource, "Manual", true, System.Windows.Forms.DataSourceUpdateMode.OnValidation));
+            this.manualCheckBox.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.updateConfigBindingSource, "Manual", true, System.Windows.Forms.DataSourceUpdateMode.OnValidation));
             this.manualCheckBox.Location = new System.Drawing.Point(196, 76);
             this.manualCheckBox.Name = "manualCheckBox";
             this.manualCheckBox.Size = new System.Drawing.Size(104, 24);

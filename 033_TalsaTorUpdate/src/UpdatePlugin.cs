@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using TalsaTor.Common;
 using TalsaTor.Core;
-using TalsaTor.Data.Data;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.Actions;
 using TalsaTor.PluginLib;
@@ -18,7 +17,7 @@ namespace TalsaTor.Update
 {
   //----------------------------------------------------------------
   [DebuggerDisplay("Plugin: {Name} ({ID})")]
-  public class UpdatePlugin : PluginBase, IStartupAction
+  public class UpdatePlugin : PluginBase, IStartupAction, IToolPlugin
   {
     private System.Threading.Timer m_timer;
 
@@ -31,7 +30,7 @@ namespace TalsaTor.Update
       // The defaults are manual mode on a single "Release" channel. With these defaults no timed
       // check starts until the configuration is changed.
       Configuration = new UpdateConfig {Manual = true, ManualSpecified = true, Channel = "Release", Channels = new ChannelTypeCollection()};
-      Configuration.Channels.Add(new ChannelType("Release", new UrlType("https://updates.example/update/release/UpdateManifest.xml", "Default")));
+      Configuration.Channels.Add(new ChannelType("Release", new PrideLix.UpdateLib.UrlType("https://updates.example/update/release", "Default")));
       UpdateChecker.TempPath = Paths.Expand("{TalsaTorTemp}\\Update");
 
       // Staged plug-ins are moved into the plug-ins folder as soon as this plug-in is constructed,
@@ -58,16 +57,16 @@ namespace TalsaTor.Update
     //----------------------------------------------------------------
     public bool Execute(IController controller)
     {
-      try
-      {
         // A true result from TryLock is handled as a check already running, and the method returns
-        // false without checking.
+        // false without checking (and without releasing the running check's lock).
         if (UpdateLock.TryLock())
         {
           controller.UIManager.DisplayMessage("Cancelled", "Update check already in progress", Resources.Synchronize, MessageFormButtons.Ok);
           Trace.TraceWarning("UpdatePlugin.CheckApplicationUpdateUI: Already checking for update");
           return false;
         }
+      try
+      {
 
         if(Configuration.CurrentChannel == null)
         {
@@ -177,7 +176,7 @@ namespace TalsaTor.Update
         // the stored version unchanged.
         var curr = new Version(SystemConfig.Version);
 
-        SystemConfig.Version = Info.GetVersion().ToString();
+        SystemConfig.Version = PrideLix.Utility.Info.GetVersion().ToString();
       }
       catch(Exception exc)
       {
@@ -231,8 +230,6 @@ namespace TalsaTor.Update
     //----------------------------------------------------------------
     private void TimerCheck(object state)
     {
-      try
-      {
         // This uses the same lock as Execute, so a timed check and a manual check do not run
         // together.
         if(UpdateLock.TryLock())
@@ -240,6 +237,8 @@ namespace TalsaTor.Update
           Trace.TraceWarning("UpdatePlugin.TimerProc: Already checking for update");
           return;
         }
+      try
+      {
 
         if(Configuration.CurrentChannel == null)
         {
