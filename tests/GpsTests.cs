@@ -256,5 +256,46 @@ namespace TalsaTor.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        /// <summary>Stands for the main window's progress window, which the device transfer reports to.</summary>
+        public class ProgressWindow
+        {
+            [PrideLix.EventBroker.EventSubscription("event:Progress/Start", PrideLix.EventBroker.HandlerStrategy.Publisher)]
+            public void Start(object sender, ProgressParametersEventArgs e) => e.Form = new TalsaTor.CommonUI.ProgressFormAppRun();
+        }
+
+        [Fact]
+        public void GarminExportSendsWaypointsToUnitByDeviceLibrary()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var layer = ImportOzi(folder);
+                m_controller.Execute(new AddLayer(layer, m_controller.Maps.Active, false, false, false));
+                var export = Load<IExportPlugin>("TalsaTor.GPS.Plugins.GarminExport");
+                m_controller.Register(new ProgressWindow());
+                var before = GarXface4.Module1.UnitMemory.Count;
+                // Plays the user: takes the unit the device dialog found, then keeps every item.
+                using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(x => x.Visible && x.Tag == null);
+                        if (!(form is GPSDialog && ((GPSDialog)form).DeviceInfo != null || form is TalsaTor.Controls.SelectMapItemsForm)) return;
+                        form.Tag = "done";
+                        ((System.Windows.Forms.Button)form.AcceptButton).PerformClick();
+                    };
+                    timer.Start();
+                    Assert.True(export.Export(m_controller, null, new List<ILayer> { layer }), string.Join("\n", m_ui.Errors));
+                }
+                // GarXface has no download call, so the unit's memory is read back from the library.
+                var waypoint = Assert.IsType<GarXface.Waypoint>(Assert.Single(GarXface4.Module1.UnitMemory.Skip(before)));
+                Assert.Equal("Home", waypoint.Identifier);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

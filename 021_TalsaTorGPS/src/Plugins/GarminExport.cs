@@ -213,7 +213,7 @@ namespace TalsaTor.GPS.Plugins {
             // This default symbol is kept when the style names no Garmin symbol or names one the
             // enum lacks.
             short icon = 18;
-            if (!point.Style.IsEmpty() && point.Style is TalsaTor.Data.StyleModel.StyleRef && (point.Style as TalsaTor.Data.StyleModel.StyleRef).Ref.StartsWith("Features.WaypointFeature.Garmin.")) {
+            if (!TalsaTor.Data.StyleModel.StyleHelpers.IsNullOrEmpty(point.Style) && point.Style is TalsaTor.Data.StyleModel.StyleRef && (point.Style as TalsaTor.Data.StyleModel.StyleRef).Ref.StartsWith("Features.WaypointFeature.Garmin.")) {
                 // The text after the prefix must exactly match a Symbols member name, because
                 // Enum.Parse is case-sensitive here. A failed parse silently keeps the default.
                 string refName = (point.Style as TalsaTor.Data.StyleModel.StyleRef).Ref.Replace("Features.WaypointFeature.Garmin.", "");

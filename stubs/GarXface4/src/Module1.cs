@@ -1,7 +1,9 @@
 // Stand-in for the native Garmin device library GarXface4 (not rebuilt here): the module
-// functions GarXface calls, by the names it calls them. Values live in the stand-in structs;
-// no GPS device is ever found and device lists are empty.
+// functions GarXface calls, by the names it calls them. Values live in the stand-in structs.
+// It presents exactly one unit, on USB: every device opened reaches it, it answers its product
+// data and keeps in memory what is sent to it.
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace GarXface4
@@ -89,16 +91,52 @@ namespace GarXface4
         #endregion
 
         #region devices
+        /// <summary>The one unit's USB device name.</summary>
+        private const string UnitName = "USB GPS stand-in";
+        private static readonly ProductData* Unit = NewUnit();
+
+        /// <summary>
+        /// What the unit has taken (GarXface Waypoint, Route and TrackLog objects), in the order sent;
+        /// GarXface has no download call, so it is read back here.
+        /// </summary>
+        public static List<object> UnitMemory { get; } = new List<object>();
+
+        private static ProductData* NewUnit()
+        {
+            var unit = (ProductData*)@new((uint)sizeof(ProductData));
+            unit->ProductID = 1;
+            unit->SwVersion = 1.0f;
+            var description = System.Text.Encoding.ASCII.GetBytes("GPS stand-in unit");
+            unit->Description = (sbyte*)@new((uint)description.Length + 1);
+            Marshal.Copy(description, 0, (IntPtr)unit->Description, description.Length);
+            var capabilities = unit->Capabilities = (ProtocolCapabilities*)@new((uint)sizeof(ProtocolCapabilities));
+            // Garmin protocol numbers: A010 commands, L001 link, A100 waypoints (D108), A201 routes
+            // (D202 header, D210 links), A301 tracks (D310 header, D301 points).
+            capabilities->CmndProtocol = 10;
+            capabilities->LnkProtocol = 1;
+            capabilities->WptProtocol = 100;
+            capabilities->RteProtocol = 201;
+            capabilities->RteDataType = 202;
+            capabilities->RteWptDataType = 108;
+            capabilities->RteLnkDataType = 210;
+            capabilities->TrkProtocol = 301;
+            capabilities->TrkHeaderDataType = 310;
+            capabilities->TrkPointDataType = 301;
+            return unit;
+        }
+
         public static string[] ComPortNames() => new string[0];
-        public static string[] UsbDeviceNames() => new string[0];
+        public static string[] UsbDeviceNames() => new[] { UnitName };
         public static GpsDevice* NewDevice() => (GpsDevice*)@new((uint)sizeof(GpsDevice));
 
-        /// <summary>Connects to the GPS on the device; false when none answers, as always here.</summary>
-        public static bool GpsOpen(GpsDevice* device) => false;
+        /// <summary>Connects to the GPS on the device: the one unit always answers.</summary>
+        public static bool GpsOpen(GpsDevice* device) => true;
         public static void GpsClose(GpsDevice* device) { }
-        public static ProductData* GpsProductData(GpsDevice* device) => throw new InvalidOperationException("No GPS device is open.");
-        public static uint GpsRxUnitID(GpsDevice* device) => throw new InvalidOperationException("No GPS device is open.");
-        public static void GpsTx(GpsDevice* device, object record) => throw new InvalidOperationException("No GPS device is open.");
+        public static ProductData* GpsProductData(GpsDevice* device) => Unit;
+        public static uint GpsRxUnitID(GpsDevice* device) => 1;
+
+        /// <summary>The unit keeps each record sent (a waypoint, route or track log).</summary>
+        public static void GpsTx(GpsDevice* device, object record) => UnitMemory.Add(record);
         #endregion
     }
 }

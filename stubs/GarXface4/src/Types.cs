@@ -1,6 +1,6 @@
 // Stand-in for the native Garmin device library GarXface4 (not rebuilt here): the native types
-// that GarXface wraps, as plain structs. No device is ever found, so these hold only what the
-// wrapper itself stores in them.
+// that GarXface wraps, as plain structs. The stand-in's one unit fills its product data and
+// capabilities; the rest hold only what the wrapper itself stores in them.
 using System.Runtime.InteropServices;
 
 namespace GarXface4
@@ -21,9 +21,19 @@ namespace GarXface4
     /// <summary>
     /// Read by GarXface at fixed 16-bit offsets up to 0x54.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Size = 0x58)]
+    [StructLayout(LayoutKind.Explicit, Size = 0x58)]
     public struct ProtocolCapabilities
     {
+        [FieldOffset(4)] internal short CmndProtocol;
+        [FieldOffset(0x1a)] internal short LnkProtocol;
+        [FieldOffset(0x2a)] internal short RteLnkDataType;
+        [FieldOffset(0x2c)] internal short RteProtocol;
+        [FieldOffset(0x2e)] internal short RteDataType;
+        [FieldOffset(0x30)] internal short RteWptDataType;
+        [FieldOffset(0x36)] internal short TrkPointDataType;
+        [FieldOffset(0x38)] internal short TrkHeaderDataType;
+        [FieldOffset(0x3a)] internal short TrkProtocol;
+        [FieldOffset(0x3c)] internal short WptProtocol;
     }
 
     public struct Position
