@@ -93,6 +93,19 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void GpxExportWritesDegreesForLayerInWebMercatorMap()
+        {
+            var layer = new FeaturesLayer();
+            layer.SetController(m_controller);
+            layer.Data.Collection.Add(new WaypointFeature(new Data.GeometryModel.Point(-75.7, 45.4, "4326")));
+            m_controller.Execute(new CreateMap("Trip")).Layers.Add(layer);
+            var file = Path.Combine(m_dir, "map.gpx");
+            Assert.True(new GpxExport().Run(m_controller, file, new List<ILayer> { layer }));
+            var wpt = System.Xml.Linq.XDocument.Load(file).Descendants().Single(x => x.Name.LocalName == "wpt");
+            Assert.Equal(new[] { 45.4, -75.7 }, new[] { (double)wpt.Attribute("lat"), (double)wpt.Attribute("lon") }.Select(x => Math.Round(x, 6)));
+        }
+
+        [Fact]
         public void GpxImportRejectsOtherXml()
         {
             var file = Write("other.gpx", "<kml xmlns=\"http://www.opengis.net/kml/2.2\"/>");

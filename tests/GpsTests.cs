@@ -291,6 +291,7 @@ namespace TalsaTor.Tests
                 // GarXface has no download call, so the unit's memory is read back from the library.
                 var waypoint = Assert.IsType<GarXface.Waypoint>(Assert.Single(GarXface4.Module1.UnitMemory.Skip(before)));
                 Assert.Equal("Home", waypoint.Identifier);
+                Assert.Equal(new[] { 48.1, 11.5 }, new[] { waypoint.Latitude, waypoint.Longitude }.Select(x => Math.Round(x * 180.0 / 2147483648, 6)));
             }
             finally
             {

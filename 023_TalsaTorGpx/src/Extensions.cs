@@ -11,6 +11,9 @@ using PrideLix.Utility;
 using TalsaTor.Data.GeometryModel;
 using TalsaTor.Interfaces;
 using TalsaTor.Data.StyleModel;
+using TalsaTor.Geographic;
+using TalsaTor.Geographic.Interfaces;
+using TalsaTor.Geographic.Projections;
 
 namespace TalsaTor.Gpx
 {
@@ -27,13 +30,15 @@ namespace TalsaTor.Gpx
 					desc = layer.Name
 				}
 			};
+			// Features in a map are held in its projection; the builders write them in degrees.
+			var projection = layer.Map?.Projection;
 
 			// Waypoints come first, then plain points, then routes and tracks, so GPX output order
 			// follows feature type rather than layer order.
-			gpx.Waypoints.AddRange(layer.Data.OfType<WaypointFeature>().Select(x => CreateWpt(x)));
-			gpx.Waypoints.AddRange(layer.Data.OfType<PointFeature>().Select(x => CreateWpt(x)));
-			gpx.Routes.AddRange(layer.Data.OfType<RouteFeature>().Select(x => CreateRoute(x)));
-			gpx.Tracks.AddRange(layer.Data.OfType<TrackFeature>().Select(x => CreateTrack(x)));
+			gpx.Waypoints.AddRange(layer.Data.OfType<WaypointFeature>().Select(x => CreateWpt(x, projection)));
+			gpx.Waypoints.AddRange(layer.Data.OfType<PointFeature>().Select(x => CreateWpt(x, projection)));
+			gpx.Routes.AddRange(layer.Data.OfType<RouteFeature>().Select(x => CreateRoute(x, projection)));
+			gpx.Tracks.AddRange(layer.Data.OfType<TrackFeature>().Select(x => CreateTrack(x, projection)));
 
 			// Only direct children of a group are visited; a group nested inside another group is
 			// not matched by the switch and is skipped.
@@ -45,19 +50,19 @@ namespace TalsaTor.Gpx
 					// other the earlier case wins; both build the same wptType.
 					switch (item as IFeature) {
 						case PointFeature point:
-							gpx.Waypoints.Add(CreateWpt(point));
+							gpx.Waypoints.Add(CreateWpt(point, projection));
 							break;
 
 						case WaypointFeature waypoint:
-							gpx.Waypoints.Add(CreateWpt(waypoint));
+							gpx.Waypoints.Add(CreateWpt(waypoint, projection));
 							break;
 
 						case RouteFeature route:
-							gpx.Routes.Add(CreateRoute(route));
+							gpx.Routes.Add(CreateRoute(route, projection));
 							break;
 
 						case TrackFeature track:
-							gpx.Tracks.Add(CreateTrack(track));
+							gpx.Tracks.Add(CreateTrack(track, projection));
 							break;
 					}
 				});
@@ -66,7 +71,7 @@ namespace TalsaTor.Gpx
 			return gpx;
 		}
 
-		private static trkType CreateTrack(TrackFeature track)
+		private static trkType CreateTrack(TrackFeature track, IProjection projection = null)
 		{
 			var trk = new trkType() {
 				name = track.Name,
@@ -78,7 +83,7 @@ namespace TalsaTor.Gpx
 			foreach (var route in track.Routes) {
 				var seg = new trksegType();
 
-				seg.trkpt.AddRange(route.Waypoints.Select(x => CreateWpt(x)));
+				seg.trkpt.AddRange(route.Waypoints.Select(x => CreateWpt(x, projection)));
 
 				trk.trkseg.Add(seg);
 			}
@@ -86,7 +91,7 @@ namespace TalsaTor.Gpx
 			return trk;
 		}
 
-		private static rteType CreateRoute(RouteFeature route)
+		private static rteType CreateRoute(RouteFeature route, IProjection projection = null)
 		{
 			var rte = new rteType() {
 				cmt = route.Comment,
@@ -96,7 +101,7 @@ namespace TalsaTor.Gpx
 				type = route.Type
 			};
 
-			rte.rtept.AddRange(route.Waypoints.Select(x => CreateWpt(x)));
+			rte.rtept.AddRange(route.Waypoints.Select(x => CreateWpt(x, projection)));
 
 			return rte;
 		}
@@ -105,9 +110,9 @@ namespace TalsaTor.Gpx
 		/// Elevation is always written, even when the feature has no altitude, so Z is exported
 		/// as-is (often 0).
 		/// </summary>
-		private static wptType CreateWpt(WaypointFeature point) => new wptType() {
-			lat = (decimal)point.Location.Y,
-			lon = (decimal)point.Location.X,
+		private static wptType CreateWpt(WaypointFeature point, IProjection projection = null) => new wptType() {
+			lat = (decimal)ToDegrees(point.Location, projection).Y,
+			lon = (decimal)ToDegrees(point.Location, projection).X,
 			ele = (decimal)point.Location.Z,
 			name = point.Name,
 			time = point.Created,
@@ -120,9 +125,9 @@ namespace TalsaTor.Gpx
 			sym = point.Style?.Name == "EMPTY" ? null : point.Style?.Name,
 		};
 
-		private static wptType CreateWpt(PointFeature point) => new wptType() {
-			lat = (decimal)point.Location.Y,
-			lon = (decimal)point.Location.X,
+		private static wptType CreateWpt(PointFeature point, IProjection projection = null) => new wptType() {
+			lat = (decimal)ToDegrees(point.Location, projection).Y,
+			lon = (decimal)ToDegrees(point.Location, projection).X,
 			ele = (decimal)point.Location.Z,
 			name = point.Name,
 			time = point.Created,
@@ -134,6 +139,12 @@ namespace TalsaTor.Gpx
 			eleSpecified = true,
 			sym = point.Style?.Name == "EMPTY" ? null : point.Style?.Name,
 		};
+
+		/// <summary>
+		/// The coordinate in degrees: one not in WGS 84 (4326 or no SRS) is unprojected with the map's projection.
+		/// </summary>
+		private static IPointD ToDegrees(Coordinate c, IProjection projection) =>
+			projection == null || string.IsNullOrEmpty(c.SRS) || c.SRS == "4326" ? c : projection.Unproject(c.X, c.Y, c.Z);
 
 		/// <summary>
 		/// An empty licence yields a single space after the comma rather than dropping it.

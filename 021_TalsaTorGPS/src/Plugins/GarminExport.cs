@@ -14,6 +14,8 @@ namespace TalsaTor.GPS.Plugins {
     using TalsaTor.Features;
     using TalsaTor.Interfaces;
     using TalsaTor.Common;
+    using TalsaTor.Geographic.Interfaces;
+    using TalsaTor.Geographic.Projections;
     using Trace = TalsaTor.Common.Trace;
 
     [DebuggerDisplay("Plugin: {Name} ({ID})")]
@@ -63,7 +65,7 @@ namespace TalsaTor.GPS.Plugins {
                 var InfoStick = dialog.DeviceInfo;
                 if (InfoStick == null) throw new ExportException("Could not find Garmin GPS");
 
-                return ExportFeatures(withChecks, InfoStick);
+                return ExportFeatures(withChecks, InfoStick, source.Map);
             }
             catch (Exception ex) {
                 Trace.TraceError("GarminExport.ExportInternal: Error writing to GPS :\r\n{0}", ex);
@@ -72,7 +74,7 @@ namespace TalsaTor.GPS.Plugins {
             }
         }
 
-        private bool ExportFeatures(List<IFeature> features, DeviceInfo device) {
+        private bool ExportFeatures(List<IFeature> features, DeviceInfo device, IMap map = null) {
             Trace.TraceInformation("GarminExport.ExportFeatures");
             if (device == null) throw new ExportException("Garmin GPS is null");
             if (features == null || features.Count == 0) throw new ExportException("No features selected for export");
@@ -81,16 +83,16 @@ namespace TalsaTor.GPS.Plugins {
             if (device.GpsDevice != null) {
                 // When GpsDevice is set, the device is written directly, even if it is also a
                 // PathDeviceInfo. The file path is used only when there is no GpsDevice.
-                return ExportFeaturesDirect(device.GpsDevice, features);
+                return ExportFeaturesDirect(device.GpsDevice, features, map?.Projection);
             }
             else if (device is PathDeviceInfo) {
-                return ExportFeaturesPath(device as PathDeviceInfo, features);
+                return ExportFeaturesPath(device as PathDeviceInfo, features, map);
             }
             else {
                 throw new ExportException("Garmin device is neither a path device nor a GPS device");
             }
         }
-        private bool ExportFeaturesPath(PathDeviceInfo pathDeviceInfo, List<IFeature> features) {
+        private bool ExportFeaturesPath(PathDeviceInfo pathDeviceInfo, List<IFeature> features, IMap map = null) {
             Trace.TraceInformation("GarminExport.ExportFeaturesPath");
 
             if (pathDeviceInfo == null) {
@@ -124,13 +126,15 @@ namespace TalsaTor.GPS.Plugins {
             layer.SetController(Controller);
             // Cast<Feature> throws if any selected feature does not derive from Feature.
             layer.Data.Collection.AddRange(features.Cast<Feature>());
+            // The source map tells the GPX export how to bring projected features back to degrees.
+            layer.Map = map;
             return Controller.ExportToGpx(fileName, layer);
         }
 
         /// <summary>
         /// accesses the device directly
         /// </summary>
-        private bool ExportFeaturesDirect(GarXface.Devices.GpsDevice device, List<IFeature> features) {
+        private bool ExportFeaturesDirect(GarXface.Devices.GpsDevice device, List<IFeature> features, IProjection projection = null) {
             // Errors here are logged and returned as false, not rethrown. The using block disposes
             // the connection even when a transfer throws.
             bool success;
@@ -150,12 +154,12 @@ namespace TalsaTor.GPS.Plugins {
                     gps.Open(device);
                     // Each Export call transmits once per feature type, in this order: waypoints,
                     // lines, tracks, routes, polygons.
-                    ExportWaypoints(features.OfType<WaypointFeature>(), gps);
-                    ExportLines(features.OfType<LineFeature>(), gps);
-                    ExportTracks(features.OfType<TrackFeature>(), gps);
-                    ExportRoutes(features.OfType<RouteFeature>(), gps);
+                    ExportWaypoints(features.OfType<WaypointFeature>(), gps, projection);
+                    ExportLines(features.OfType<LineFeature>(), gps, projection);
+                    ExportTracks(features.OfType<TrackFeature>(), gps, projection);
+                    ExportRoutes(features.OfType<RouteFeature>(), gps, projection);
                     // Polygons are sent as tracks, and only when at least one exists.
-                    if (features.OfType<PolygonFeature>().Count() > 0) ExportTracks(features.OfType<PolygonFeature>().Select(x=>x.ToTrack()), gps);
+                    if (features.OfType<PolygonFeature>().Count() > 0) ExportTracks(features.OfType<PolygonFeature>().Select(x=>x.ToTrack()), gps, projection);
                     gps.Close();
                 }
                 success = true; //no failures on the way here
@@ -170,44 +174,44 @@ namespace TalsaTor.GPS.Plugins {
         /// <summary>
         /// Lines as tracks
         /// </summary>
-        private void ExportLines(IEnumerable<LineFeature> lines, GarXface.Gps gps) {
+        private void ExportLines(IEnumerable<LineFeature> lines, GarXface.Gps gps, IProjection projection = null) {
             // A null input gives null here, which ExportTracks ignores.
             var tracks = lines?.Select(x => x.ToTrack()).ToList();
 
-            ExportTracks(tracks, gps);
+            ExportTracks(tracks, gps, projection);
         }
 
-        private void ExportRoutes(IEnumerable<RouteFeature> lines, GarXface.Gps gps) {
+        private void ExportRoutes(IEnumerable<RouteFeature> lines, GarXface.Gps gps, IProjection projection = null) {
             if (lines == null) return;
 
             foreach (var line in lines) {
-                gps.Routes.Add(ToRoute(line));
+                gps.Routes.Add(ToRoute(line, projection));
             }
             gps.TxRoutes();
             
         }
 
-        private void ExportTracks(IEnumerable<TrackFeature> complexLines, GarXface.Gps gps) {
+        private void ExportTracks(IEnumerable<TrackFeature> complexLines, GarXface.Gps gps, IProjection projection = null) {
             if (complexLines == null) return;
             foreach (var complexLine in complexLines) {
                 // Each RouteFeature inside a track becomes its own track log, so a track with
                 // three parts arrives as three track logs.
                 foreach (var route in complexLine.Routes) {
-                    gps.TrackLogs.Add(ToTrack(route));
+                    gps.TrackLogs.Add(ToTrack(route, projection));
                 }
             }
             gps.TxTrackLogs();
         }
 
-        private void ExportWaypoints(IEnumerable<WaypointFeature> points, GarXface.Gps gps) {
+        private void ExportWaypoints(IEnumerable<WaypointFeature> points, GarXface.Gps gps, IProjection projection = null) {
             if (points == null) return;
             foreach (var point in points) {
-                gps.Waypoints.Add(ToWaypoint(point));
+                gps.Waypoints.Add(ToWaypoint(point, projection));
             }
             gps.TxWaypoints();
         }
 
-        private GarXface.Waypoint ToWaypoint(WaypointFeature point) {
+        private GarXface.Waypoint ToWaypoint(WaypointFeature point, IProjection projection = null) {
 
 
             // This default symbol is kept when the style names no Garmin symbol or names one the
@@ -227,9 +231,10 @@ namespace TalsaTor.GPS.Plugins {
 
             // Degrees become Garmin semicircles, where 180 degrees is 2^31. For example, latitude
             // 90 (Y) becomes 1073741824.
+            var ll = ToDegrees(point.Location, projection);
             GarXface.Waypoint gpsPoint = new GarXface.Waypoint() {
-                Latitude = GarXface.Math.WGS84.degreesToSemicircles(point.Location.Y),
-                Longitude = GarXface.Math.WGS84.degreesToSemicircles(point.Location.X),
+                Latitude = GarXface.Math.WGS84.degreesToSemicircles(ll.Y),
+                Longitude = GarXface.Math.WGS84.degreesToSemicircles(ll.X),
                 Altitude = (float)point.Location.Altitude,       //in meters already
                 Identifier = point.Name,
                 Comment = point.Comment,
@@ -242,17 +247,17 @@ namespace TalsaTor.GPS.Plugins {
             return gpsPoint;
         }
 
-        private GarXface.Route ToRoute(RouteFeature complexLine) {
+        private GarXface.Route ToRoute(RouteFeature complexLine, IProjection projection = null) {
             var line = new GarXface.Route {
                 Comment = complexLine.Name
             };
             foreach (var comp in complexLine.Waypoints) {
-                line.Waypoints.Add(ToWaypoint(comp));
+                line.Waypoints.Add(ToWaypoint(comp, projection));
             }
             return line;
         }
 
-        private GarXface.TrackLog ToTrack(RouteFeature route) {
+        private GarXface.TrackLog ToTrack(RouteFeature route, IProjection projection = null) {
             var line = new GarXface.TrackLog {
                 DisplayOnMap = true,
                 Identifier = route.Name,
@@ -261,18 +266,25 @@ namespace TalsaTor.GPS.Plugins {
             foreach (var comp in route.Waypoints) {
                 // Only coordinates are kept. Waypoint names, symbols and times are not carried
                 // into track points.
-                line.Trackpoints.Add(ToTrackPoint(comp.Point));
+                line.Trackpoints.Add(ToTrackPoint(comp.Point, projection));
             }
             return line;
         }
 
-        private GarXface.Trackpoint ToTrackPoint(TalsaTor.Data.GeometryModel.Point point) {
+        private GarXface.Trackpoint ToTrackPoint(TalsaTor.Data.GeometryModel.Point point, IProjection projection = null) {
+            var ll = ToDegrees(point, projection);
             return new GarXface.Trackpoint {
-                Latitude = GarXface.Math.WGS84.degreesToSemicircles(point.Y),
-                Longitude = GarXface.Math.WGS84.degreesToSemicircles(point.X),
+                Latitude = GarXface.Math.WGS84.degreesToSemicircles(ll.Y),
+                Longitude = GarXface.Math.WGS84.degreesToSemicircles(ll.X),
                 Altitude = (float)point.Z
             };
         }
+
+        /// <summary>
+        /// The point in degrees: one not in WGS 84 (4326 or no SRS) is unprojected with the map's projection.
+        /// </summary>
+        private static IPointD ToDegrees(IPointD p, IProjection projection) =>
+            projection == null || !(p is ISpatialRef r) || string.IsNullOrEmpty(r.SRS) || r.SRS == "4326" ? p : projection.Unproject(p.X, p.Y, p.Z);
 
 
         #region Download Data - Notification handlers
