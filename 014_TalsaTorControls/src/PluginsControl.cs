@@ -32,6 +32,8 @@ namespace TalsaTor.Controls
 		public PluginsControl()
 		{
 			InitializeComponent();
+			// Mono's image cell cannot paint the Icon values bound to the icon column.
+			myPluginDataGridView.CellFormatting += (s, e) => { if (e.Value is Icon icon) e.Value = icon.ToBitmap(); };
 		}
 		
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
