@@ -50,11 +50,11 @@ namespace TalsaTor.Tests
     public class StartTests
     {
         /// <summary>The main window and controller, with the shipped plugins and the test plugins loaded.</summary>
-        private static MainForm CreateMainWindow(out PluginDataCollection plugins)
+        private static MainForm CreateMainWindow(out PluginDataCollection plugins, bool shipped = true)
         {
             Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             plugins = new PluginDataCollection();
-            plugins.AddRange(Configuration.Current.Plugins);
+            if (shipped) plugins.AddRange(Configuration.Current.Plugins);
             plugins.Add(new PluginData("Start test import", typeof(StartTestImport).FullName, "TalsaTor.Tests", true, null));
             plugins.Add(new PluginData("Start test tool", typeof(StartTestTool).FullName, "TalsaTor.Tests", true, null));
             var form = new MainForm();
@@ -91,7 +91,9 @@ namespace TalsaTor.Tests
             File.WriteAllText(file, "test");
             try
             {
-                using (var form = CreateMainWindow(out _))
+                // Only the test plugins: the shipped startup actions' background work would call into
+                // windows of this test thread, which runs no message loop.
+                using (var form = CreateMainWindow(out _, false))
                 {
                     // Without the UI manager on the broker no progress window opens: under Mono its own
                     // thread hangs once other test threads have made windows.
