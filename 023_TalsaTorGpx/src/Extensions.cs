@@ -111,8 +111,8 @@ namespace TalsaTor.Gpx
 		/// as-is (often 0).
 		/// </summary>
 		private static wptType CreateWpt(WaypointFeature point, IProjection projection = null) => new wptType() {
-			lat = (decimal)ToDegrees(point.Location, projection).Y,
-			lon = (decimal)ToDegrees(point.Location, projection).X,
+			lat = (decimal)projection.ToDegrees(point.Location).Y,
+			lon = (decimal)projection.ToDegrees(point.Location).X,
 			ele = (decimal)point.Location.Z,
 			name = point.Name,
 			time = point.Created,
@@ -126,8 +126,8 @@ namespace TalsaTor.Gpx
 		};
 
 		private static wptType CreateWpt(PointFeature point, IProjection projection = null) => new wptType() {
-			lat = (decimal)ToDegrees(point.Location, projection).Y,
-			lon = (decimal)ToDegrees(point.Location, projection).X,
+			lat = (decimal)projection.ToDegrees(point.Location).Y,
+			lon = (decimal)projection.ToDegrees(point.Location).X,
 			ele = (decimal)point.Location.Z,
 			name = point.Name,
 			time = point.Created,
@@ -143,9 +143,6 @@ namespace TalsaTor.Gpx
 		/// <summary>
 		/// The coordinate in degrees: one not in WGS 84 (4326 or no SRS) is unprojected with the map's projection.
 		/// </summary>
-		private static IPointD ToDegrees(Coordinate c, IProjection projection) =>
-			projection == null || string.IsNullOrEmpty(c.SRS) || c.SRS == "4326" ? c : projection.Unproject(c.X, c.Y, c.Z);
-
 		/// <summary>
 		/// An empty licence yields a single space after the comma rather than dropping it.
 		/// </summary>

@@ -10,6 +10,13 @@ namespace TalsaTor.Geographic.Projections
     public static class ProjectionHelper
     {
         /// <summary>
+        /// The point in degrees: unprojected when it carries an SRS other than 4326 and a projection
+        /// is given, else the point itself.
+        /// </summary>
+        public static IPointD ToDegrees(this IProjection projection, IPointD point) =>
+            projection == null || !(point is ISpatialRef r) || string.IsNullOrEmpty(r.SRS) || r.SRS == "4326" ? point : projection.Unproject(point.X, point.Y, point.Z);
+
+        /// <summary>
         /// With the same SRS the result is a clone, never the input instance. Otherwise only
         /// TopLeft and BottomRight are projected.
         /// </summary>

@@ -231,7 +231,7 @@ namespace TalsaTor.GPS.Plugins {
 
             // Degrees become Garmin semicircles, where 180 degrees is 2^31. For example, latitude
             // 90 (Y) becomes 1073741824.
-            var ll = ToDegrees(point.Location, projection);
+            var ll = projection.ToDegrees(point.Location);
             GarXface.Waypoint gpsPoint = new GarXface.Waypoint() {
                 Latitude = GarXface.Math.WGS84.degreesToSemicircles(ll.Y),
                 Longitude = GarXface.Math.WGS84.degreesToSemicircles(ll.X),
@@ -272,7 +272,7 @@ namespace TalsaTor.GPS.Plugins {
         }
 
         private GarXface.Trackpoint ToTrackPoint(TalsaTor.Data.GeometryModel.Point point, IProjection projection = null) {
-            var ll = ToDegrees(point, projection);
+            var ll = projection.ToDegrees(point);
             return new GarXface.Trackpoint {
                 Latitude = GarXface.Math.WGS84.degreesToSemicircles(ll.Y),
                 Longitude = GarXface.Math.WGS84.degreesToSemicircles(ll.X),
@@ -283,9 +283,6 @@ namespace TalsaTor.GPS.Plugins {
         /// <summary>
         /// The point in degrees: one not in WGS 84 (4326 or no SRS) is unprojected with the map's projection.
         /// </summary>
-        private static IPointD ToDegrees(IPointD p, IProjection projection) =>
-            projection == null || !(p is ISpatialRef r) || string.IsNullOrEmpty(r.SRS) || r.SRS == "4326" ? p : projection.Unproject(p.X, p.Y, p.Z);
-
 
         #region Download Data - Notification handlers
 
