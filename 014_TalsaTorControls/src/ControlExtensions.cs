@@ -35,15 +35,6 @@ namespace TalsaTor.Controls
             => tree.AllNodes.FirstOrDefault(x => (x.Tag as BaseNode)?.Item == item);
 
         /// <summary>
-        /// Shows the content again when it was hidden, else brings it to the front.
-        /// </summary>
-        public static void DoActivate(this DockContent content)
-        {
-            if (content.DockPanel != null && content.IsHidden) content.Show(content.DockPanel);
-            else content.Activate();
-        }
-
-        /// <summary>
         /// Makes the drop-down list at least as wide as its button.
         /// </summary>
         public static void AdjustWidth(this ToolStripDropDownButton button)
