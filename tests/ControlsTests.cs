@@ -32,8 +32,7 @@ namespace TalsaTor.Tests
 
         public ControlsTests()
         {
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
         }
 
         static T Find<T>(Control parent) where T : Control

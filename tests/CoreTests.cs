@@ -70,8 +70,7 @@ namespace TalsaTor.Tests
 
         public CoreTests()
         {
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             Configuration.Current.Settings.PromptForLayerRemove = false;
         }
 

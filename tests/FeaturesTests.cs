@@ -64,8 +64,7 @@ namespace TalsaTor.Tests
 
         public FeaturesTests()
         {
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
             m_view.Controller = m_controller;
             m_mapView = (IMapView)m_view.GetTransparentProxy();

@@ -31,8 +31,7 @@ namespace TalsaTor.Tests
 
         public FormatsTests()
         {
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             Directory.CreateDirectory(m_dir);
         }
 

@@ -34,8 +34,7 @@ namespace TalsaTor.Tests
         {
             Directory.CreateDirectory(m_dir);
             Paths.Register("{TalsaTorTemp}", m_dir);
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             new GDALProjectionPlugin();
         }
 

@@ -50,8 +50,7 @@ namespace TalsaTor.Tests
         /// <summary>A Web Mercator map (the configuration is shared with other tests, so it is set here).</summary>
         IMap NewMap(string name)
         {
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             return m_controller.Execute(new CreateMap(name));
         }
 

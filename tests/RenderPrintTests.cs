@@ -61,8 +61,7 @@ namespace TalsaTor.Tests
 
         public RenderPrintTests()
         {
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
             var skia = new SkiaPlugin();
             skia.SetController(m_controller);

@@ -70,8 +70,7 @@ namespace TalsaTor.Tests
 
         public ToolsTests()
         {
-            Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Configuration.Current.Settings.Projection = "3857";
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             Configuration.RegisterPaths();
             Directory.CreateDirectory(m_dir);
             m_controller = new AppController((IMainForm)new Answering(typeof(IMainForm)).GetTransparentProxy(), (IUIManager)m_ui.GetTransparentProxy());

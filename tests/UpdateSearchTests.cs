@@ -42,8 +42,7 @@ namespace TalsaTor.Tests
 
         public UpdateSearchTests()
         {
-            Data.Configuration.Current.Settings.ProjectionLib = "Web Mercator";
-            Data.Configuration.Current.Settings.Projection = "3857";
+            Data.Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
         }
 
