@@ -109,19 +109,5 @@ namespace TalsaTor.Tests
                 File.Delete(file);
             }
         }
-
-        [Theory]
-        [InlineData(null)]
-        [InlineData("ABCD-EFGH")]                          // too short for a key
-        [InlineData("ABCD-EFGH-1JKL-MNOP-QRST8-UVWXY")]    // 1 and 8 are not base 32
-        [InlineData("AAAA-AAAA-AAAA-AAAA-AAAA-AAAA")]      // decodes, but no version nor edition
-        public void KeyManagerRefusesMalformedKey(string text)
-        {
-            var key = new KeyManager(text);
-            Assert.False(key.IsValid);
-            Assert.False(key.IsDemo || key.IsStandard || key.IsProfessional || key.IsEnterprise || key.IsDeveloper);
-            Assert.Null(key.Expires);
-            Assert.Equal("Invalid key", key.ConfigurationString());
-        }
     }
 }

@@ -1,18 +1,28 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
 using PrideLix.Licence;
+using PrideLix.Licence.KeyGen;
 using PrideLix.Utility;
 
 namespace TalsaTor.Management
 {
     /// <summary>
-    /// Reads a licence key: the base-32 text of a <see cref="KeyString"/> (dashes ignored), giving
-    /// its edition flags and expiry. A key that does not decode, is of another version or has no
-    /// edition is not valid.
+    /// Reads a licence key in the form of <see cref="KeyGenerator.FormatKey"/>: 26 base-32 characters
+    /// (dashes ignored), one block that <see cref="KeyGenerator"/> decrypts with the product's key pair to a
+    /// <see cref="KeyString"/>, giving its edition flags and expiry. A key that does not decrypt, is of
+    /// another version or has no edition is not valid.
     /// </summary>
     public class KeyManager
     {
+        /// <summary>
+        /// The product's key pair and secret. They are not in the repository, so no key decrypts here.
+        /// </summary>
+        private static readonly PrivateKeyType s_privateKey = null;
+        private static readonly PublicKeyType s_publicKey = null;
+        private const string Secret = null;
+
         private string m_key;
         private KeyString m_keyString;
 
@@ -56,13 +66,16 @@ namespace TalsaTor.Management
 
         private static KeyString Decode(string key)
         {
-            if (string.IsNullOrEmpty(key))
+            if (string.IsNullOrEmpty(key) || s_privateKey == null || s_publicKey == null)
+                return null;
+            var text = KeyGenerator.UnformatKey(key.Trim());
+            if (text.Length != 26)
                 return null;
             try
             {
-                return KeyString.FromBytes(Base32.FromBase32String(KeyGenerator.UnformatKey(key.Trim())));
+                return KeyString.FromBytes(new KeyGenerator(Secret).Decrypt(s_privateKey, s_publicKey, Base32.FromBase32String(text)));
             }
-            catch (Exception ex) when (ex is FormatException || ex is ArgumentException)
+            catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is CryptographicException || ex is PlatformNotSupportedException)
             {
                 return null;
             }

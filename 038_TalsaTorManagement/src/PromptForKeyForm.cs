@@ -4,7 +4,8 @@ using System.Windows.Forms;
 namespace TalsaTor.Management
 {
     /// <summary>
-    /// Dialog asking for the licence key, beside the program's logo.
+    /// Dialog asking for the licence key, beside the program's logo. OK closes it only for a valid,
+    /// unexpired key; otherwise it says why and stays open.
     /// </summary>
     public class PromptForKeyForm : Form
     {
@@ -27,6 +28,19 @@ namespace TalsaTor.Management
             Controls.AddRange(new Control[] { myPictureBox, label, myKeyTextBox, okButton, cancelButton });
             AcceptButton = okButton;
             CancelButton = cancelButton;
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            if (DialogResult != DialogResult.OK)
+                return;
+            var key = new KeyManager(Key);
+            if (key.IsValid && !key.HasExpired)
+                return;
+            MessageBox.Show(this, key.IsValid ? "The licence key has expired." : "The licence key is not valid.",
+                "Licence key", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            e.Cancel = true;
         }
 
         public Image Image

@@ -13,18 +13,10 @@ namespace TalsaTor.Management
         {
             using (var form = new PromptForKeyForm { Image = image, Key = key.Key })
             {
-                while (form.ShowDialog() == DialogResult.OK)
-                {
-                    var entered = new KeyManager(form.Key);
-                    if (entered.IsValid && !entered.HasExpired)
-                    {
-                        key.Key = entered.Key;
-                        return true;
-                    }
-                    MessageBox.Show(form, entered.IsValid ? "The licence key has expired." : "The licence key is not valid.",
-                        "Licence key", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }
-                return false;
+                if (form.ShowDialog() != DialogResult.OK)
+                    return false;
+                key.Key = form.Key;
+                return true;
             }
         }
     }
