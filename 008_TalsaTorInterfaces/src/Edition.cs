@@ -28,7 +28,7 @@ namespace TalsaTor.Interfaces
     PLUS = 8192,
     Foundation = 16384,
     /// <summary>
-    /// Short and mixed-case names that callers use for the editions above.
+    /// Short and mixed-case names for the editions above.
     /// </summary>
     Pro = Professional,
     Advanced = ADVANCED,

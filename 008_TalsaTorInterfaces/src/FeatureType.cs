@@ -15,7 +15,7 @@ namespace TalsaTor.Interfaces
     Location,  // Location marker.
     Graphic,   // Picture or drawing.
     Any,       // Matches every type.
-    // Other names callers use for the values above; Unknown is the unset value.
+    // Other names for the values above; Unknown is the unset value.
     None = Null,
     LineString = Line,
     Area = Polygon,

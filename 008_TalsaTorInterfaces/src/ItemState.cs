@@ -10,7 +10,7 @@ namespace TalsaTor.Interfaces
         Drawing = 2,
         Editing = 3,
         /// <summary>
-        /// Other names callers use for None.
+        /// Other names for None.
         /// </summary>
         Default = None,
         Normal = None

@@ -18,7 +18,7 @@ namespace TalsaTor.Interfaces
         No = Yes << 1,
         YesNo = Yes | No,
         /// <summary>
-        /// Another spelling of OK that callers use.
+        /// Another spelling of OK.
         /// </summary>
         Ok = OK
     }
