@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using TalsaTor.BaseMap;
+using TalsaTor.Controls;
 using TalsaTor.Core;
 using TalsaTor.Data;
 using TalsaTor.Data.FeatureModel;
@@ -18,24 +20,68 @@ using AppController = TalsaTor.Controller.Controller;
 
 namespace TalsaTor.Tests
 {
-    /// <summary>Runs the GPX export without the save dialog and map window the menu path needs.</summary>
-    class GpxExport : ExportGpxFile
-    {
-        public bool Run(IController controller, string file, IList<ILayer> layers) => ExportInternal(controller, file, layers);
-    }
-
     public class FormatsTests : IDisposable
     {
-        readonly AppController m_controller = new AppController(null, (IUIManager)new NoWindows().GetTransparentProxy());
+        readonly Answering m_ui = new Answering(typeof(IUIManager));
+        readonly AppController m_controller;
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "formats-" + Guid.NewGuid());
 
         public FormatsTests()
         {
             Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            Configuration.RegisterPaths();
             Directory.CreateDirectory(m_dir);
+            m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
+            // Exports run for the active map shown in a (windowless) map window.
+            m_ui.Answers["FindWindow"] = new Answering(typeof(IMapForm)).GetTransparentProxy();
         }
 
         public void Dispose() => Directory.Delete(m_dir, true);
+
+        /// <summary>Loads the shipped configuration's plugins of these names, as the program does.</summary>
+        void Load(params string[] names)
+        {
+            var data = new PluginDataCollection();
+            data.AddRange(Configuration.Current.Plugins.Where(x => names.Contains(x.Name)));
+            m_controller.Execute(new LoadPlugins(data));
+        }
+
+        T Plugin<T>(string name) => m_controller.Plugins.OfType<T>().Single(x => x.GetType().Name == name);
+
+        /// <summary>
+        /// Plays the user in the dialogs that open next: types each answer into the file name or port box,
+        /// or picks it in the folder tree, and accepts; a dialog beyond the answers is closed.
+        /// </summary>
+        static Timer Answer(params string[] answers)
+        {
+            var queue = new Queue<string>(answers);
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Tag == null);
+                if (form == null) return;
+                form.Tag = "answered";
+                if (queue.Count == 0) { form.Close(); return; }
+                var tree = form.Controls.OfType<TreeView>().FirstOrDefault();
+                if (tree == null)
+                    form.Controls.OfType<ComboBox>().First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = queue.Dequeue();
+                else
+                {
+                    string Real(TreeNode x) => ((string)x.GetType().GetProperty("RealPath").GetValue(x)).TrimEnd('/') + "/";
+                    var path = queue.Dequeue().TrimEnd('/') + "/";
+                    var node = tree.Nodes[0].Nodes.Cast<TreeNode>().First(x => x.Text == "My Computer");
+                    while (Real(node) != path)
+                    {
+                        node.Expand();
+                        node = node.Nodes.Cast<TreeNode>().First(x => path.StartsWith(Real(x)));
+                    }
+                    tree.SelectedNode = node;
+                }
+                ((Button)form.AcceptButton ?? form.Controls.OfType<Button>().First(x => x.Text == "OK")).PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
 
         string Write(string name, string text)
         {
@@ -60,48 +106,42 @@ namespace TalsaTor.Tests
   <trk><name>Walk</name><trkseg>
     <trkpt lat=""45.1"" lon=""-75.1""><time>2020-05-01T09:00:00Z</time></trkpt>
     <trkpt lat=""45.2"" lon=""-75.2""><time>2020-05-01T09:05:00Z</time></trkpt>
-  </trkseg></trk>
+  </trkseg><trkseg><trkpt lat=""45.3"" lon=""-75.3""/><trkpt lat=""45.4"" lon=""-75.4""/></trkseg></trk>
 </gpx>";
 
         static void AssertTrip(FeaturesLayer layer)
         {
             var camp = (WaypointFeature)Named(layer, "Camp");
-            Assert.Equal(new[] { -75.25, 45.5, 100 }, new[] { camp.Location.X, camp.Location.Y, camp.Location.Z });
+            Assert.Equal(new[] { -75.25, 45.5, 100 }, new[] { camp.Location.X, camp.Location.Y, camp.Location.Z }.Select(x => Math.Round(x, 6)));
             Assert.Equal(new DateTime(2020, 5, 1, 8, 0, 0, DateTimeKind.Utc), camp.Created.ToUniversalTime());
 
             var route = (RouteFeature)Named(layer, "Route A");
             Assert.Equal(new[] { "R1", "R2" }, route.Waypoints.Select(x => x.Name));
             Assert.Equal(-75.4, route.Waypoints[1].Location.X, 6);
 
-            var points = ((TrackFeature)Named(layer, "Walk")).Routes.Single().Waypoints;
-            Assert.Equal(new[] { 45.1, 45.2 }, points.Select(x => Math.Round(x.Location.Y, 6)));
-            Assert.Equal(new DateTime(2020, 5, 1, 9, 5, 0, DateTimeKind.Utc), points[1].Created.ToUniversalTime());
+            var segments = ((TrackFeature)Named(layer, "Walk")).Routes;
+            Assert.Equal(new[] { 45.1, 45.2, 45.3, 45.4 }, segments.SelectMany(x => x.Waypoints).Select(x => Math.Round(x.Location.Y, 6)));
+            Assert.Equal(new DateTime(2020, 5, 1, 9, 5, 0, DateTimeKind.Utc), segments[0].Waypoints[1].Created.ToUniversalTime());
+            Assert.Equal(new[] { 2, 2 }, segments.Select(x => x.Waypoints.Count));
+            Assert.Equal(3, layer.Data.Collection.Count);
         }
 
+        /// <summary>The layer in the active (Web Mercator) map, made when there is none, as the import adds it.</summary>
+        ILayer InMap(ILayer layer) => m_controller.Execute(new AddLayer(layer, m_controller.Maps.Active ?? m_controller.Execute(new CreateMap("Trip")), false, false, false));
+
+        ILayer Trip() => InMap(Import(new ImportGpxFile(), Write("trip.gpx", GPX)).Single());
+
         [Fact]
-        public void GpxImportsWaypointsRouteAndTrackAndExportsThemBack()
+        public void GpxImportsWaypointsRouteAndTrackAndExportsEachOnceInDegrees()
         {
             var layer = (FeaturesLayer)Assert.Single(Import(new ImportGpxFile(), Write("trip.gpx", GPX)));
             Assert.Equal("Trip", layer.Name);
             AssertTrip(layer);
 
-            layer.SetController(m_controller);
+            Load("ExportGpxFile");
             var copy = Path.Combine(m_dir, "copy.gpx");
-            Assert.True(new GpxExport().Run(m_controller, copy, new List<ILayer> { layer }));
+            Assert.True(Plugin<IExportPlugin>("ExportGpxFile").Export(m_controller, copy, new List<ILayer> { InMap(layer) }));
             AssertTrip((FeaturesLayer)Assert.Single(Import(new ImportGpxFile(), copy)));
-        }
-
-        [Fact]
-        public void GpxExportWritesDegreesForLayerInWebMercatorMap()
-        {
-            var layer = new FeaturesLayer();
-            layer.SetController(m_controller);
-            layer.Data.Collection.Add(new WaypointFeature(new Data.GeometryModel.Point(-75.7, 45.4, "4326")));
-            m_controller.Execute(new CreateMap("Trip")).Layers.Add(layer);
-            var file = Path.Combine(m_dir, "map.gpx");
-            Assert.True(new GpxExport().Run(m_controller, file, new List<ILayer> { layer }));
-            var wpt = System.Xml.Linq.XDocument.Load(file).Descendants().Single(x => x.Name.LocalName == "wpt");
-            Assert.Equal(new[] { 45.4, -75.7 }, new[] { (double)wpt.Attribute("lat"), (double)wpt.Attribute("lon") }.Select(x => Math.Round(x, 6)));
         }
 
         [Fact]
@@ -169,14 +209,42 @@ namespace TalsaTor.Tests
         {
             AssertKml((FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Write("doc.kml", string.Format(KML, "Document")))));
 
-            var kmz = Path.Combine(m_dir, "pack.kmz");
-            using (var zip = new ZipOutputStream(File.Create(kmz)))
-            {
-                var data = Encoding.UTF8.GetBytes(string.Format(KML, "Folder"));
-                zip.PutNextEntry(new ZipEntry("doc.kml"));
-                zip.Write(data, 0, data.Length);
-            }
-            AssertKml((FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), kmz)));
+            AssertKml((FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Zip("pack.kmz", "doc.kml", string.Format(KML, "Folder")))));
+        }
+
+        /// <summary>A ZIP archive of the given names and texts.</summary>
+        string Zip(string name, params string[] entries)
+        {
+            var file = Path.Combine(m_dir, name);
+            using (var zip = new ZipOutputStream(File.Create(file)))
+                for (var i = 0; i < entries.Length; i += 2)
+                {
+                    var data = Encoding.UTF8.GetBytes(entries[i + 1]);
+                    zip.PutNextEntry(new ZipEntry(entries[i]));
+                    zip.Write(data, 0, data.Length);
+                }
+            return file;
+        }
+
+        [Fact]
+        public void KmlExportWritesAnImportedLineWithItsPoints()
+        {
+            Load("ExportGpxFile", "ExportBabel", "ExportKmlFile");
+            var layer = InMap(Import(new ImportKmlFile(), Write("doc.kml", string.Format(KML, "Document"))).Single());
+            var file = Path.Combine(m_dir, "out.kml");
+            Assert.True(Plugin<IExportPlugin>("ExportKmlFile").Export(m_controller, file, new List<ILayer> { layer }));
+            Assert.Contains("-75.100000,45.100000\n-75.200000,45.200000\n-75.300000,45.300000", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void ZipOfGpxAndKmlOpensEachLayerOnceInAGroup()
+        {
+            Load("ImportGpxFile", "ImportKmlFile", "ImportZipFilePlugin");
+            var zip = Zip("pack.zip", "trip.gpx", GPX, "doc.kml", string.Format(KML, "Document"));
+            // The user accepts the archive's contents in the folder view.
+            m_ui.Answers["ShowDialog"] = DialogResult.OK;
+            m_controller.Execute(new OpenFile(zip));
+            Assert.Equal(new[] { "pack", "Doc", "Trip" }, m_controller.Maps.Active.Layers.Flatten().Select(x => x.Name));
         }
 
         const string MP = @"; Polish format test map
@@ -236,6 +304,77 @@ Data0=(45.0,-75.0),(45.0,-75.1),(45.1,-75.1)
             Assert.Equal(new[] { "Test Map", "test.mp" }, new[] { entry.Name, entry.File });
             Assert.True(entry.Extents.Contains(-75.25, 45.5));
             Assert.Equal(Path.GetFileName(m_dir), config.Name);
+        }
+
+        [Fact]
+        public void BaseMapConfigurationOpensByItsFileName()
+        {
+            Load("ImportBaseMap");
+            Write("test.mp", MP);
+            var file = Path.Combine(m_dir, "Test.BaseMap.xml");
+            BaseMapConfig.Create(m_dir).ToFile(file);
+            var layer = (BaseMapLayer)Assert.Single(m_controller.Execute(new OpenFile(file)));
+            Assert.Equal(Path.GetFileName(m_dir), layer.BaseMapConfig.Name);
+        }
+
+        /// <summary>A base map file (.tnmb) of the Polish map.</summary>
+        string MapFile(string file)
+        {
+            BaseMapReader2.Save(BaseMapReader2.Read(Write("test.mp", MP)), file);
+            return file;
+        }
+
+        [Fact]
+        public void DivideFoldersSplitsTheMapFilesOfABaseMapFolder()
+        {
+            Load("DivideFilesFoldersPlugin");
+            var level0 = Directory.CreateDirectory(Path.Combine(m_dir, "Level0")).FullName;
+            Directory.CreateDirectory(Path.Combine(m_dir, "Level1"));
+            Directory.CreateDirectory(Path.Combine(m_dir, "Level2"));
+            MapFile(Path.Combine(level0, "test.tnmb"));
+            new IndexMapType().ToFile(Path.Combine(m_dir, "index.xml"));
+            using (Answer(m_dir))
+                Assert.True(Plugin<IToolPlugin>("DivideFilesFoldersPlugin").Execute(m_controller));
+            var pieces = IndexMapType.FromFile(Path.Combine(m_dir, "index.xml")).Entries.Entry.Single().Entries.Entry;
+            Assert.NotEmpty(pieces);
+            Assert.All(pieces, x => Assert.True(File.Exists(Path.Combine(level0, x.File))));
+        }
+
+        [Fact]
+        public void RenameFilesNamesMapFilesAfterTheirMapsInFileAndIndex()
+        {
+            Load("RenameFilesPlugin");
+            var file = MapFile(Path.Combine(m_dir, "a.tnmb"));
+            var index = new IndexMapType();
+            index.Entries.Add(new IndexEntryType { Name = "a", File = "a.tnmb" });
+            index.ToFile(Path.Combine(m_dir, "index.xml"));
+            using (Answer(file, Path.Combine(m_dir, "index.xml")))
+                Assert.True(Plugin<IToolPlugin>("RenameFilesPlugin").Execute(m_controller));
+            Assert.True(File.Exists(Path.Combine(m_dir, "Test Map.tnmb")));
+            Assert.Equal("Test Map.tnmb", IndexMapType.FromFile(Path.Combine(m_dir, "index.xml")).Entries.Entry.Single().File);
+        }
+
+        [Fact]
+        public void MagellanSerialExportAsksForThePortAndSendsTheMapToIt()
+        {
+            Load("ExportGpxFile", "ExportMagellanSerial");
+            Trip();
+            var port = Path.Combine(m_dir, "ttyMagellan");
+            using (Answer(port))
+                Assert.True(Plugin<IExportPlugin>("ExportMagellanSerial").Export(m_controller, "", null));
+            Assert.Contains("$PMGNTRK,4506.000,N,07506.000,W", File.ReadAllText(port));
+        }
+
+        [Fact]
+        public void NatGeoExportWritesTheLayerItIsGivenAndImportReadsIt()
+        {
+            Load("ImportGpxFile", "ExportGpxFile", "ExportNatGeo", "ImportNatGeo");
+            var trip = Trip();
+            InMap(Import(new ImportGpxFile(), Write("other.gpx", GPX.Replace("Camp", "Other"))).Single());
+            var file = Path.Combine(m_dir, "trip.tpg");
+            Assert.True(Plugin<IExportPlugin>("ExportNatGeo").Export(m_controller, file, new List<ILayer> { trip }));
+            var camp = (WaypointFeature)Assert.Single(((FeaturesLayer)Assert.Single(Plugin<IImportPlugin>("ImportNatGeo").Import(m_controller, file, true))).Data.Collection);
+            Assert.Equal(new object[] { "CAMP", -75.25, 45.5 }, new object[] { camp.Name, Math.Round(camp.Location.X, 6), Math.Round(camp.Location.Y, 6) });
         }
     }
 }

@@ -158,8 +158,10 @@ namespace TalsaTor.Tests
             m_controller.Register(new Progress());
 
             var layers = Plugin(new ImportZipFilePlugin()).Import(m_controller, zip, false);
-            Assert.Equal("Trails", Assert.Single(layers).Name);
-            Assert.Contains(m_map.Layers, x => x.Name == "maps");
+            // One group named after the archive holds its layers, for the import to add.
+            var group = (GroupLayer)Assert.Single(layers);
+            Assert.Equal(new[] { "maps", "Trails" }, new[] { group.Name, Assert.Single(group.Layers).Name });
+            Assert.DoesNotContain(m_map.Layers, x => x.Name == "maps");
         }
 
         [Fact]

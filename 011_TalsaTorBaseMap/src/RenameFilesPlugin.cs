@@ -22,6 +22,7 @@ namespace TalsaTor.BaseMap
         {
             Priority = 800;
             Requires(Edition.Professional);
+            Icon = Properties.Resources.layer_database;
         }
 
 

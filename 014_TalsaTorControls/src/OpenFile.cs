@@ -136,7 +136,7 @@ namespace TalsaTor.Controls
                         open.ForEach(l => map.Add(l));
 
                         // get the plugin used (to determine if it has already zoomed to the extent)
-                        var plugin = OpenFiles.GetPluginByExtension(controller, Path.GetExtension(fileName));
+                        var plugin = OpenFiles.GetPluginByExtension(controller, Path.GetExtension(fileName), fileName);
 
                         // zoom to map extents
                         if (plugin != null && plugin.ID != PluginIDs.MAP_IMPORT_ID) controller.Execute(new ZoomToImportedExtents(open));
@@ -172,7 +172,7 @@ namespace TalsaTor.Controls
 
             // Starts as an empty list so that "no plugin" returns an empty list rather than null.
             var open = new List<ILayer>();
-            var plugin = OpenFiles.GetPluginByExtension(controller, Path.GetExtension(fileName));
+            var plugin = OpenFiles.GetPluginByExtension(controller, Path.GetExtension(fileName), fileName);
             if (plugin == null)
             {
                 Trace.TraceWarning("OpenFile.ImportLayers: plugin could not be found to import \"{0}\"", fileName);

@@ -176,7 +176,7 @@ namespace TalsaTor.Controls
 
                 foreach (var group in extGroups)
                 {
-                    var plugin = GetPluginByExtension(controller, group.Key);
+                    var plugin = GetPluginByExtension(controller, group.Key, group.First());
                     if (plugin == null)
                     {
                         // Logs the extension, not a file name; every file in the group is skipped.
@@ -230,8 +230,9 @@ namespace TalsaTor.Controls
         /// </summary>
         /// <param name="controller"></param>
         /// <param name="ext"></param>
+        /// <param name="file">The file to open, which CanOpen reads; the extension alone when not given</param>
         /// <returns></returns>
-        public static IImportPlugin GetPluginByExtension(IController controller, string ext)
+        public static IImportPlugin GetPluginByExtension(IController controller, string ext, string file = null)
         {
             // if we already have an entry for this extension, use it
             if (ChosenPlugins.ContainsKey(ext)) return ChosenPlugins[ext];
@@ -242,7 +243,7 @@ namespace TalsaTor.Controls
                 .OfType<IImportPlugin>()
                 .Where(x => x.Visible) // remove hidden plugins (i.e. map importer for the splash screen load files)
                 .Where(x => ContainsExt(x.Extensions, ext))
-                .Where(x => x.CanOpen(ext)) // some many support, but then specify later that they cannot support
+                .Where(x => x.CanOpen(file ?? ext)) // some many support, but then specify later that they cannot support
                 .ToList();
 
             // if we just can't find a plugin, give up!

@@ -19,7 +19,6 @@ namespace TalsaTor.GpsBabel
             : base("{8727A2DC-5933-44B8-B7D5-BDC46881038E}", "Export Magellan Serial", "Export to a Magellan GPS over Serial")
         {
             Priority = 710;
-            PromptForConnection = false;
             Icon = Resources.Magellan;
             LayerID = PluginIDs.FEATURES_LAYER_ID;
             PromptForLayers = false;

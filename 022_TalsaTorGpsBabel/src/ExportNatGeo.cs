@@ -40,7 +40,7 @@ namespace TalsaTor.GpsBabel
             // Drops the leading dot: ".tpg" becomes "tpg"; "tpo3" has none and stays as is.
             extension = extension.TrimStart(new[] { '.' });
             return ExecuteBabel.ExecuteExport(controller, this, connection, "Tpg", "Exporting \"{0}\"",
-                string.Format("-w -i gpx -f \"{{0}}\" -o {0} -F \"{{1}}\" ", extension));
+                string.Format("-w -i gpx -f \"{{0}}\" -o {0} -F \"{{1}}\" ", extension), layers);
         }
     }
 }

@@ -41,8 +41,9 @@ namespace TalsaTor.Gpx
 			gpx.Tracks.AddRange(layer.Data.OfType<TrackFeature>().Select(x => CreateTrack(x, projection)));
 
 			// Only direct children of a group are visited; a group nested inside another group is
-			// not matched by the switch and is skipped.
-			var groups = layer.Data.OfType<FeatureGroup>();
+			// not matched by the switch and is skipped. Routes and tracks are groups too: they are
+			// written above, with their points.
+			var groups = layer.Data.OfType<FeatureGroup>().Where(x => !(x is RouteFeature || x is TrackFeature));
 
 			foreach (var group in groups) {
 				group.ForEach(item => {
@@ -101,7 +102,8 @@ namespace TalsaTor.Gpx
 				type = route.Type
 			};
 
-			rte.rtept.AddRange(route.Waypoints.Select(x => CreateWpt(x, projection)));
+			// A route holds its points as waypoints, or (a line read from KML) in its line string alone.
+			rte.rtept.AddRange(route.Waypoints.Count > 0 ? route.Waypoints.Select(x => CreateWpt(x, projection)) : route.Points.Select(x => CreateWpt(x, projection)));
 
 			return rte;
 		}
@@ -140,9 +142,13 @@ namespace TalsaTor.Gpx
 			sym = point.Style?.Name == "EMPTY" ? null : point.Style?.Name,
 		};
 
-		/// <summary>
-		/// The coordinate in degrees: one not in WGS 84 (4326 or no SRS) is unprojected with the map's projection.
-		/// </summary>
+		private static wptType CreateWpt(IPointD point, IProjection projection = null) => new wptType() {
+			lat = (decimal)projection.ToDegrees(point).Y,
+			lon = (decimal)projection.ToDegrees(point).X,
+			ele = (decimal)point.Z,
+			eleSpecified = true,
+		};
+
 		/// <summary>
 		/// An empty licence yields a single space after the comma rather than dropping it.
 		/// </summary>

@@ -7,6 +7,8 @@ namespace TalsaTor.Tools.Plugins
   using Interfaces;
   using System;
   using System.Collections.Generic;
+  using System.Linq;
+  using Core;
   using System.Diagnostics;
   using Trace = TalsaTor.Common.Trace;
   using System.IO;
@@ -85,12 +87,17 @@ namespace TalsaTor.Tools.Plugins
     }
 
     /// <summary>
-    /// Imports the files in the folder
+    /// Imports the files in the folder: OpenFolder puts them in a group layer named after the folder,
+    /// which is returned for the import to add.
     /// </summary>
     /// <param name="controller"></param>
     /// <param name="folder"></param>
     /// <returns></returns>
-    private List<ILayer> ImportLayers(IController controller, string folder) => controller.Execute<List<ILayer>>(new Controls.OpenFolder(folder));
+    private List<ILayer> ImportLayers(IController controller, string folder)
+    {
+      var opened = new GroupLayer();
+      return controller.Execute<List<ILayer>>(new Controls.OpenFolder(folder, opened, false)) == null ? null : opened.Layers.ToList();
+    }
 
     /// <summary>
     /// Unzip the data to a folder
