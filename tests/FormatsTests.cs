@@ -355,6 +355,37 @@ Data0=(45.0,-75.0),(45.0,-75.1),(45.1,-75.1)
         }
 
         [Fact]
+        public void MakeIndexWritesAnEntryForEachChosenMapFile()
+        {
+            Load("MakeIndexPlugin");
+            var index = Path.Combine(m_dir, "made.xml");
+            using (Answer(MapFile(Path.Combine(m_dir, "a.tnmb")), index))
+                Assert.True(Plugin<IToolPlugin>("MakeIndexPlugin").Execute(m_controller));
+            var entry = IndexMapType.FromFile(index).Entries.Entry.Single();
+            Assert.Equal("Test Map", entry.Name);
+            Assert.True(entry.Extents.Contains(-75.25, 45.5));
+        }
+
+        [Fact]
+        public void GpsBabelSettingsOfTheConfigurationNameTheProgramToRun()
+        {
+            var data = Configuration.Current.Plugins.Single(x => x.Name == "BabelSettingsPlugin").Clone();
+            // echo stands in for gpsbabel: what it prints for -V becomes the plugin's information.
+            data.Any = new GpsBabel.Settings { Path = "/bin/echo" }.ToElement();
+            m_controller.Execute(new LoadPlugins(new PluginDataCollection { data }));
+            var plugin = Plugin<IPlugin>("BabelSettingsPlugin");
+            try
+            {
+                for (var i = 0; i < 50 && plugin.Info != "-V"; i++) System.Threading.Thread.Sleep(100);
+                Assert.Equal("-V", plugin.Info);
+            }
+            finally
+            {
+                plugin.Any = null;
+            }
+        }
+
+        [Fact]
         public void MagellanSerialExportAsksForThePortAndSendsTheMapToIt()
         {
             Load("ExportGpxFile", "ExportMagellanSerial");
@@ -375,6 +406,53 @@ Data0=(45.0,-75.0),(45.0,-75.1),(45.1,-75.1)
             Assert.True(Plugin<IExportPlugin>("ExportNatGeo").Export(m_controller, file, new List<ILayer> { trip }));
             var camp = (WaypointFeature)Assert.Single(((FeaturesLayer)Assert.Single(Plugin<IImportPlugin>("ImportNatGeo").Import(m_controller, file, true))).Data.Collection);
             Assert.Equal(new object[] { "CAMP", -75.25, 45.5 }, new object[] { camp.Name, Math.Round(camp.Location.X, 6), Math.Round(camp.Location.Y, 6) });
+        }
+
+        [Fact]
+        public void MemoryMapExportAndImportKeepWaypointsRoutesAndTracks()
+        {
+            Load("ImportGpxFile", "ExportGpxFile", "ExportMemoryMap", "ImportMemoryMap");
+            var file = Path.Combine(m_dir, "trip.mmo");
+            Assert.True(Plugin<IExportPlugin>("ExportMemoryMap").Export(m_controller, file, new List<ILayer> { Trip() }));
+            var layer = (FeaturesLayer)Assert.Single(Plugin<IImportPlugin>("ImportMemoryMap").Import(m_controller, file, true));
+            Assert.Equal(new[] { "Camp", "Route A", "Walk" }, layer.Data.Collection.Select(x => x.Name).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void OziExplorerExportWritesWaypointTrackAndRouteFilesThatImportReads()
+        {
+            Load("ImportGpxFile", "ExportGpxFile", "ExportOziExplorer", "ImportOziExplorer");
+            Assert.True(Plugin<IExportPlugin>("ExportOziExplorer").Export(m_controller, Path.Combine(m_dir, "trip.wpt"), new List<ILayer> { Trip() }));
+            var import = Plugin<IImportPlugin>("ImportOziExplorer");
+            Assert.Equal("Camp", ((FeaturesLayer)import.Import(m_controller, Path.Combine(m_dir, "trip.wpt"), true).Single()).Data.Collection.Single().Name);
+            var track = (TrackFeature)((FeaturesLayer)import.Import(m_controller, Path.Combine(m_dir, "trip.plt"), true).Single()).Data.Collection.Single();
+            Assert.Equal(new[] { 45.1, 45.2, 45.3, 45.4 }, track.Routes.SelectMany(x => x.Waypoints).Select(x => Math.Round(x.Location.Y, 6)));
+        }
+
+        [Fact]
+        public void GarminGdbImportReadsAMapSourceFile()
+        {
+            Load("ImportGpxFile", "ImportGdbFile");
+            var gdb = Path.Combine(m_dir, "trip.gdb");
+            new GpsBabel.ExecuteBabel().Execute($"-i gpx -f \"{Write("trip.gpx", GPX)}\" -o gdb -F \"{gdb}\"");
+            var layer = (FeaturesLayer)Assert.Single(Plugin<IImportPlugin>("ImportGdbFile").Import(m_controller, gdb, true));
+            Assert.Equal("trip", layer.Name);
+            // A MapSource file holds route points as waypoints too.
+            Assert.Equal(new[] { "Camp", "R1", "R2", "Route A", "Walk" }, layer.Data.Collection.Select(x => x.Name).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void SendToGoogleEarthWritesTheMapAsKmlAndStartsTheViewer()
+        {
+            Load("ExportGpxFile", "ExportBabel", "SendToGoogleEarth");
+            Trip();
+            var before = Directory.GetFiles(Path.GetTempPath(), "SendTo*.kml");
+            // No program opens .kml files here: the viewer's start fails once the file is written.
+            Assert.False(Plugin<IToolPlugin>("SendToGoogleEarth").Execute(m_controller));
+            var kml = Assert.Single(Directory.GetFiles(Path.GetTempPath(), "SendTo*.kml").Except(before));
+            var text = File.ReadAllText(kml);
+            File.Delete(kml);
+            Assert.Contains("<name>Camp</name>", text);
         }
     }
 }

@@ -78,15 +78,6 @@ namespace SharpGPX.GPX1_1
 		[XmlAttribute] public string author;
 	}
 
-	public enum fixType
-	{
-		none,
-		[XmlEnum("2d")] Item2d,
-		[XmlEnum("3d")] Item3d,
-		dgps,
-		pps
-	}
-
 	[XmlType(Namespace = GpxClass.NS11)]
 	public class wptType
 	{
@@ -105,7 +96,8 @@ namespace SharpGPX.GPX1_1
 		[XmlElement("link")] public linkType[] link;
 		public string sym;
 		public string type;
-		public fixType fix;
+		// Read as text: the serializer sets fixSpecified, which the GPX import reads, when a <fix> is present.
+		public string fix;
 		[XmlIgnore] public bool fixSpecified;
 		[XmlElement(DataType = "nonNegativeInteger")] public string sat;
 		public decimal hdop;
@@ -130,7 +122,6 @@ namespace SharpGPX.GPX1_1
 		public string desc;
 		public string src;
 		[XmlElement("link")] public linkType[] link;
-		[XmlElement(DataType = "nonNegativeInteger")] public string number;
 		public string type;
 		public extensionsType extensions;
 		[XmlElement("rtept")] public List<wptType> rtept = new List<wptType>();
@@ -144,7 +135,6 @@ namespace SharpGPX.GPX1_1
 		public string desc;
 		public string src;
 		[XmlElement("link")] public linkType[] link;
-		[XmlElement(DataType = "nonNegativeInteger")] public string number;
 		public string type;
 		public extensionsType extensions;
 		[XmlElement("trkseg")] public List<trksegType> trkseg = new List<trksegType>();
