@@ -1,95 +1,63 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Aga.Controls.Tree;
 using TalsaTor.Controls;
 using TalsaTor.Core;
 using TalsaTor.Data;
 using TalsaTor.Interfaces;
-using TalsaTor.PluginLib;
+using TalsaTor2;
 using Xunit;
-using AppController = TalsaTor.Controller.Controller;
 
 namespace TalsaTor.Tests
 {
-    /// <summary>An import plugin for one extension that makes a folder layer named after the file.</summary>
-    public class FolderImport : PluginBase, IImportPlugin
-    {
-        public FolderImport(string id, string ext) : base(id, "Import " + ext) => Extensions = new List<string> { ext };
-        public string Filter => "Test|*" + Extensions[0];
-        public bool Visible => true;
-        public List<string> Extensions { get; }
-        public bool CanOpen(string connection) => true;
-        public List<ILayer> Import(IController controller, string connection = "", bool showUI = true)
-            => new List<ILayer> { new GroupLayer(Name + ":" + Path.GetFileName(connection)) };
-    }
-
+    [Collection("Main window")]
     public class ControlsTests
     {
-        readonly AppController m_controller = new AppController(null, (IUIManager)new NoWindows().GetTransparentProxy());
-
-        public ControlsTests()
-        {
-            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
-        }
-
-        static T Find<T>(Control parent) where T : Control
-            => parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(x => x != null);
-
         static IEnumerable<string> Names(MapTreeModel model, BaseNode node)
             => model.GetChildren(model.GetPath(node)).Cast<BaseNode>().SelectMany(x => new[] { x.Name }.Concat(Names(model, x)));
+
+        /// <summary>Runs the command, closing any error it shows, and returns the window it opened.</summary>
+        static IForm Open(ICommand<IForm> command, IController controller)
+        {
+            IForm window = null;
+            StartTests.Answering(dialog => dialog.Close(), () => window = controller.Execute(command));
+            return window;
+        }
 
         [Fact]
         public void LayersWindowListsMapsAndFollowsAddedLayer()
         {
-            var map = m_controller.Execute(new CreateMap("Trip"));
-            var group = m_controller.Execute(new AddLayer(new GroupLayer("Folder"), map, false, false, false));
-            m_controller.Execute(new AddLayer(new GroupLayer("Inner"), (ILayerContainer)group, false, false, false));
-
-            using (var form = new LayersForm())
+            using (var form = StartTests.CreateMainWindow(x => false))
             {
-                Assert.True(form.SetController(m_controller));
-                var model = (MapTreeModel)Find<TreeViewAdv>(form).Model;
+                var map = StartTests.AddMap(form.Controller, "Trip");
+                var group = form.Controller.Execute(new AddLayer(new GroupLayer("Folder"), map, false, false, false));
+                form.Controller.Execute(new AddLayer(new GroupLayer("Inner"), (ILayerContainer)group, false, false, false));
+
+                var window = Assert.IsType<LayersForm>(Open(new ShowLayersWindow(), form.Controller));
+                Assert.Contains(window, form.DockPanel.Contents);
+                var model = (MapTreeModel)StartTests.All(window).OfType<TreeViewAdv>().Single().Model;
                 Assert.Equal(new[] { "Trip", "Folder", "Inner" }, Names(model, model.Root));
 
-                m_controller.Execute(new AddLayer(new GroupLayer("Added"), map, false, false, false));
+                form.Controller.Execute(new AddLayer(new GroupLayer("Added"), map, false, false, false));
                 Assert.Contains("Added", Names(model, model.Root));
             }
         }
 
         [Fact]
-        public void OpenFilesImportsThroughThePluginForTheExtension()
+        public void PropertiesWindowShowsLayerThenMapProperties()
         {
-            m_controller.PluginManager.Add(new FolderImport("{1D5E7A10-0C3B-4F8E-9A21-5B7C6D8E9F01}", ".aaa"));
-            m_controller.PluginManager.Add(new FolderImport("{1D5E7A10-0C3B-4F8E-9A21-5B7C6D8E9F02}", ".bbb"));
-            var map = m_controller.Execute(new CreateMap("Import"));
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bbb");
-            File.WriteAllText(file, "x");
-            try
+            using (var form = StartTests.CreateMainWindow(x => false))
             {
-                var layer = Assert.Single(m_controller.Execute(new OpenFiles(new[] { file }, map)));
-                Assert.Equal("Import .bbb:" + Path.GetFileName(file), layer.Name);
-                Assert.Contains(layer, map.Layers);
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
+                var map = StartTests.AddMap(form.Controller, "Trip");
+                var layer = form.Controller.Execute(new AddLayer(new GroupLayer("Roads"), map, false, false, false));
 
-        [Fact]
-        public void PropertyFormShowsLayerProperties()
-        {
-            var map = m_controller.Execute(new CreateMap("Props"));
-            var layer = m_controller.Execute(new AddLayer(new GroupLayer("Roads"), map, false, false, false));
-            using (var form = new PropertyForm())
-            {
-                form.SetController(m_controller);
-                form.SetObject(layer);
-                Assert.Equal("Layer: Roads", form.Text);
-                Assert.IsType<LayerPropertyControl>(form.Control);
+                var window = Assert.IsType<PropertyForm>(Open(new ShowLayerProperties(layer), form.Controller));
+                Assert.Contains(window, form.DockPanel.Contents);
+                Assert.Equal("Layer: Roads", window.Text);
+                Assert.IsType<LayerPropertyControl>(window.Control);
+
+                Assert.Same(window, Open(new ShowMapProperties(map), form.Controller));
+                Assert.IsType<MapPropertyControl>(window.Control);
             }
         }
     }

@@ -1,47 +1,28 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PrideLix.Utility;
 using TalsaTor.CommonUI;
 using TalsaTor.Controls;
 using TalsaTor.Core;
 using TalsaTor.Data;
+using TalsaTor.Features;
+using TalsaTor.Features.Controls;
 using TalsaTor.Interfaces;
 using TalsaTor.Management;
 using TalsaTor.PluginLib;
 using TalsaTor2;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace TalsaTor.Tests
 {
-    /// <summary>Import plugin of the tests: records the file it is asked for, imports nothing.</summary>
-    public class StartTestImport : ImportPluginBase
-    {
-        public StartTestImport() : base("{6B0F3E52-4C1A-4D8B-9E57-1A2B3C4D5E61}", "Start test import", "") => Extensions = new List<string> { ".starttest" };
-
-        public string Imported { get; private set; }
-
-        protected override List<ILayer> ImportWithUI(IController controller, string connection) => ImportInternal(controller, connection);
-
-        protected override List<ILayer> ImportInternal(IController controller, string connection, bool ui = true)
-        {
-            Imported = connection;
-            return null;
-        }
-    }
-
-    /// <summary>Tool plugin of the tests.</summary>
-    public class StartTestTool : PluginBase, IToolPlugin
-    {
-        public StartTestTool() : base("{6B0F3E52-4C1A-4D8B-9E57-1A2B3C4D5E62}", "Start test tool") { }
-        public string Category => "Test";
-        public bool Execute(IController controller) => true;
-        public IForm Load(IController controller) => null;
-    }
-
     /// <summary>The main window tests run alone: Mono's forms do not bear windows made on other threads meanwhile.</summary>
     [CollectionDefinition("Main window", DisableParallelization = true)]
     public class MainWindowCollection { }
@@ -49,58 +30,103 @@ namespace TalsaTor.Tests
     [Collection("Main window")]
     public class StartTests
     {
-        /// <summary>The main window and controller, with the shipped plugins and the test plugins loaded.</summary>
-        private static MainForm CreateMainWindow(out PluginDataCollection plugins, bool shipped = true)
+        /// <summary>
+        /// The main window and controller, with the plugins of the shipped configuration (or of a copy
+        /// of it) that <paramref name="load"/> picks.
+        /// </summary>
+        internal static MainForm CreateMainWindow(Func<PluginData, bool> load, string config = null)
         {
-            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
-            plugins = new PluginDataCollection();
-            if (shipped) plugins.AddRange(Configuration.Current.Plugins);
-            plugins.Add(new PluginData("Start test import", typeof(StartTestImport).FullName, "TalsaTor.Tests", true, null));
-            plugins.Add(new PluginData("Start test tool", typeof(StartTestTool).FullName, "TalsaTor.Tests", true, null));
+            Configuration.LoadConfig(config ?? TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            var plugins = new PluginDataCollection();
+            plugins.AddRange(Configuration.Current.Plugins.Where(load));
             var form = new MainForm();
             form.Controller.Execute(new LoadPlugins(plugins));
             return form;
         }
 
+        /// <summary>A new map made the active one, as New Map makes it, short of its (WPF) window.</summary>
+        internal static IMap AddMap(IController controller, string name)
+        {
+            var map = MapFactory.Instance.Create(name);
+            controller.Maps.Add(map);
+            return map;
+        }
+
+        /// <summary>Runs <paramref name="act"/> while a timer hands the dialog it opens (the innermost) to <paramref name="answer"/>.</summary>
+        internal static void Answering(Action<Form> answer, Action act)
+        {
+            using (var timer = new Timer { Interval = 300 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                    if (dialog != null) answer(dialog);
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        internal static IEnumerable<Control> All(Control parent)
+            => parent.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        static ToolStripItem MenuButton(MainForm form, string name)
+            => All(form.MainMenu).OfType<ToolStrip>().SelectMany(x => x.Items.Cast<ToolStripItem>()).Single(x => x.Name == name);
+
+        static Button Button(Control form, string text) => All(form).OfType<Button>().Single(x => x.Text == text);
+
+        /// <summary>
+        /// The options window shows the version of the program's entry assembly; the test host's
+        /// domain has none until it runs a program, so it runs an empty one.
+        /// </summary>
+        static void RunAsProgram()
+        {
+            if (Assembly.GetEntryAssembly() != null) return;
+            var exe = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".exe");
+            new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe }, "static class Program { static void Main() { } }");
+            AppDomain.CurrentDomain.ExecuteAssembly(exe);
+            File.Delete(exe);
+        }
+
         [Fact]
         public void MainWindowLoadsShippedPluginsIntoMenusAndToolsTab()
         {
-            using (var form = CreateMainWindow(out var plugins))
+            using (var form = CreateMainWindow(x => true))
             {
                 var manager = form.Controller.PluginManager;
                 Assert.Empty(manager.LoadErrors);
-                Assert.Equal(plugins.Count, manager.Plugins.Count);
+                Assert.Equal(Configuration.Current.Plugins.Count, manager.Plugins.Count);
                 Assert.Null(Configuration.Current.Key);
 
                 IEnumerable<object> TagsOf(ToolStripDropDownItem item) => item.DropDownItems.Cast<ToolStripItem>().Select(x => x.Tag);
                 Assert.Equal(manager.GetPlugins<IImportPlugin>().Where(x => x.Visible), TagsOf(form.MainMenu.ImportMenuItem));
                 Assert.Equal(manager.GetPlugins<IExportPlugin>().Where(x => x.Visible).Count(), TagsOf(form.MainMenu.ExportMenuItem).Count());
                 Assert.Equal(manager.GetPlugins<IPrintPlugin>().Count, TagsOf(form.MainMenu.PrintMenuItem).Count());
-                Assert.Contains(TagsOf(form.MainMenu.ImportMenuItem), x => x is StartTestImport);
 
                 var tools = form.ToolsTab.Controls.OfType<TNToolStrip>().ToList();
                 Assert.Equal(manager.GetPlugins<IToolPlugin>().Count, tools.Sum(x => x.Items.Count));
-                Assert.Contains(tools.Single(x => x.Text == "Test").Items.Cast<ToolStripItem>(), x => x.Tag is StartTestTool);
             }
         }
 
         [Fact]
         public void CommandLineOpensTheFileGiven()
         {
-            var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".starttest");
-            File.WriteAllText(file, "test");
+            var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".gpx");
+            File.WriteAllText(file, "<gpx version=\"1.1\" creator=\"test\" xmlns=\"http://www.topografix.com/GPX/1/1\"><wpt lat=\"45.5\" lon=\"-73.5\"><name>Camp</name></wpt></gpx>");
             try
             {
-                // Only the test plugins: the shipped startup actions' background work would call into
+                // Only the GPX plugins: the shipped startup actions' background work would call into
                 // windows of this test thread, which runs no message loop.
-                using (var form = CreateMainWindow(out _, false))
+                using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Gpx"))
                 {
                     // Without the UI manager on the broker no progress window opens: under Mono its own
                     // thread hangs once other test threads have made windows.
                     form.Controller.Unregister(form.UIManager);
+                    var map = AddMap(form.Controller, "Trip");
                     CommandLine.Args = new ReadOnlyCollection<string>(new[] { file });
                     Assert.True(form.Controller.Execute(new ProcessCommandLine(CommandLine.Args)));
-                    Assert.Equal(file, form.Controller.PluginManager.GetPlugins<StartTestImport>().Single().Imported);
+                    var layer = Assert.Single(map.Layers);
+                    Assert.Equal("Camp", Assert.Single(((FeaturesLayer)layer).Data.Collection).Name);
                 }
             }
             finally

@@ -84,7 +84,8 @@ namespace TalsaTor.Controller
 
         public IMapForm ShowMap(IMap map) => UIManager?.ShowMap(map);
 
-        public IForm OpenWindow(IControl form) => UIManager?.OpenWindow(form);
+        /// <summary>A window that is itself a form opens as it is; any other control opens in a window made around it.</summary>
+        public IForm OpenWindow(IControl form) => form is IForm window ? UIManager?.OpenWindow(window) : UIManager?.OpenWindow(form);
 
         public IForm OpenWindow(IControl form, DockAreas dockAreas) => UIManager?.OpenWindow(form, dockAreas, DockState.Document);
 
