@@ -109,6 +109,28 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void MainWindowStripDrawsTheMainMenuAndMapsButtons()
+        {
+            using (var form = CreateMainWindow(x => false))
+            {
+                form.Show();
+                var strip = form.Controls.OfType<ToolStrip>().Single();
+                using (var bitmap = new Bitmap(strip.Width, strip.Height))
+                {
+                    strip.DrawToBitmap(bitmap, new Rectangle(Point.Empty, strip.Size));
+                    foreach (ToolStripItem button in strip.Items)
+                    {
+                        var bounds = button.Bounds;
+                        var drawn = Enumerable.Range(bounds.Left, bounds.Width)
+                            .SelectMany(x => Enumerable.Range(bounds.Top, bounds.Height).Select(y => bitmap.GetPixel(x, y)))
+                            .Count(c => c.GetBrightness() < 0.5f);
+                        Assert.True(drawn > 20, button.Text + " is not drawn");
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void CommandLineOpensTheFileGiven()
         {
             var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".gpx");

@@ -51,7 +51,9 @@ namespace TalsaTor2
             myMenuButton = new ToolStripButton("TalsaTor", Resources.compass_rose_black_32);
             myMenuButton.Click += (s, e) => m_mainMenu.Show(myToolStrip, new Point(myMenuButton.Bounds.Left, myMenuButton.Bounds.Bottom));
             myMapsButton = new ToolStripDropDownButton("Maps", Resources.Map_32x) { Name = "Maps" };
-            myToolStrip = new ToolStrip(myMenuButton, myMapsButton) { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
+            // Mono paints the items added through Items, not those handed to the constructor.
+            myToolStrip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top };
+            myToolStrip.Items.AddRange(new ToolStripItem[] { myMenuButton, myMapsButton });
 
             // Docked controls lay out last-added first: the tool strip on top, then the ribbon.
             Controls.Add(DockPanel);
