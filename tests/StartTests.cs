@@ -131,6 +131,27 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void ActiveLayerPutsItsToolbarOnTheRibbon()
+        {
+            using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Features"))
+            {
+                var map = AddMap(form.Controller, "Trip");
+                var layer = form.Controller.Execute(new AddLayer(new FeaturesLayer("Camps"), map, false, false, false));
+                var folder = form.Controller.Execute(new AddLayer(new GroupLayer("Folder"), map, false, false, false));
+
+                form.Controller.Execute(new SelectLayer(layer));
+                var tab = form.Ribbon.TabPages[MainForm.LayerTab];
+                var toolbar = Assert.IsType<FeatureLayerToolbarControl>(Assert.Single(tab.Controls.Cast<Control>()));
+                var tools = All(toolbar).OfType<ToolStrip>().SelectMany(x => x.Items.Cast<ToolStripItem>()).ToList();
+                Assert.All(form.Controller.PluginManager.GetPlugins<FeaturePluginBase>(), x => Assert.Contains(tools, y => y.Tag == x));
+                Assert.All(tools, x => Assert.InRange(x.Owner.Left + x.Bounds.Right, 0, toolbar.Width));
+
+                form.Controller.Execute(new SelectLayer(folder));
+                Assert.Empty(tab.Controls);
+            }
+        }
+
+        [Fact]
         public void CommandLineOpensTheFileGiven()
         {
             var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".gpx");

@@ -12,6 +12,7 @@ using TalsaTor.Data;
 using TalsaTor.DockPanelTheme;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.Actions;
+using TalsaTor.Interfaces.UI;
 using TalsaTor2.Forms;
 using TalsaTor2.Properties;
 using WeifenLuo.WinFormsUI.Docking;
@@ -33,6 +34,10 @@ namespace TalsaTor2
         private readonly ToolStripButton myMenuButton;
         private readonly ToolStripDropDownButton myMapsButton;
         private List<IWndProcHandler> m_wndProcHandlers = new List<IWndProcHandler>();
+        private Control m_layerToolbar;
+
+        /// <summary>The ribbon tab holding the active layer's toolbar.</summary>
+        internal const string LayerTab = "layerTabPage";
 
         public MainForm()
         {
@@ -146,6 +151,20 @@ namespace TalsaTor2
             m_wndProcHandlers = plugins.GetPlugins<IWndProcHandler>();
             if (plugins.LoadErrors.Count > 0)
                 LoadErrors?.Invoke(this, new LoadErrorsEventArgs(plugins.LoadErrors));
+        }
+
+        /// <summary>
+        /// Puts the active layer's toolbar on the ribbon's layer tab, in place of the previous
+        /// layer's.
+        /// </summary>
+        [EventSubscription("event:Map/Layer/Active", HandlerStrategy.UserInterface)]
+        public void LayerActive(object sender, LayerEventArgs e)
+        {
+            if (m_layerToolbar != null)
+                Controller.Execute(new RemoveFromRibbon(LayerTab, m_layerToolbar.Name));
+            m_layerToolbar = (e.Layer as IImplementRibbon)?.GetToolbarControl(Controller);
+            if (m_layerToolbar != null)
+                Controller.Execute(new AddToRibbon(m_layerToolbar, null, LayerTab, "Layer"));
         }
 
         /// <summary>Publishes the help request and opens its page from the documentation, if there.</summary>

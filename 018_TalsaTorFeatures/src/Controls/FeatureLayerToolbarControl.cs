@@ -36,6 +36,8 @@ namespace TalsaTor.Features.Controls
 			this.SetController(controller);
 			this.InitForm();
 			ResizeRedraw = true;
+			// The width follows the draw tools, which come from the plugins.
+			AutoSize = true;
 		}
 
 		/// <summary>
