@@ -152,6 +152,28 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void ConfigurationOpensWithAllItsPagesAndPluginIcons()
+        {
+            RunAsProgram();
+            using (var form = CreateMainWindow(x => false))
+            {
+                string[] pages = null;
+                object icon = null;
+                Answering(dialog =>
+                {
+                    var tabs = All(dialog).OfType<TabControl>().Single();
+                    pages = tabs.TabPages.Cast<TabPage>().Select(x => x.Text).ToArray();
+                    tabs.SelectedTab = tabs.TabPages["myPluginsTabPage"];
+                    icon = All(tabs.SelectedTab).OfType<DataGridView>().Single().Rows[0].Cells[1].FormattedValue;
+                    dialog.Close();
+                }, () => MenuButton(form, "myConfigureButton").PerformClick());
+
+                Assert.Equal(new[] { "About", "Acknowledgements", "Key", "Licence", "Settings", "Plugins", "Menus", "Legal" }, pages);
+                Assert.IsType<Bitmap>(icon);
+            }
+        }
+
+        [Fact]
         public void CommandLineOpensTheFileGiven()
         {
             var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".gpx");

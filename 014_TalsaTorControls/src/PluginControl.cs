@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using TalsaTor.Common;
@@ -38,6 +39,8 @@ namespace TalsaTor.Controls
             myDataGridView.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "Type", HeaderText = "Type", Width = 250, ReadOnly = true });
             myDataGridView.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "Assembly", HeaderText = "Assembly", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, ReadOnly = true });
             myDataGridView.Columns.Add(new DataGridViewCheckBoxColumn { DataPropertyName = "Loaded", HeaderText = "Loaded", Width = 60, ReadOnly = true });
+            // Mono's image cell cannot paint the Icon values bound to the icon column.
+            myDataGridView.CellFormatting += (s, e) => { if (e.Value is Icon icon) e.Value = icon.ToBitmap(); };
             Controls.Add(myDataGridView);
         }
 
