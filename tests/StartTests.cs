@@ -174,6 +174,53 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void OrderImportMenuSetsTheMenuOrderAndKeepsIt()
+        {
+            RunAsProgram();
+            var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".xml");
+            File.Copy(Paths.Expand(TalsaTor2.Properties.Settings.Default.ConfigFileName), file);
+            string moved;
+            try
+            {
+                using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Features", file))
+                {
+                    var menu = form.MainMenu.ImportMenuItem;
+                    var last = (IPlugin)menu.DropDownItems[menu.DropDownItems.Count - 1].Tag;
+                    var ordered = false;
+                    Answering(dialog =>
+                    {
+                        if (dialog is ChangePluginOrderForm)
+                        {
+                            var list = All(dialog).OfType<ListBox>().Single();
+                            list.SelectedItem = last;
+                            while (list.SelectedIndex > 0) Button(dialog, "Up").PerformClick();
+                            Button(dialog, "OK").PerformClick();
+                            ordered = true;
+                        }
+                        else if (!ordered)
+                        {
+                            var tabs = All(dialog).OfType<TabControl>().Single();
+                            tabs.SelectedTab = tabs.TabPages["myMenuTabPage"];
+                            dialog.BeginInvoke((Action)Button(dialog, "Order Import Menu").PerformClick);
+                        }
+                        else
+                            Button(dialog, "OK").PerformClick();
+                    }, () => MenuButton(form, "myConfigureButton").PerformClick());
+
+                    Assert.Same(last, menu.DropDownItems[0].Tag);
+                    moved = last.Type;
+                }
+                // the next start keeps the order
+                using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Features", file))
+                    Assert.Equal(moved, ((IPlugin)form.MainMenu.ImportMenuItem.DropDownItems[0].Tag).Type);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void CommandLineOpensTheFileGiven()
         {
             var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".gpx");

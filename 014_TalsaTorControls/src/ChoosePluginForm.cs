@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using TalsaTor.CommonUI;
+using TalsaTor.Data;
 using TalsaTor.Interfaces;
 
 namespace TalsaTor.Controls
@@ -73,7 +75,8 @@ namespace TalsaTor.Controls
     }
 
     /// <summary>
-    /// Orders plugins; OK writes each one's position in the list back to its Priority.
+    /// Orders plugins; OK writes each one's position in the list to its Index and to its data in
+    /// the configuration.
     /// </summary>
     public class ChangePluginOrderForm : BaseDialog
     {
@@ -81,8 +84,8 @@ namespace TalsaTor.Controls
 
         public ChangePluginOrderForm(List<IPlugin> plugins)
         {
-            plugins.Sort((a, b) => Nullable.Compare(a.Priority, b.Priority));
-            plugins.ForEach(x => myListBox.Items.Add(x));
+            // In the order the menus show them: by Index, the rest as loaded.
+            plugins.OrderBy(x => x.Index).ToList().ForEach(x => myListBox.Items.Add(x));
             var up = new Button { Text = "Up", Location = new System.Drawing.Point(12, 10), Size = new System.Drawing.Size(60, 27) };
             var down = new Button { Text = "Down", Location = new System.Drawing.Point(78, 10), Size = new System.Drawing.Size(60, 27) };
             up.Click += (s, e) => Move(-1);
@@ -97,7 +100,11 @@ namespace TalsaTor.Controls
             myOKButton.Click += (s, e) =>
             {
                 for (int i = 0; i < myListBox.Items.Count; i++)
-                    ((IPlugin)myListBox.Items[i]).Priority = i;
+                {
+                    var plugin = (IPlugin)myListBox.Items[i];
+                    plugin.Index = i;
+                    Configuration.Current.Plugins.Where(x => x.Plugin == plugin).ToList().ForEach(x => x.Index = i);
+                }
             };
         }
 

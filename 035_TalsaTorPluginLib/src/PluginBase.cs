@@ -42,7 +42,12 @@ namespace TalsaTor.PluginLib
 
         public bool HasConfiguration { get; protected set; }
 
-        public int? Index { get; set; }
+        /// <summary>The place in its menu, kept in the plugin's fields as its data keeps it.</summary>
+        public int? Index
+        {
+            get => Fields.Get<int?>("Index");
+            set => Fields.Set("Index", value);
+        }
 
         /// <summary>The editions the plugin runs in, as recorded by <see cref="Requires"/>.</summary>
         public Edition EditionRequired { get; private set; } = Edition.Any;

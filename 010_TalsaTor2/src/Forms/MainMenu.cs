@@ -242,6 +242,12 @@ namespace TalsaTor2.Forms
 			// The menu is already hidden, so the dialog is owned by MainForm.
 			OptionsForm options = new OptionsForm(this.Controller) { Logo = Extensions.GetMainLogo() };
 			options.ShowDialog(this.MainForm);
+
+			// The import and export menus follow the order set in the options.
+			myImportButton.DropDownItems.Clear();
+			myExportButton.DropDownItems.Clear();
+			MainForm.UIManager.SetupImportPlugins(Controller.PluginManager, myImportButton);
+			MainForm.UIManager.SetupExportPlugins(Controller.PluginManager, myExportButton);
 		}	
 
 		private void ExitButton_Click(object sender, EventArgs e)
