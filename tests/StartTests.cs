@@ -1,47 +1,28 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PrideLix.Utility;
 using TalsaTor.CommonUI;
 using TalsaTor.Controls;
 using TalsaTor.Core;
 using TalsaTor.Data;
+using TalsaTor.Features;
+using TalsaTor.Features.Controls;
 using TalsaTor.Interfaces;
 using TalsaTor.Management;
 using TalsaTor.PluginLib;
 using TalsaTor2;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace TalsaTor.Tests
 {
-    /// <summary>Import plugin of the tests: records the file it is asked for, imports nothing.</summary>
-    public class StartTestImport : ImportPluginBase
-    {
-        public StartTestImport() : base("{6B0F3E52-4C1A-4D8B-9E57-1A2B3C4D5E61}", "Start test import", "") => Extensions = new List<string> { ".starttest" };
-
-        public string Imported { get; private set; }
-
-        protected override List<ILayer> ImportWithUI(IController controller, string connection) => ImportInternal(controller, connection);
-
-        protected override List<ILayer> ImportInternal(IController controller, string connection, bool ui = true)
-        {
-            Imported = connection;
-            return null;
-        }
-    }
-
-    /// <summary>Tool plugin of the tests.</summary>
-    public class StartTestTool : PluginBase, IToolPlugin
-    {
-        public StartTestTool() : base("{6B0F3E52-4C1A-4D8B-9E57-1A2B3C4D5E62}", "Start test tool") { }
-        public string Category => "Test";
-        public bool Execute(IController controller) => true;
-        public IForm Load(IController controller) => null;
-    }
-
     /// <summary>The main window tests run alone: Mono's forms do not bear windows made on other threads meanwhile.</summary>
     [CollectionDefinition("Main window", DisableParallelization = true)]
     public class MainWindowCollection { }
@@ -49,58 +30,215 @@ namespace TalsaTor.Tests
     [Collection("Main window")]
     public class StartTests
     {
-        /// <summary>The main window and controller, with the shipped plugins and the test plugins loaded.</summary>
-        private static MainForm CreateMainWindow(out PluginDataCollection plugins, bool shipped = true)
+        /// <summary>
+        /// The main window and controller, with the plugins of the shipped configuration (or of a copy
+        /// of it) that <paramref name="load"/> picks.
+        /// </summary>
+        internal static MainForm CreateMainWindow(Func<PluginData, bool> load, string config = null)
         {
-            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
-            plugins = new PluginDataCollection();
-            if (shipped) plugins.AddRange(Configuration.Current.Plugins);
-            plugins.Add(new PluginData("Start test import", typeof(StartTestImport).FullName, "TalsaTor.Tests", true, null));
-            plugins.Add(new PluginData("Start test tool", typeof(StartTestTool).FullName, "TalsaTor.Tests", true, null));
+            Configuration.LoadConfig(config ?? TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            var plugins = new PluginDataCollection();
+            plugins.AddRange(Configuration.Current.Plugins.Where(load));
             var form = new MainForm();
             form.Controller.Execute(new LoadPlugins(plugins));
             return form;
         }
 
+        /// <summary>A new map made the active one, as New Map makes it, short of its (WPF) window.</summary>
+        internal static IMap AddMap(IController controller, string name)
+        {
+            var map = MapFactory.Instance.Create(name);
+            controller.Maps.Add(map);
+            return map;
+        }
+
+        /// <summary>Runs <paramref name="act"/> while a timer hands the dialog it opens (the innermost) to <paramref name="answer"/>.</summary>
+        internal static void Answering(Action<Form> answer, Action act)
+        {
+            using (var timer = new Timer { Interval = 300 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                    if (dialog != null) answer(dialog);
+                };
+                timer.Start();
+                act();
+            }
+        }
+
+        internal static IEnumerable<Control> All(Control parent)
+            => parent.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        static ToolStripItem MenuButton(MainForm form, string name)
+            => All(form.MainMenu).OfType<ToolStrip>().SelectMany(x => x.Items.Cast<ToolStripItem>()).Single(x => x.Name == name);
+
+        static Button Button(Control form, string text) => All(form).OfType<Button>().Single(x => x.Text == text);
+
+        /// <summary>
+        /// The options window shows the version of the program's entry assembly; the test host's
+        /// domain has none until it runs a program, so it runs an empty one.
+        /// </summary>
+        static void RunAsProgram()
+        {
+            if (Assembly.GetEntryAssembly() != null) return;
+            var exe = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".exe");
+            new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe }, "static class Program { static void Main() { } }");
+            AppDomain.CurrentDomain.ExecuteAssembly(exe);
+            File.Delete(exe);
+        }
+
         [Fact]
         public void MainWindowLoadsShippedPluginsIntoMenusAndToolsTab()
         {
-            using (var form = CreateMainWindow(out var plugins))
+            using (var form = CreateMainWindow(x => true))
             {
                 var manager = form.Controller.PluginManager;
                 Assert.Empty(manager.LoadErrors);
-                Assert.Equal(plugins.Count, manager.Plugins.Count);
+                Assert.Equal(Configuration.Current.Plugins.Count, manager.Plugins.Count);
                 Assert.Null(Configuration.Current.Key);
 
                 IEnumerable<object> TagsOf(ToolStripDropDownItem item) => item.DropDownItems.Cast<ToolStripItem>().Select(x => x.Tag);
                 Assert.Equal(manager.GetPlugins<IImportPlugin>().Where(x => x.Visible), TagsOf(form.MainMenu.ImportMenuItem));
                 Assert.Equal(manager.GetPlugins<IExportPlugin>().Where(x => x.Visible).Count(), TagsOf(form.MainMenu.ExportMenuItem).Count());
                 Assert.Equal(manager.GetPlugins<IPrintPlugin>().Count, TagsOf(form.MainMenu.PrintMenuItem).Count());
-                Assert.Contains(TagsOf(form.MainMenu.ImportMenuItem), x => x is StartTestImport);
 
                 var tools = form.ToolsTab.Controls.OfType<TNToolStrip>().ToList();
                 Assert.Equal(manager.GetPlugins<IToolPlugin>().Count, tools.Sum(x => x.Items.Count));
-                Assert.Contains(tools.Single(x => x.Text == "Test").Items.Cast<ToolStripItem>(), x => x.Tag is StartTestTool);
+            }
+        }
+
+        [Fact]
+        public void MainWindowStripDrawsTheMainMenuAndMapsButtons()
+        {
+            using (var form = CreateMainWindow(x => false))
+            {
+                form.Show();
+                var strip = form.Controls.OfType<ToolStrip>().Single();
+                using (var bitmap = new Bitmap(strip.Width, strip.Height))
+                {
+                    strip.DrawToBitmap(bitmap, new Rectangle(Point.Empty, strip.Size));
+                    foreach (ToolStripItem button in strip.Items)
+                    {
+                        var bounds = button.Bounds;
+                        var drawn = Enumerable.Range(bounds.Left, bounds.Width)
+                            .SelectMany(x => Enumerable.Range(bounds.Top, bounds.Height).Select(y => bitmap.GetPixel(x, y)))
+                            .Count(c => c.GetBrightness() < 0.5f);
+                        Assert.True(drawn > 20, button.Text + " is not drawn");
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void ActiveLayerPutsItsToolbarOnTheRibbon()
+        {
+            using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Features"))
+            {
+                var map = AddMap(form.Controller, "Trip");
+                var layer = form.Controller.Execute(new AddLayer(new FeaturesLayer("Camps"), map, false, false, false));
+                var folder = form.Controller.Execute(new AddLayer(new GroupLayer("Folder"), map, false, false, false));
+
+                form.Controller.Execute(new SelectLayer(layer));
+                var tab = form.Ribbon.TabPages[MainForm.LayerTab];
+                var toolbar = Assert.IsType<FeatureLayerToolbarControl>(Assert.Single(tab.Controls.Cast<Control>()));
+                var tools = All(toolbar).OfType<ToolStrip>().SelectMany(x => x.Items.Cast<ToolStripItem>()).ToList();
+                Assert.All(form.Controller.PluginManager.GetPlugins<FeaturePluginBase>(), x => Assert.Contains(tools, y => y.Tag == x));
+                Assert.All(tools, x => Assert.InRange(x.Owner.Left + x.Bounds.Right, 0, toolbar.Width));
+
+                form.Controller.Execute(new SelectLayer(folder));
+                Assert.Empty(tab.Controls);
+            }
+        }
+
+        [Fact]
+        public void ConfigurationOpensWithAllItsPagesAndPluginIcons()
+        {
+            RunAsProgram();
+            using (var form = CreateMainWindow(x => false))
+            {
+                string[] pages = null;
+                object icon = null;
+                Answering(dialog =>
+                {
+                    var tabs = All(dialog).OfType<TabControl>().Single();
+                    pages = tabs.TabPages.Cast<TabPage>().Select(x => x.Text).ToArray();
+                    tabs.SelectedTab = tabs.TabPages["myPluginsTabPage"];
+                    icon = All(tabs.SelectedTab).OfType<DataGridView>().Single().Rows[0].Cells[1].FormattedValue;
+                    dialog.Close();
+                }, () => MenuButton(form, "myConfigureButton").PerformClick());
+
+                Assert.Equal(new[] { "About", "Acknowledgements", "Key", "Licence", "Settings", "Plugins", "Menus", "Legal" }, pages);
+                Assert.IsType<Bitmap>(icon);
+            }
+        }
+
+        [Fact]
+        public void OrderImportMenuSetsTheMenuOrderAndKeepsIt()
+        {
+            RunAsProgram();
+            var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".xml");
+            File.Copy(Paths.Expand(TalsaTor2.Properties.Settings.Default.ConfigFileName), file);
+            string moved;
+            try
+            {
+                using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Features", file))
+                {
+                    var menu = form.MainMenu.ImportMenuItem;
+                    var last = (IPlugin)menu.DropDownItems[menu.DropDownItems.Count - 1].Tag;
+                    var ordered = false;
+                    Answering(dialog =>
+                    {
+                        if (dialog is ChangePluginOrderForm)
+                        {
+                            var list = All(dialog).OfType<ListBox>().Single();
+                            list.SelectedItem = last;
+                            while (list.SelectedIndex > 0) Button(dialog, "Up").PerformClick();
+                            Button(dialog, "OK").PerformClick();
+                            ordered = true;
+                        }
+                        else if (!ordered)
+                        {
+                            var tabs = All(dialog).OfType<TabControl>().Single();
+                            tabs.SelectedTab = tabs.TabPages["myMenuTabPage"];
+                            dialog.BeginInvoke((Action)Button(dialog, "Order Import Menu").PerformClick);
+                        }
+                        else
+                            Button(dialog, "OK").PerformClick();
+                    }, () => MenuButton(form, "myConfigureButton").PerformClick());
+
+                    Assert.Same(last, menu.DropDownItems[0].Tag);
+                    moved = last.Type;
+                }
+                // the next start keeps the order
+                using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Features", file))
+                    Assert.Equal(moved, ((IPlugin)form.MainMenu.ImportMenuItem.DropDownItems[0].Tag).Type);
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
 
         [Fact]
         public void CommandLineOpensTheFileGiven()
         {
-            var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".starttest");
-            File.WriteAllText(file, "test");
+            var file = Path.Combine(Path.GetTempPath(), "StartTests-" + Guid.NewGuid() + ".gpx");
+            File.WriteAllText(file, "<gpx version=\"1.1\" creator=\"test\" xmlns=\"http://www.topografix.com/GPX/1/1\"><wpt lat=\"45.5\" lon=\"-73.5\"><name>Camp</name></wpt></gpx>");
             try
             {
-                // Only the test plugins: the shipped startup actions' background work would call into
+                // Only the GPX plugins: the shipped startup actions' background work would call into
                 // windows of this test thread, which runs no message loop.
-                using (var form = CreateMainWindow(out _, false))
+                using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Gpx"))
                 {
                     // Without the UI manager on the broker no progress window opens: under Mono its own
                     // thread hangs once other test threads have made windows.
                     form.Controller.Unregister(form.UIManager);
+                    var map = AddMap(form.Controller, "Trip");
                     CommandLine.Args = new ReadOnlyCollection<string>(new[] { file });
                     Assert.True(form.Controller.Execute(new ProcessCommandLine(CommandLine.Args)));
-                    Assert.Equal(file, form.Controller.PluginManager.GetPlugins<StartTestImport>().Single().Imported);
+                    var layer = Assert.Single(map.Layers);
+                    Assert.Equal("Camp", Assert.Single(((FeaturesLayer)layer).Data.Collection).Name);
                 }
             }
             finally
