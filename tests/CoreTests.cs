@@ -8,6 +8,7 @@ using System.Runtime.Remoting.Proxies;
 using TalsaTor.Core;
 using TalsaTor.Data;
 using TalsaTor.Data.FeatureModel;
+using TalsaTor.Features;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.Actions;
@@ -28,53 +29,59 @@ namespace TalsaTor.Tests
         public void Exiting() { }
     }
 
-    /// <summary>A layer holding features, with undelete.</summary>
-    public class ListLayer : Layer, IHasFeatures, ISupportUndo
-    {
-        private readonly List<IFeature> m_items = new List<IFeature>();
-        private readonly Stack<IFeature> m_deleted = new Stack<IFeature>();
-        public ListLayer() : base(Guid.NewGuid(), "List") { }
-        public IReadOnlyCollection<IFeature> Features => m_items;
-        IEnumerable<IFeature> IHasFeatures.Features => m_items;
-        public IFeature this[int i] => m_items[i];
-        public int Count => m_items.Count;
-        public void Add(IFeature feature) => m_items.Add(feature);
-        public void AddRange(IEnumerable<IFeature> features) => m_items.AddRange(features);
-        public bool Remove(IFeature feature) { m_deleted.Push(feature); return m_items.Remove(feature); }
-        public bool Contains(IFeature feature, bool all = false) => m_items.Contains(feature);
-        public int IndexOf(IFeature feature) => m_items.IndexOf(feature);
-        public void Insert(int index, IFeature feature) => m_items.Insert(index, feature);
-        public IFeature Find(Predicate<IFeature> predicate) => m_items.Find(predicate);
-        public List<IFeature> Search(Predicate<IFeature> predicate) => m_items.FindAll(predicate);
-        public void ForEach(Action<IFeature> predicate) => m_items.ForEach(predicate);
-        public IEnumerable<T> OfType<T>() => m_items.OfType<T>();
-        public IEnumerable<IFeature> Deleted => m_deleted;
-        public IFeature Undelete() { var f = m_deleted.Pop(); m_items.Add(f); return f; }
-    }
-
     /// <summary>A UI manager without windows: every call returns the default value.</summary>
     class NoWindows : RealProxy
     {
+        public readonly List<IMethodCallMessage> Calls = new List<IMethodCallMessage>();
         public NoWindows() : base(typeof(IUIManager)) { }
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
+            Calls.Add(call);
             var type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
             return new ReturnMessage(type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null, null, 0, call.LogicalCallContext, call);
         }
     }
 
-    public class CoreTests
+    public class CoreTests : IDisposable
     {
-        readonly AppController m_controller = new AppController(null, (IUIManager)new NoWindows().GetTransparentProxy());
+        readonly NoWindows m_ui = new NoWindows();
+        readonly AppController m_controller;
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid());
 
         public CoreTests()
         {
+            m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
+            m_controller.Register(new ToolsTests.Progress());
+            Directory.CreateDirectory(m_dir);
             Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             Configuration.Current.Settings.PromptForLayerRemove = false;
         }
 
+        public void Dispose() => Directory.Delete(m_dir, true);
+
         IMap NewMap() => m_controller.Execute(new CreateMap("Test"));
+
+        /// <summary>A controller whose main window and UI manager answer every call with the default value, with a progress window.</summary>
+        static AppController WithMainWindow(Answering ui = null)
+        {
+            var controller = new AppController((IMainForm)new Answering(typeof(IMainForm)).GetTransparentProxy(), (IUIManager)(ui ?? new Answering(typeof(IUIManager))).GetTransparentProxy());
+            controller.Register(new ToolsTests.Progress());
+            return controller;
+        }
+
+        string SaveTemplate(int camps)
+        {
+            var map = NewMap();
+            var layer = new FeaturesLayer("Camps");
+            for (var i = 0; i < camps; i++)
+                layer.Add(new WaypointFeature("Camp " + i) { Point = new TalsaTor.Data.GeometryModel.Point(-75 + i, 45, "4326") });
+            map.Add(layer);
+            var file = Path.Combine(m_dir, "template.tnt");
+            MapFactory.Instance.Save(map, file, ".tnt");
+            Configuration.Current.Settings.DefaultMap = file;
+            return file;
+        }
 
         [Fact]
         public void LoadPluginsLoadsListedPluginsAndRecordsMissingTypes()
@@ -105,30 +112,48 @@ namespace TalsaTor.Tests
             Assert.Equal("map.tnm", CommandLine.GetFileName());
         }
 
+        [Theory]
+        [InlineData(".tnm")]
+        [InlineData(".tnz")]
+        public void MapWithTwoFeaturesLayersSavesAndReopensThroughTheCommands(string extension)
+        {
+            new TalsaTor.Tools.Serializers.CompressedXml().Starting();
+            var map = MapFactory.Instance.Create("Test");
+            var camps = new FeaturesLayer("Camps");
+            camps.Add(new WaypointFeature("Camp") { Point = new TalsaTor.Data.GeometryModel.Point(-75.5, 45.25, "4326") });
+            camps.Add(new WaypointFeature("Lake") { Point = new TalsaTor.Data.GeometryModel.Point(-75.0, 45.0, "4326") });
+            map.Add(camps);
+            var roads = new FeaturesLayer("Roads");
+            roads.Add(new Feature("Road", new TalsaTor.Data.GeometryModel.LineString(new[] { new TalsaTor.Data.GeometryModel.Point(1, 2), new TalsaTor.Data.GeometryModel.Point(3, 4) }), null));
+            map.Add(roads);
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
+            try
+            {
+                m_controller.Execute(new SaveMap(map, file, false));
+                var copy = m_controller.Execute(new OpenMap(file, false, false));
+
+                Assert.Equal(map.ID, copy.ID);
+                Assert.Equal(file, copy.Source);
+                string Features(IMap m) => string.Join(";", m.Layers.AllLayers.OfType<FeaturesLayer>().SelectMany(l => l.Data.Collection.Select(f => l.Name + ":" + f.Name + f.Extents)).OrderBy(x => x));
+                Assert.Equal(Features(map), Features(copy));
+                Assert.Equal(3, copy.Layers.AllLayers.OfType<FeaturesLayer>().Sum(x => x.Count));
+                Assert.Empty(MapFactory.Instance.LoadErrors);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
-        public void MapFactorySavesAndReopensMap()
+        public void MapWhoseLayerTypeIsGoneOpensWithAPlaceholder()
         {
             var map = NewMap();
-            var group = new GroupLayer("Folder A");
-            map.Add(group);
-            map.Layers.Active = group;
+            map.Add(new GroupLayer("Folder A"));
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tnm");
             try
             {
                 MapFactory.Instance.Save(map, file, ".tnm");
-                var copy = MapFactory.Instance.Load(file, ".tnm");
-
-                Assert.Equal(map.ID, copy.ID);
-                Assert.Equal("Test", copy.Name);
-                Assert.Equal(file, copy.Source);
-                var layer = Assert.IsType<GroupLayer>(Assert.Single(copy.Layers));
-                Assert.Equal(group.ID, layer.ID);
-                Assert.Equal("Folder A", layer.Name);
-                Assert.Same(copy, layer.Map);
-                Assert.Same(layer, copy.Layers.Active);
-                Assert.Empty(MapFactory.Instance.LoadErrors);
-
-                // A layer whose type is gone loads as a placeholder and is reported.
                 File.WriteAllText(file, File.ReadAllText(file).Replace(typeof(GroupLayer).FullName, "TalsaTor.Core.NoSuchLayer"));
                 var broken = MapFactory.Instance.Load(file, ".tnm");
                 Assert.Equal("NullLayer", Assert.Single(broken.Layers).GetType().Name);
@@ -148,9 +173,10 @@ namespace TalsaTor.Tests
             Assert.Same(layer, Assert.Single(map.Layers));
             Assert.Same(layer, m_controller.GetActiveLayer());
 
-            Assert.True(m_controller.Execute(new HideLayer(layer, true)));
+            // the layers window's visible box
+            var box = new TalsaTor.Controls.LayerNode(layer, m_controller) { Visible = System.Windows.Forms.CheckState.Unchecked };
             Assert.False(layer.Visible);
-            Assert.True(m_controller.Execute(new HideLayer(layer, false)));
+            box.Visible = System.Windows.Forms.CheckState.Checked;
             Assert.True(layer.Visible);
 
             Assert.True(m_controller.Execute(new CopyLayer(layer)));
@@ -167,14 +193,14 @@ namespace TalsaTor.Tests
         public void FeatureCommandsAddMoveRemoveAndUndelete()
         {
             var map = NewMap();
-            var layer = new ListLayer();
+            var layer = new FeaturesLayer("Lines");
             map.Add(layer);
             var line = new LineFeature();
             line.Add(new Coordinate(1, 1));
             line.Add(new Coordinate(2, 2));
 
             Assert.Same(line, m_controller.Execute(new AddFeature(line, layer)));
-            Assert.Same(line, Assert.Single(layer.Features));
+            Assert.Same(line, Assert.Single(layer.Data.Collection));
             Assert.Same(map, m_controller.Maps.FindMap(line));
 
             var to = new Coordinate(5, 6);
@@ -188,9 +214,161 @@ namespace TalsaTor.Tests
             Assert.Same(style, line.Style);
 
             Assert.True(m_controller.Execute(new RemoveFeature(line)));
-            Assert.Empty(layer.Features);
+            Assert.Empty(layer.Data.Collection);
             Assert.True(m_controller.Execute(new UndeleteFeature(layer)));
-            Assert.Same(line, Assert.Single(layer.Features));
+            Assert.Same(line, Assert.Single(layer.Data.Collection));
+        }
+
+        [Fact]
+        public void MapFromTemplateIsANewMap()
+        {
+            var template = SaveTemplate(1);
+            var controller = WithMainWindow();
+
+            var map = controller.Execute(new TalsaTor.Controls.NewMapFromTemplate(true));
+
+            Assert.NotEqual(MapFactory.Instance.Load(template, ".tnt").ID, map.ID);
+            Assert.True(string.IsNullOrEmpty(map.Source));
+            Assert.Same(map, Assert.Single(controller.Maps));
+        }
+
+        [Fact]
+        public void DefaultMapOpensTheConfiguredMapWithItsFeatures()
+        {
+            SaveTemplate(2);
+            var controller = WithMainWindow();
+            var plugin = new TalsaTor.Tools.Plugins.DefaultMap();
+            plugin.SetController(controller);
+
+            plugin.Started(null, EventArgs.Empty);
+
+            var map = Assert.Single(controller.Maps);
+            Assert.Equal(2, map.Layers.OfType<FeaturesLayer>().Single().Count);
+            Assert.True(map.Fields.Get("DefaultMap", false));
+        }
+
+        [Fact]
+        public void LayerListOfAMapWithAGroupBesideAFeaturesLayerOpens()
+        {
+            var map = NewMap();
+            map.Layers.Add(new FeaturesLayer("Camps"));
+            map.Layers.Add(new GroupLayer("Folder"));
+            using (var control = new TalsaTor.Controls.LayerCollectionControl())
+            {
+                control.Layers = map.Layers;
+                Assert.Same(map.Layers, control.Layers);
+            }
+        }
+
+        [Fact]
+        public void AddedFeaturesRefreshTheirMapsWindow()
+        {
+            var map = NewMap();
+            var layer = new FeaturesLayer("Camps");
+            map.Add(layer);
+
+            m_controller.Execute(new AddFeatures(new[] { new WaypointFeature("Camp") { Point = new TalsaTor.Data.GeometryModel.Point(1, 2) } }, layer));
+
+            Assert.Equal(1, layer.Count);
+            Assert.Contains(m_ui.Calls, x => x.MethodName == "FindWindow" && x.Args[0] == map);
+        }
+
+        [Fact]
+        public void ZoomCommandsWheelAndPanMoveTheView()
+        {
+            var map = NewMap();
+            var viewport = new TalsaTor.Core.Viewport(Extents.FromLTRB(-1000, 500, 1000, -500, map.Projection.SRS), new System.Drawing.SizeF(200, 100));
+            var navigator = new MapNavigator(map, viewport);
+            var view = new Answering(typeof(IMapView));
+            view.Answers["get_Navigator"] = navigator;
+            var form = new Answering(typeof(IMapForm));
+            form.Answers["get_Navigator"] = navigator;
+            var ui = new Answering(typeof(IUIManager));
+            ui.Answers["FindWindow"] = form.GetTransparentProxy();
+            var controller = WithMainWindow(ui);
+            controller.Maps.Add(map);
+
+            Assert.True(controller.Execute(new ZoomIn()));
+            Assert.Equal(1600, viewport.Extents.Width, 3);
+            Assert.True(controller.Execute(new ZoomOut()));
+            Assert.Equal(1920, viewport.Extents.Width, 3);
+
+            var mapView = (IMapView)view.GetTransparentProxy();
+            var wheel = new TalsaTor.Controls.Input.DefaultInputHandler(mapView);
+            PointerEventArgs Wheel(int delta) => new PointerEventArgs(mapView, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None, 0, 0, 0, delta), viewport.Center);
+            wheel.OnMouseWheel(mapView, Wheel(120));
+            Assert.Equal(960, viewport.Extents.Width, 3);
+            wheel.OnMouseWheel(mapView, Wheel(-120));
+            Assert.Equal(1920, viewport.Extents.Width, 3);
+
+            var x = viewport.Center.X;
+            Assert.True(controller.Execute(new PanRight()));
+            Assert.Equal(x + 0.2 * 1920, viewport.Center.X, 3);
+        }
+
+        /// <summary>Imports as the Import menu does and adds the layers to a new map.</summary>
+        ILayer Import(TalsaTor.CommonUI.ImportPluginBase plugin, string connection)
+        {
+            plugin.SetController(m_controller);
+            var layers = plugin.Import(m_controller, connection, true);
+            Assert.True(m_controller.Execute(new AddLayers(NewMap(), layers)));
+            return Assert.Single(layers);
+        }
+
+        /// <summary>The number of features the layer gives the renderer for a view of its extents.</summary>
+        static int InView(ILayer layer)
+            => layer.GetFeaturesInView(new TalsaTor.Core.RenderContext(null, new TalsaTor.Core.Viewport(layer.Extents, new System.Drawing.SizeF(20000, 20000)), layer.Map.Projection, null)).Count();
+
+        [Fact]
+        public void PolishMapFileImportShowsItsFeatures()
+        {
+            var file = Path.Combine(m_dir, "test.mp");
+            File.WriteAllText(file, FormatsTests.MP);
+
+            Assert.Equal(3, InView(Import(new TalsaTor.BaseMap.ImportBaseMapFile(), file)));
+        }
+
+        [Fact]
+        public void BaseMapIndexImportShowsItsFeatures()
+        {
+            // a base map set: its index and, in Level0, the map file in the map's units
+            var name = Guid.NewGuid().ToString("N");
+            var mp = Path.Combine(m_dir, "test.mp");
+            File.WriteAllText(mp, FormatsTests.MP);
+            var features = TalsaTor.BaseMap.BaseMapReader2.Read(mp);
+            features.Project(NewMap().Projection);
+            TalsaTor.BaseMap.BaseMapReader2.Save(features, Path.Combine(m_dir, "test.tnmb"));
+            File.Delete(mp);
+            TalsaTor.BaseMap.BaseMapConfig.Create(m_dir);
+            Directory.CreateDirectory(Path.Combine(m_dir, "Level0"));
+            File.Move(Path.Combine(m_dir, "test.tnmb"), Path.Combine(m_dir, "Level0", "test.tnmb"));
+            var config = Path.Combine(m_dir, name + ".BaseMap.xml");
+            File.WriteAllText(config, $"<BaseMap xmlns=\"http://PrideLix.ca/TalsaTor/BaseMap/BaseMapData\"><Name>{name}</Name><Index>index.xml</Index></BaseMap>");
+
+            Assert.Equal(3, InView(Import(new TalsaTor.BaseMap.ImportBaseMap(), config)));
+        }
+
+        [Fact]
+        public void BaseMapFolderImportIsInTheMapsUnits()
+        {
+            File.WriteAllText(Path.Combine(m_dir, "test.mp"), FormatsTests.MP);
+            // the folder dialog is answered with the folder
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(x => x.Modal);
+                if (form == null) return;
+                timer.Stop();
+                var dialog = (System.Windows.Forms.FolderBrowserDialog)form.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                dialog.SelectedPath = m_dir;
+                form.DialogResult = System.Windows.Forms.DialogResult.OK;
+            };
+            timer.Start();
+
+            var layer = Import(new TalsaTor.BaseMap.ImportBaseMapDirectory(), "");
+
+            var peak = layer.Map.Projection.Project(-75.25, 45.5);
+            Assert.True(layer.Extents.Contains(peak.X, peak.Y));
         }
     }
 }

@@ -179,7 +179,7 @@ namespace TalsaTor.Tests
             AssertKml((FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), kmz)));
         }
 
-        const string MP = @"; Polish format test map
+        internal const string MP = @"; Polish format test map
 [IMG ID]
 ID=1
 Name=Test Map
@@ -234,7 +234,8 @@ Data0=(45.0,-75.0),(45.0,-75.1),(45.1,-75.1)
             var index = IndexMapType.FromFile(config.IndexFileName);
             var entry = index.Entries.Entry.Single();
             Assert.Equal(new[] { "Test Map", "test.mp" }, new[] { entry.Name, entry.File });
-            Assert.True(entry.Extents.Contains(-75.25, 45.5));
+            var peak = TalsaTor.Geographic.Projections.ProjectionFactory.Create(Configuration.Current.Settings.ProjectionLib, Configuration.Current.Settings.Projection).Project(-75.25, 45.5);
+            Assert.True(entry.Extents.Contains(peak.X, peak.Y));
             Assert.Equal(Path.GetFileName(m_dir), config.Name);
         }
     }

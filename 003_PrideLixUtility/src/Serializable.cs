@@ -61,7 +61,7 @@ namespace PrideLix.Utility
                 return Read(XmlReader.Create(stream), SerializationSources.File + fileName);
         }
 
-        public static T FromElement(XmlElement element) => Read(new XmlNodeReader(element), string.Empty);
+        public static T FromElement(XmlElement element) => FromXml(element.OuterXml);
 
         public static T FromStream(Stream stream) => Read(XmlReader.Create(stream), string.Empty);
 

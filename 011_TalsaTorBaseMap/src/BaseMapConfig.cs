@@ -81,6 +81,8 @@ namespace TalsaTor.BaseMap
                 {
                     var features = BaseMapReader2.Read(file);
                     if (features == null) continue;
+                    // The index is in the map's units, as the set's level files are.
+                    features.Project(TalsaTor.Geographic.Projections.ProjectionFactory.Create(TalsaTor.Data.Configuration.Current.Settings.ProjectionLib, TalsaTor.Data.Configuration.Current.Settings.Projection));
                     var entry = features.ToIndexEntry();
                     entry.File = Path.GetFileName(file);
                     index.Entries.Add(entry);

@@ -32,7 +32,7 @@ namespace TalsaTor.Controls
                 if (m_layers == null)
                     layersBindingSource.Clear();
                 else
-                    layersBindingSource.DataSource = m_layers;
+                    layersBindingSource.DataSource = new System.Collections.Generic.List<ILayer>(m_layers);
                 if (PropertyChanged != null)
                     PropertyChanged(this, new PropertyChangedEventArgs("Layers"));
                 // Runs after the rebind so layout picks up the new row count.

@@ -66,11 +66,19 @@ namespace TalsaTor.Controls
 
 				// Opening is delegated to the OpenMap command. A null map means it did not load,
 				// and null is passed back to the caller after the error is shown.
-				var map = controller.Execute(new OpenMap(name, true, true));
+				var map = controller.Execute(new OpenMap(name, true, false));
 				if (map == null)
+				{
 					controller.UIManager.DisplayError("Template \"{0}\" failed to load", name);
+					return null;
+				}
 
-				return map;
+				// The loaded map becomes a new map: its own ID, no file yet, the template kept as
+				// its TemplateSource field.
+				map.ID = System.Guid.NewGuid();
+				map.Source = null;
+				map.Fields.Set("TemplateSource", name);
+				return controller.Execute(new ShowMap(map));
 			}
 			catch (System.Exception ex)
 			{

@@ -40,17 +40,17 @@ namespace TalsaTor.Core
         {
             try
             {
+                // store this in case the features being added do not have coordinates
+                var extents = m_features.Select(x => x.Extents).UnionAll();
+
+                DoAddFeatures(m_featureContainer, m_features, m_index);
+
                 // The map is looked up from the first feature only, so the batch is expected to
                 // belong to one map. An empty sequence makes First throw, and the catch below logs
                 // it.
                 var map = controller.Maps.FindMap(m_features.First());
                 if (map == null)
                     Trace.TraceError("AddFeature.Execute: Map is null when trying to remove features");
-
-                // store this in case the features being added do not have coordinates
-                var extents = m_features.Select(x => x.Extents).UnionAll();
-
-                DoAddFeatures(m_featureContainer, m_features, m_index);
                 
                 // Events go out only after the whole batch is in the container, one event per
                 // feature.

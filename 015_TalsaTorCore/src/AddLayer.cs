@@ -149,6 +149,7 @@ namespace TalsaTor.Core
       else
       {
         m_target.Add(m_source);
+        m_source.Initialize();
         m_source.IsActive = true; // for some reason the active layer was not being set
       }
     }

@@ -5,8 +5,8 @@ using TalsaTor.Interfaces;
 namespace TalsaTor.Core
 {
     /// <summary>
-    /// Sets the layer's Visible flag from the hide argument. The event, despite its name, is
-    /// published as a layer change.
+    /// Sets the layer's Visible flag to the hide argument, which callers pass as the visible
+    /// state. The event, despite its name, is published as a layer change.
     /// </summary>
     public class HideLayer : Command
     {
@@ -25,7 +25,7 @@ namespace TalsaTor.Core
 
         public override bool Execute(IController controller)
         {
-            m_layer.Visible = !m_hide;
+            (m_layer as Layer).Visible = m_hide;
 
             FeatureChanged?.Invoke(this, new LayerEventArgs(m_layer));
 

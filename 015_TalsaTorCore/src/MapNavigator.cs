@@ -51,12 +51,12 @@ namespace TalsaTor.Core
         /// <param name="y">Value by which to pan vertically.</param>
         public void Pan(double x, double y)
         {
-            // Pan offsets are scaled by the view height on both axes, e.g. x = 0.5 on a
-            // 2000-unit-high view moves the centre 1000 units.
+            // Pan offsets are scaled by the view width across and its height up, e.g. x = 0.5 on a
+            // 2000-unit-wide view moves the centre 1000 units.
             Coordinate c = Viewport.Center;
 
 			var center = new Coordinate(
-				c.X + Viewport.Extents.Height * x,
+				c.X + Viewport.Extents.Width * x,
 				c.Y + Viewport.Extents.Height * y,
 				0,
 				Viewport.Extents.SRS);

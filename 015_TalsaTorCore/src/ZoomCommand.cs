@@ -44,7 +44,7 @@ namespace TalsaTor.Core
 				var map = controller.GetActiveMap();
 				// A missing map or window throws here and is reported as a false result.
 				var form = controller.UIManager.FindWindow(map);
-				var deltaZoom = s_zoomFactor * (m_direction == DirectionEnum.OUT ? -1f : 1f);
+				var deltaZoom = s_zoomFactor * (m_direction == DirectionEnum.IN ? -1f : 1f);
 				form.Navigator.Zoom(deltaZoom, null);
 				return true;
 			}

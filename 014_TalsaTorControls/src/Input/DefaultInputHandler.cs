@@ -100,7 +100,7 @@ namespace TalsaTor.Controls.Input
 
         public virtual void OnMouseWheel(IMapView sender, PointerEventArgs e)
         {
-            if (e.Delta != 0) sender.Navigator?.Zoom(e.Delta > 0 ? 2f : 0.5f, e.ProjectedPosition);
+            if (e.Delta != 0) sender.Navigator?.Zoom(e.Delta > 0 ? -0.5f : 1f, e.ProjectedPosition);
             MouseWheel?.Invoke(sender, e);
         }
 
