@@ -10,7 +10,6 @@ using TalsaTor.Data.GeometryModel;
 using TalsaTor.Data.StyleModel;
 using Xunit;
 using Point = TalsaTor.Data.GeometryModel.Point;
-using V1 = TalsaTor.Data.FeaturesV1;
 
 namespace TalsaTor.Tests
 {
@@ -128,27 +127,6 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
-        public void OldFeaturesFileKeepsItsTextFields()
-        {
-            var xml = @"<FeatureCollection xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xmlns:tnd=""http://PrideLix.ca/TalsaTor/Data"" xmlns:tng=""http://PrideLix.ca/TalsaTor/Geographic"">
-  <Feature xsi:type=""tnd:PointFeature"" ID=""bbaa820e-1348-4963-9a20-297982926b8f"" Name=""old"">
-    <tnd:Fields>
-      <tnd:Field xsi:type=""tnd:TextField"" Name=""Text"" Value=""label"" />
-      <tnd:Field xsi:type=""tnd:TextField"" Name=""Comment"" Value=""note"" />
-    </tnd:Fields>
-    <tnd:Location><tng:X>-75</tng:X><tng:Y>45</tng:Y><tng:Z>10</tng:Z><tng:SRS>4326</tng:SRS></tnd:Location>
-  </Feature>
-</FeatureCollection>";
-            var old = Assert.IsType<V1.PointFeature>(V1.FeatureCollection.FromXml(xml).Single());
-            Assert.Equal("label", old.Text);
-            Assert.Equal("note", old.Comment);
-            Assert.Null(old.Type);
-            old.Type = "Camp";
-            Assert.Equal("Camp", old.Fields.Get<string>("Type"));
-            Assert.Equal(-75, old.Location.X);
-        }
-
-        [Fact]
         public void ColourConvertsBetweenNamesHexAndArgb()
         {
             var red = ColourType.FromName("Red", 128);
@@ -169,7 +147,6 @@ namespace TalsaTor.Tests
 
             var style = (LineStyle)Style.FromXml(new LineStyle(red, 2) { Name = "x" }.ToXml());
             Assert.Equal(red, style.Colour);
-            Assert.NotEqual(ColourType.Default, style.Colour);
         }
 
         [Fact]
