@@ -328,10 +328,9 @@ namespace TalsaTor.Tests
             Assert.Equal(3, InView(Import(new TalsaTor.BaseMap.ImportBaseMapFile(), file)));
         }
 
-        [Fact]
-        public void BaseMapIndexImportShowsItsFeatures()
+        /// <summary>A base map set: its index and, in Level0, the map file in the map's units; returns its configuration file.</summary>
+        string BaseMapSet()
         {
-            // a base map set: its index and, in Level0, the map file in the map's units
             var name = Guid.NewGuid().ToString("N");
             var mp = Path.Combine(m_dir, "test.mp");
             File.WriteAllText(mp, FormatsTests.MP);
@@ -343,9 +342,25 @@ namespace TalsaTor.Tests
             Directory.CreateDirectory(Path.Combine(m_dir, "Level0"));
             File.Move(Path.Combine(m_dir, "test.tnmb"), Path.Combine(m_dir, "Level0", "test.tnmb"));
             var config = Path.Combine(m_dir, name + ".BaseMap.xml");
-            File.WriteAllText(config, $"<BaseMap xmlns=\"http://PrideLix.ca/TalsaTor/BaseMap/BaseMapData\"><Name>{name}</Name><Index>index.xml</Index></BaseMap>");
+            File.WriteAllText(config, $"<BaseMap xmlns=\"http://PrideLix.ca/TalsaTor/BaseMap/BaseMapData\"><Name>{name}</Name><Index>index.xml</Index><BaseDirectory>{m_dir}</BaseDirectory></BaseMap>");
+            return config;
+        }
 
-            Assert.Equal(3, InView(Import(new TalsaTor.BaseMap.ImportBaseMap(), config)));
+        [Fact]
+        public void BaseMapIndexImportShowsItsFeatures()
+            => Assert.Equal(3, InView(Import(new TalsaTor.BaseMap.ImportBaseMap(), BaseMapSet())));
+
+        [Fact]
+        public void SavedMapWithABaseMapOpensWithItsFeatures()
+        {
+            var map = MapFactory.Instance.Create("Saved");
+            map.Add(new TalsaTor.BaseMap.BaseMapLayer { BaseMapConfig = TalsaTor.BaseMap.BaseMapConfig.FromFile(BaseMapSet()) });
+            var file = Path.Combine(m_dir, "saved.tnm");
+            MapFactory.Instance.Save(map, file, ".tnm");
+
+            var opened = WithMainWindow().Execute(new OpenMap(file, false, true));
+
+            Assert.Equal(3, InView(Assert.Single(opened.Layers)));
         }
 
         [Fact]

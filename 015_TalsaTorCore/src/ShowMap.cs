@@ -62,9 +62,25 @@ namespace TalsaTor.Core
     {
       if (m_map == null) throw new ArgumentNullException(nameof(m_map));
 
-      // A map shown here is also registered with the controller if it is not there yet.
+      // A map shown here is also registered with the controller if it is not there yet; its
+      // layers then get the controller and are initialized, as added layers are. One layer
+      // failing to initialize is logged and does not stop the rest.
       if (!controller.Maps.Contains(m_map))
+      {
         controller.Maps.Add(m_map);
+        foreach (var layer in m_map.Layers)
+        {
+          try
+          {
+            (layer as IControllable)?.SetController(controller);
+            layer.Initialize();
+          }
+          catch (Exception e)
+          {
+            Trace.TraceError("ShowMap.Execute: Error initializing layer {0}:\r\n{1}", layer.Name, e);
+          }
+        }
+      }
 
       // The progress text is the map's source path, or its name when there is no source.
       ProgressFormParameters pfp = new ProgressFormParameters("Showing Map", "Showing Map...",
