@@ -131,7 +131,6 @@ namespace TalsaTor.BaseMap
             base.Initialize();
         }
         
-
         /// <summary>The layer's features within the view.</summary>
         public override System.Collections.Generic.IEnumerable<IFeature> GetFeaturesInView(IRenderContext context)
             => Features == null ? Enumerable.Empty<IFeature>() : Features.Query(context.Viewport.Extents);

@@ -67,7 +67,7 @@ namespace TalsaTor.Core
 		}
 
         /// <summary>Zooms in or out</summary>
-        /// <param name="factor">The factor by which to zoom - positive numbers zoom in, negative numbers zoom out</param>
+        /// <param name="factor">The factor by which to zoom - negative numbers zoom in, positive numbers zoom out</param>
         /// <param name="centre">The position on which to center zooming (null centers on current view)</param>
         public void Zoom(float factor, Coordinate centre = null)
 		{

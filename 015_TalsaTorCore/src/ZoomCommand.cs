@@ -18,8 +18,8 @@ namespace TalsaTor.Core
 	}
 
 	/// <summary>
-	/// Zooms the active map by a fixed step, positive for in and negative for out, for example 0.2
-	/// and -0.2.
+	/// Zooms the active map by a fixed step, negative for in and positive for out, for example -0.2
+	/// and 0.2.
 	/// </summary>
 	public class ZoomCommand : Command
 	{
