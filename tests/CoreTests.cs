@@ -70,6 +70,7 @@ namespace TalsaTor.Tests
             return controller;
         }
 
+        /// <summary>Saves a map with a features layer of that many camps as the configured default template.</summary>
         string SaveTemplate(int camps)
         {
             var map = NewMap();
@@ -253,10 +254,11 @@ namespace TalsaTor.Tests
             var map = NewMap();
             map.Layers.Add(new FeaturesLayer("Camps"));
             map.Layers.Add(new GroupLayer("Folder"));
-            using (var control = new TalsaTor.Controls.LayerCollectionControl())
+            using (var form = new TalsaTor.Controls.LayerCollectionForm { Layers = map.Layers })
             {
-                control.Layers = map.Layers;
-                Assert.Same(map.Layers, control.Layers);
+                form.Show();
+                var grid = form.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => x.Controls.Cast<System.Windows.Forms.Control>()).OfType<System.Windows.Forms.DataGridView>().Single();
+                Assert.Equal(2, grid.Rows.Count);
             }
         }
 
