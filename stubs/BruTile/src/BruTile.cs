@@ -52,7 +52,6 @@ namespace BruTile.Cache
     public interface ITileCache<T>
     {
         void Add(TileIndex index, T tile);
-        void Remove(TileIndex index);
         T Find(TileIndex index);
     }
 
@@ -77,8 +76,6 @@ namespace BruTile.Cache
             System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
             System.IO.File.WriteAllBytes(file, tile);
         }
-
-        public void Remove(TileIndex index) => System.IO.File.Delete(GetFileName(index));
 
         public byte[] Find(TileIndex index)
         {

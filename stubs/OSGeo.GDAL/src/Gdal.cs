@@ -8,8 +8,6 @@ namespace OSGeo.GDAL
 
     public enum ResampleAlg { GRA_NearestNeighbour = 0, GRA_Bilinear = 1, GRA_Cubic = 2, GRA_CubicSpline = 3, GRA_Lanczos = 4, GRA_Average = 5 }
 
-    public enum ColorInterp { GCI_Undefined = 0, GCI_GrayIndex = 1, GCI_PaletteIndex = 2, GCI_RedBand = 3, GCI_GreenBand = 4, GCI_BlueBand = 5, GCI_AlphaBand = 6 }
-
     public static class Gdal
     {
         /// <summary>GDALProgressFunc: return non-zero to continue.</summary>
@@ -103,13 +101,6 @@ namespace OSGeo.GDAL
         }
     }
 
-    public class Band
-    {
-        private readonly IntPtr m_handle;
-        internal Band(IntPtr handle) => m_handle = handle;
-        public ColorInterp GetRasterColorInterpretation() => (ColorInterp)Native.GDALGetRasterColorInterpretation(m_handle);
-    }
-
     public class Dataset : IDisposable
     {
         internal IntPtr Handle;
@@ -121,8 +112,6 @@ namespace OSGeo.GDAL
         public int RasterXSize => Native.GDALGetRasterXSize(Handle);
         public int RasterYSize => Native.GDALGetRasterYSize(Handle);
         public int RasterCount => Native.GDALGetRasterCount(Handle);
-
-        public Band GetRasterBand(int band) => new Band(Native.GDALGetRasterBand(Handle, band));
 
         public void GetGeoTransform(double[] transform)
         {

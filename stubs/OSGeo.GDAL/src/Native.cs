@@ -12,13 +12,10 @@ namespace OSGeo
         [DllImport(Lib)] public static extern void OGRRegisterAll();
         [DllImport(Lib)] public static extern IntPtr GDALVersionInfo(string request);
         [DllImport(Lib)] public static extern IntPtr GDALOpen(string name, int access);
-        [DllImport(Lib)] public static extern IntPtr GDALOpenEx(string name, uint flags, IntPtr drivers, IntPtr options, IntPtr siblings);
         [DllImport(Lib)] public static extern void GDALClose(IntPtr ds);
         [DllImport(Lib)] public static extern int GDALGetRasterXSize(IntPtr ds);
         [DllImport(Lib)] public static extern int GDALGetRasterYSize(IntPtr ds);
         [DllImport(Lib)] public static extern int GDALGetRasterCount(IntPtr ds);
-        [DllImport(Lib)] public static extern IntPtr GDALGetRasterBand(IntPtr ds, int band);
-        [DllImport(Lib)] public static extern int GDALGetRasterColorInterpretation(IntPtr band);
         [DllImport(Lib)] public static extern int GDALGetGeoTransform(IntPtr ds, double[] transform);
         [DllImport(Lib)] public static extern int GDALSetGeoTransform(IntPtr ds, double[] transform);
         [DllImport(Lib)] public static extern IntPtr GDALGetProjectionRef(IntPtr ds);
@@ -83,7 +80,6 @@ namespace OSGeo
         [DllImport(Lib)] public static extern int OGR_G_GetGeometryType(IntPtr geom);
         [DllImport(Lib)] public static extern int OGR_G_GetGeometryCount(IntPtr geom);
         [DllImport(Lib)] public static extern IntPtr OGR_G_GetGeometryRef(IntPtr geom, int i);
-        [DllImport(Lib)] public static extern int OGR_G_AddGeometry(IntPtr geom, IntPtr other);
         [DllImport(Lib)] public static extern int OGR_G_AddGeometryDirectly(IntPtr geom, IntPtr other);
         [DllImport(Lib)] public static extern int OGR_G_GetPointCount(IntPtr geom);
         [DllImport(Lib)] public static extern void OGR_G_GetPoint(IntPtr geom, int i, out double x, out double y, out double z);
@@ -99,7 +95,6 @@ namespace OSGeo
         [DllImport(Lib)] public static extern void OSRRelease(IntPtr srs);
         [DllImport(Lib)] public static extern IntPtr OSRClone(IntPtr srs);
         [DllImport(Lib)] public static extern int OSRImportFromEPSG(IntPtr srs, int code);
-        [DllImport(Lib)] public static extern int OSRSetFromUserInput(IntPtr srs, string definition);
         [DllImport(Lib)] public static extern int OSRExportToWkt(IntPtr srs, out IntPtr wkt);
         [DllImport(Lib)] public static extern double OSRGetLinearUnits(IntPtr srs, out IntPtr name);
         [DllImport(Lib)] public static extern IntPtr OSRGetAuthorityCode(IntPtr srs, string key);

@@ -195,7 +195,6 @@ namespace OSGeo.OGR
         /// <summary>The part stays owned by this geometry.</summary>
         public Geometry GetGeometryRef(int i) => new Geometry(Native.OGR_G_GetGeometryRef(Handle, i), false);
 
-        public int AddGeometry(Geometry other) => Native.OGR_G_AddGeometry(Handle, other.Handle);
 
         /// <summary>Hands other over to this geometry.</summary>
         public int AddGeometryDirectly(Geometry other)

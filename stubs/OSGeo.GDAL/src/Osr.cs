@@ -18,7 +18,6 @@ namespace OSGeo.OSR
 
         public int ImportFromEPSG(int code) => Native.OSRImportFromEPSG(Handle, code);
 
-        public int SetFromUserInput(string definition) => Native.OSRSetFromUserInput(Handle, definition);
 
         public int ExportToWkt(out string wkt)
         {
