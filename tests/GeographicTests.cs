@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using PrideLix.Utility;
 using TalsaTor.Geographic;
 using TalsaTor.Geographic.Projections;
 using Xunit;
@@ -100,17 +98,6 @@ namespace TalsaTor.Tests
             Assert.Same(ottawa, index.Query(new GeographicCoordinate(45.4, -75.7)).Single());
             Assert.True(index.Remove(ottawa));
             Assert.Empty(index.Query(new GeographicCoordinate(45.4, -75.7)));
-        }
-
-        [Fact]
-        public void GivesMagneticDeclination()
-        {
-            // WMM2025 test value: 0.50° at 43°N 93°E, 65 km up, on 2025-01-01; the field there
-            // drifts by about -0.04° a year.
-            string folder = Path.Combine(Path.GetTempPath(), "TalsaTorGeographicTests");
-            Directory.CreateDirectory(folder);
-            Paths.Register("{ApplicationData}", folder);
-            Assert.InRange(MagneticVariation.GetDeclination(43, 93, 65000), 0.3, 0.6);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -18,6 +19,8 @@ using TalsaTor.Geographic;
 using TalsaTor.Geographic.Projections;
 using TalsaTor.Interfaces;
 using TalsaTor.Renderer.Skia;
+using TalsaTor.CommonUI;
+using TalsaTor.Features;
 using TalsaTor.Reports;
 using Xunit;
 using AppController = TalsaTor.Controller.Controller;
@@ -29,10 +32,12 @@ namespace TalsaTor.Tests
     class Answering : RealProxy
     {
         public readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
+        public readonly List<IMethodCallMessage> Calls = new List<IMethodCallMessage>();
         public Answering(Type type) : base(type) { }
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
+            lock (Calls) Calls.Add(call);
             var type = ((MethodInfo)call.MethodBase).ReturnType;
             if (!Answers.TryGetValue(call.MethodName, out var result) && type.IsValueType && type != typeof(void))
                 result = Activator.CreateInstance(type);
@@ -42,35 +47,35 @@ namespace TalsaTor.Tests
 
     public class RenderPrintTests
     {
-        class FeatureListLayer : Layer
-        {
-            readonly IFeature[] m_features;
-            public FeatureListLayer(params IFeature[] features) : base(Guid.NewGuid(), "Features") => m_features = features;
-            public override IEnumerable<IFeature> GetFeaturesInView(IRenderContext context) => m_features;
-        }
-
         // The printer that .ci/run sets up: a CUPS queue writing to a file.
         const string Printer = "TalsaTorFile";
         const string PrinterOutput = "/tmp/talsator-printer.out";
 
         readonly Answering m_ui = new Answering(typeof(IUIManager));
+        readonly Answering m_window = new Answering(typeof(IMapForm));
         readonly AppController m_controller;
         readonly IMap m_map;
-        readonly Extents m_extents = new Extents(new Coordinate(0, 0), 2000, 2000);
+        readonly Extents m_extents;
         readonly TalsaTor.Core.Viewport m_viewport;
 
         public RenderPrintTests()
         {
             Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
-            var skia = new SkiaPlugin();
-            skia.SetController(m_controller);
-            skia.Starting();
+            m_controller.Load<IPlugin>("SkiaPlugin");
             m_map = m_controller.Execute(new CreateMap("Trip"));
-            m_map.Layers.Add(new FeatureListLayer(
-                new Feature("Road", new LineString(new[] { new Point(-800, 0), new Point(800, 0) }), new LineStyle(new ColourType(255, 0, 0), 6)),
-                new Feature("Camp", new Point(0, 500), new PointStyle(new ColourType(0, 0, 255), 6))));
+            var data = new FeaturesData();
+            data.AddRange(new[] {
+                new Feature("Road", new LineString(new[] { new Point(-75.8, 45.5), new Point(-75.6, 45.5) }), new LineStyle(new ColourType(255, 0, 0), 6)),
+                new Feature("Camp", new Point(-75.7, 45.6), new PointStyle(new ColourType(0, 0, 255), 6)) });
+            m_map.Layers.Add(new FeaturesLayer(data) { Name = "Trip" });
+            m_extents = m_map.Projection.Project(Extents.FromLTRB(-75.9, 45.7, -75.5, 45.3, "4326"));
             m_viewport = new TalsaTor.Core.Viewport(m_extents, new SizeF(200, 200));
+            m_window.Answers["get_Map"] = m_map;
+            m_window.Answers["get_Projection"] = m_map.Projection;
+            m_window.Answers["get_MapScale"] = (Scale)25000f;
+            m_window.Answers["get_Viewport"] = m_viewport;
+            m_ui.Answers["FindWindow"] = m_window.GetTransparentProxy();
         }
 
         [Fact]
@@ -78,10 +83,10 @@ namespace TalsaTor.Tests
         {
             using (var image = (Bitmap)RenderFactory.Create("Skia").RenderToImage(m_viewport, m_map))
             {
-                Color At(double x, double y) { var p = m_viewport.WorldToScreen(x, y); return image.GetPixel((int)p.X, (int)p.Y); }
-                Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), At(400, 0).ToArgb());
-                Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), At(0, 500).ToArgb());
-                Assert.Equal(Color.WhiteSmoke.ToArgb(), At(400, -500).ToArgb());
+                Color At(double lon, double lat) { var p = m_viewport.WorldToScreen(m_map.Projection.Project(lon, lat)); return image.GetPixel((int)p.X, (int)p.Y); }
+                Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), At(-75.65, 45.5).ToArgb());
+                Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), At(-75.7, 45.6).ToArgb());
+                Assert.Equal(Color.WhiteSmoke.ToArgb(), At(-75.6, 45.4).ToArgb());
             }
             Assert.NotNull(RenderFactory.CreateLowLevel("Skia"));
         }
@@ -98,58 +103,103 @@ namespace TalsaTor.Tests
             }
         }
 
-        ReportType LoadReport()
-        {
-            var template = Path.Combine(Paths.Expand(PrintPlugin.Configuration.ReportsPath), "Letter.tnrt");
-            var bounds = m_map.Projection.Unproject(m_extents);
-            return PrintPlugin.LoadReport(template, m_map, bounds, 25000, "Trip report");
-        }
-
-        [Fact]
-        public void ReportFromTemplatePrintsToFile()
-        {
-            var report = LoadReport();
-            Assert.Equal(new SizeF(7.5f, 8.25f), report.GetSize());
-            report.MapImage = RenderFactory.Create("Skia").RenderToImage(m_viewport, m_map);
-            var file = Path.GetTempFileName();
-            var document = report.ToReportDocument();
-            document.PrinterSettings.PrintToFile = true;
-            document.PrinterSettings.PrintFileName = file;
-            document.PrintController = new StandardPrintController();
-            document.Print();
-            var text = File.ReadAllText(file);
-            Assert.StartsWith("%!PS", text);
-            Assert.Contains("%%Pages: 1", text);
-            File.Delete(file);
-        }
-
         static string PendingJobs()
         {
             using (var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-o " + Printer) { UseShellExecute = false, RedirectStandardOutput = true }))
                 return lpstat.StandardOutput.ReadToEnd().Trim();
         }
 
-        [Fact]
-        public void PrintQueueRunsJobOnPrinter()
+        /// <summary>Runs the print and gives the page the printer wrote (PostScript), or null when it wrote none.</summary>
+        static string Printed(Action print)
         {
-            var window = new Answering(typeof(IMapForm));
-            window.Answers["get_Map"] = m_map;
-            window.Answers["get_Projection"] = m_map.Projection;
-            window.Answers["get_MapScale"] = (Scale)25000f;
-            m_ui.Answers["FindWindow"] = window.GetTransparentProxy();
-            var report = LoadReport();
             // Jobs of other tests must be out of the printer's queue first.
             for (var i = 0; i < 100 && PendingJobs() != ""; i++)
                 Thread.Sleep(200);
             var before = File.GetLastWriteTimeUtc(PrinterOutput);
+            print();
+            for (var i = 0; i < 50 && (File.GetLastWriteTimeUtc(PrinterOutput) == before || PendingJobs() != ""); i++)
+                Thread.Sleep(200);
+            return File.GetLastWriteTimeUtc(PrinterOutput) == before ? null : File.ReadAllText(PrinterOutput);
+        }
 
-            PrintQueue.Instance.Initialize(m_controller);
-            PrintQueue.Instance.DoPrint(report, Printer);
+        [Fact]
+        public void MapPrintDocumentPrintsTheMapOnThePage()
+        {
+            // as the print window sets up its document
+            var document = new MapPrintDocument2(m_map) { DocumentName = m_map.Name };
+            document.PrinterSettings.PrinterName = Printer;
+            document.Viewport = new TalsaTor.Core.Viewport(m_extents, document.GetPrintableArea());
+
+            var page = Printed(document.Print);
+
+            Assert.NotNull(page);
+            Assert.Contains("/ImageType", page);
+        }
+
+        /// <summary>The window the plugin opens holds the WPF map control, which does not run here: the failure
+        /// to make it comes out of the call or is shown to the user.</summary>
+        Exception MapControlFailure(string plugin)
+        {
+            var print = m_controller.Load<IPrintPlugin>(plugin);
+            return Record.Exception(() => print.Execute(m_map)) ?? (Exception)m_ui.Calls.Single(c => c.MethodName == "DisplayError").InArgs[0];
+        }
+
+        [Fact]
+        public void PrintWindowIsReachedUpToItsMapControl()
+        {
+            Assert.Contains("MapControl", MapControlFailure("PrintPlugin2").ToString());
+        }
+
+        [Fact]
+        public void PosterPrintPrintsTheMapFromItsWindow()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                var forms = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
+                var dialog = forms.FirstOrDefault(f => f.Text == "Print");
+                var poster = forms.FirstOrDefault(f => f.Text == "Poster Print");
+                IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control c) => c.Controls.Cast<System.Windows.Forms.Control>().SelectMany(All).Append(c);
+                if (dialog != null)
+                    All(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "OK").PerformClick();
+                else if (poster != null && poster.Tag == null)
+                {
+                    poster.Tag = "printing";
+                    var print = poster.Controls[0].Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "Print");
+                    poster.BeginInvoke((Action)(() => { print.PerformClick(); poster.Close(); }));
+                }
+            };
+
+            var page = Printed(() => { timer.Start(); m_controller.Load<IPrintPlugin>("PosterPrintPlugin").Execute(m_map); });
+            timer.Dispose();
+
+            Assert.Empty(m_ui.Calls.Where(c => c.MethodName == "DisplayError"));
+            Assert.NotNull(page);
+            Assert.Contains("/ImageType", page);
+        }
+
+        [Fact]
+        public void ReportPrintRunsAsPrintWorkItemTheQueueWindowLists()
+        {
+            Assert.Contains("MapControl", MapControlFailure("PrintPlugin").ToString());
+            var template = Path.Combine(Paths.Expand(PrintPlugin.Configuration.ReportsPath), "Letter.tnrt");
+            var report = PrintPlugin.LoadReport(template, m_map, m_map.Projection.Unproject(m_extents), 25000, "Trip report");
+            string page = null;
+
+            using (var window = new System.Windows.Forms.Form())
+                page = Printed(() =>
+                {
+                    // as the report window's queue menu starts it
+                    PrintQueue.Instance.DoPrint(report, Printer);
+                    window.Controls.Add(new PrintQueueControl());
+                    window.Show();
+                    var listed = window.Controls[0].Controls[0].Controls.Cast<System.Windows.Forms.Control>().Select(c => c.GetType().Name);
+                    Assert.Equal(new[] { "ProgressControl" }, listed);
+                });
 
             Assert.NotNull(report.MapImage);
-            for (var i = 0; i < 100 && File.GetLastWriteTimeUtc(PrinterOutput) == before; i++)
-                Thread.Sleep(200);
-            Assert.NotEqual(before, File.GetLastWriteTimeUtc(PrinterOutput));
+            Assert.NotNull(page);
+            Assert.Contains("/ImageType", page);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace TalsaTor.Vector
             try
             {
                 var vio = new VectorIO();
-                return vio.ExportVector(connection, "ESRI ShapeFile", controller.Maps.Active, layers, this);
+                return vio.ExportVector(connection, "OpenFileGDB", controller.Maps.Active, layers, this);
             }
             catch (Exception ex)
             {

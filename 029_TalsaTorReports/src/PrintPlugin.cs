@@ -37,6 +37,7 @@ namespace TalsaTor.Reports
 		{
             // Clears leftover report files from the temp folder before the controller is wired up.
             FileSystem.DeleteTemporaryFiles(Paths.Expand(Configuration.TempPath), false);
+            PrintQueue.Instance.Initialize(controller);
 			return base.SetController(controller);
 		}
 

@@ -53,18 +53,22 @@ namespace TalsaTor.Reports
             IMapRenderer renderer = RenderFactory.Create("Skia");
             IViewport viewport = new Core.Viewport(extents, size);
 
-            reportType.MapImage = renderer.RenderToImage(viewport, view.Map);
              // The printed scale is taken from the view when printing, not from when the report
              // was built.
              reportType.ScaleValue = (int)view.MapScale;
 
-            ReportPrinting.ReportDocument document = reportType.ToReportDocument(false, null);
-            // StandardPrintController prints without the progress dialog.
-            document.PrintController = new StandardPrintController();
-            document.PrinterSettings.PrinterName = printer;
-            document.PrinterSettings.Copies = copies;
-            document.Print();
-
+            // The report renders and prints as a work item tagged "Print", which the print queue
+            // window lists while it runs.
+            new WorkItemTask("Print " + reportType.ReportName, t =>
+            {
+                reportType.MapImage = renderer.RenderToImage(viewport, map);
+                ReportPrinting.ReportDocument document = reportType.ToReportDocument(false, null);
+                // StandardPrintController prints without the progress dialog.
+                document.PrintController = new StandardPrintController();
+                document.PrinterSettings.PrinterName = printer;
+                document.PrinterSettings.Copies = copies;
+                document.Print();
+            }) { Tag = "Print" }.Start();
         }
 
         private ConcurrentQueue<ReportType> m_queue = new ConcurrentQueue<ReportType>();

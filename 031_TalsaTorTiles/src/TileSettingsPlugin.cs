@@ -18,6 +18,12 @@ namespace TalsaTor.Tiles {
             HasConfiguration = true;
         }
 
+        public override bool SetController(IController controller) {
+            // The tile layers cache their tiles in the folder of these settings.
+            TileLayerPluginBase.TileCachePath = Paths.Expand(Configuration.CachePath);
+            return base.SetController(controller);
+        }
+
         public override XmlElement Any {
             get {
                 return Configuration.ToElement();

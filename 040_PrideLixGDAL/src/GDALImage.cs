@@ -108,9 +108,9 @@ namespace PrideLix.GDAL
                 throw new ApplicationException(Gdal.GetLastErrorMsg());
 
             var image = new Bitmap(size.Width, size.Height, PixelFormat.Format32bppArgb);
-            var data = image.LockBits(new Rectangle(bx, by, bw, bh), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+            var data = image.LockBits(new Rectangle(0, 0, size.Width, size.Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
             for (var row = 0; row < bh; row++)
-                Marshal.Copy(buffer, row * bw * 4, data.Scan0 + row * data.Stride, bw * 4);
+                Marshal.Copy(buffer, row * bw * 4, data.Scan0 + (by + row) * data.Stride + bx * 4, bw * 4);
             image.UnlockBits(data);
             return image;
         }

@@ -126,9 +126,7 @@ namespace TalsaTor.GPS.Plugins
             kml.Append(kmlHeaderTemplate);
             RaiseUpdateProgress(-1, "Generating image...");
 
-            // A page smaller than 1024 pixels in both directions is rendered as one image; that
-            // branch writes a single tile and returns without adding the footer or building the
-            // zip.
+            // A page smaller than 1024 pixels in both directions is rendered as one image.
             if (pageSize.Width < 1024 && pageSize.Height < 1024)
             {
                 IMapRenderer renderer = RenderFactory.Create("Skia");
@@ -138,7 +136,6 @@ namespace TalsaTor.GPS.Plugins
                     if (this.Progress.IsCancelled) return false;
                     WriteKml(fileName, tile, projectedExtent, 0, kml);
                 }
-                return true;
             }
             else
             {
@@ -201,30 +198,30 @@ namespace TalsaTor.GPS.Plugins
                         }
                     }
                 }
-
-                kml.Append(kmlFooter);
-                // KML Data now up to date, but KML file is missing images. Zip it up and save it to disk
-                // Construct path of the temp folder holding the KML file and the tile images
-                string workingPath = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "GPS", fileName.Replace(".", "_"));
-                // The KML document is named doc.kml and sits beside the tile images in the zip.
-                string docPath = Path.Combine(workingPath, "doc") + ".kml";
-                // save Kml
-                using (StreamWriter writer = new StreamWriter(docPath))
-                {
-                    writer.Write(kml.ToString());
-                }
-                FastZip fz = new FastZip();
-                // Zips the whole working folder recursively, so the tiles and doc.kml end up
-                // together in the .kmz.
-                fz.CreateZip(connection, workingPath, true, @"\.*");
-
-
-                // The temporary folder is removed only after the zip has been written.
-                if (Directory.Exists(workingPath))
-                    Directory.Delete(workingPath, true);
-
-                return true;
             }
+
+            kml.Append(kmlFooter);
+            // KML Data now up to date, but KML file is missing images. Zip it up and save it to disk
+            // Construct path of the temp folder holding the KML file and the tile images
+            string workingPath = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "GPS", fileName.Replace(".", "_"));
+            // The KML document is named doc.kml and sits beside the tile images in the zip.
+            string docPath = Path.Combine(workingPath, "doc") + ".kml";
+            // save Kml
+            using (StreamWriter writer = new StreamWriter(docPath))
+            {
+                writer.Write(kml.ToString());
+            }
+            FastZip fz = new FastZip();
+            // Zips the whole working folder recursively, so the tiles and doc.kml end up
+            // together in the .kmz.
+            fz.CreateZip(connection, workingPath, true, @"\.*");
+
+
+            // The temporary folder is removed only after the zip has been written.
+            if (Directory.Exists(workingPath))
+                Directory.Delete(workingPath, true);
+
+            return true;
         }
 
         /// <summary>
