@@ -294,7 +294,7 @@ namespace TalsaTor.Tests
 
             // the area is chosen in the select area window, which holds the WPF map control
             Assert.False(plugin.Export(m_controller, kmz));
-            Assert.Contains("Select", string.Join(" ", m_ui.Calls.Where(c => c.MethodName == "DisplayError").SelectMany(c => c.InArgs).OfType<Exception>().Select(x => x.StackTrace)));
+            Assert.Contains("SelectAreaForm", string.Join(" ", m_ui.Calls.Where(c => c.MethodName == "DisplayError").SelectMany(c => c.InArgs).OfType<Exception>()));
 
             // the page that window gives, 400 x 300 pixels, is exported while the UI manager's progress window is up
             typeof(TalsaTor.CommonUI.ExportPluginBase).GetField("m_form", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(plugin, new TalsaTor.CommonUI.ProgressFormAppRun());
