@@ -232,6 +232,118 @@ namespace TalsaTor.Tests
             Assert.Equal(new[] { (-75.7, 45.4) }, XY(camp));
         }
 
+        /// <summary>A JPEG of 64 x 48 pixels taken at 45°24'N 75°42'W, 70 m up (its EXIF GPS tags).</summary>
+        const string GpsJpeg = "/9j/4AAQSkZJRgABAQAAAQABAAD/4QCkRXhpZgAASUkqAAgAAAABACWIBAABAAAAGgAAAAAAAAAGAAEAAgACAAAATgAAAAIABQADAAAAbAAAAAMAAgACAAAAVwAAAAQABQADAAAAhAAAAAUAAQABAAAAAAAAAAYABQABAAAAZAAAAEYAAAABAAAALQAAAAEAAAAYAAAAAQAAAAAAAAABAAAASwAAAAEAAAAqAAAAAQAAAAAAAAABAAAA/9sAQwAIBgYHBgUIBwcHCQkICgwUDQwLCwwZEhMPFB0aHx4dGhwcICQuJyAiLCMcHCg3KSwwMTQ0NB8nOT04MjwuMzQy/8AACwgAMABAAQERAP/EABUAAQEAAAAAAAAAAAAAAAAAAAAI/8QAFBABAAAAAAAAAAAAAAAAAAAAAP/aAAgBAQAAPwCfwAAAAAAAAAAAAAAAf//Z";
+
+        /// <summary>
+        /// The main window's controller with a features layer in a map saved in a fresh folder, which
+        /// holds the JPEG; the picture jobs run on it and <paramref name="check"/> sees the layer.
+        /// </summary>
+        static void WithPictureMap(Action<TalsaTor2.MainForm, FeaturesLayer, string> check)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            var jpeg = Path.Combine(dir, "camp.jpg");
+            File.WriteAllBytes(jpeg, System.Convert.FromBase64String(GpsJpeg));
+            try
+            {
+                using (var form = new TalsaTor2.MainForm())
+                {
+                    // No progress window: under Mono its own thread hangs once test threads have made windows.
+                    form.Controller.Unregister(form.UIManager);
+                    var map = ToolsTests.NewMap(form.Controller, "Pictures");
+                    map.Source = Path.Combine(dir, "pictures" + Core.Properties.Resources.ExtMapFile);
+                    var layer = new FeaturesLayer();
+                    map.Layers.Add(layer);
+                    check(form, layer, jpeg);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>The waypoint's position and the size of the picture its Image aspect shows.</summary>
+        static ((double, double), Size) Shown(TalsaTor2.MainForm form, FeaturesLayer layer)
+        {
+            var waypoint = Assert.IsType<WaypointFeature>(Assert.Single(layer.Features));
+            var at = (GeographicCoordinate)layer.Map.Projection.Unproject(waypoint.Points[0]);
+            var aspect = (TalsaTor.Tools.Aspects.ImageAspect)new TalsaTor.Tools.Aspects.ImageAspectPlugin().Create(form.Controller, waypoint);
+            return ((Math.Round(at.Latitude, 6), Math.Round(at.Longitude, 6)), aspect.Picture.Image.Size);
+        }
+
+        [Fact]
+        public void JpegOpenedByFileGivesWaypointWithItsPicture()
+        {
+            WithPictureMap((form, layer, jpeg) =>
+            {
+                var import = new ImageImport();
+                import.SetController(form.Controller);
+                form.Controller.PluginManager.Add(import);
+
+                Assert.NotNull(form.Controller.Execute(new TalsaTor.Controls.OpenFile(jpeg)));
+                Assert.Equal(((45.4, -75.7), new Size(64, 48)), Shown(form, layer));
+            });
+        }
+
+        [Fact]
+        public void DrawPictureImportsTheChosenJpeg()
+        {
+            WithPictureMap((form, layer, jpeg) =>
+            {
+                var plugin = new DrawPicturePlugin();
+                plugin.SetController(form.Controller);
+                ToolsTests.AnswerFileDialog(jpeg);
+
+                Assert.True(plugin.Execute(m_mapView, layer));
+                Assert.Equal(((45.4, -75.7), new Size(64, 48)), Shown(form, layer));
+            });
+        }
+
+        static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        [Fact]
+        public void GridOptionsPanelEditsTheCompassRose()
+        {
+            var grid = (GridLayer)new GridLayerPlugin().CreateLayer();
+            grid.SetController(m_controller);
+            using (var form = new Form())
+            {
+                var properties = new TalsaTor.Controls.LayerPropertyControl();
+                properties.SetController(m_controller);
+                form.Controls.Add(properties);
+                form.Show();
+                properties.SetLayer(grid);
+
+                var compass = All(properties).OfType<CompassControl>().Single();
+                Assert.Same(grid.GridSettings.Overlays.OfType<CompassRoseType>().Single(), compass.Overlay);
+                Assert.Equal(100, All(compass).OfType<NumericUpDown>().Single().Value);
+            }
+        }
+
+        [Fact]
+        public void ScaleBarAndCompassRoseDrawInsideTheMapImage()
+        {
+            var skia = new SkiaPlugin();
+            skia.SetController(m_controller);
+            skia.Starting();
+            var map = m_controller.Execute(new CreateMap("Overlays"));
+            var grid = (GridLayer)new GridLayerPlugin().CreateLayer();
+            foreach (var overlay in grid.GridSettings.Overlays)
+                if (overlay is ScaleBarType || overlay is CompassRoseType) overlay.Enable(); else overlay.Disable();
+            map.Layers.Add(grid);
+            var viewport = new TalsaTor.Core.Viewport(new Extents(new Coordinate(-8446885, 5639278), 20000, 15000), new SizeF(400, 300));
+
+            using (var image = (Bitmap)RenderFactory.Create("Skia").RenderToImage(viewport, map))
+            {
+                int Count(int left, Func<Color, bool> which) => Enumerable.Range(0, 200 * 150).Count(i => which(image.GetPixel(left + i % 200, 150 + i / 200)));
+                // the scale bar's texts (dark) at the bottom right, the compass rose's lines (red) at the bottom left
+                Assert.True(Count(200, c => c.R < 100 && c.G < 100 && c.B < 100) > 20);
+                Assert.True(Count(0, c => c.R > 200 && c.G < 150 && c.B < 150) > 20);
+            }
+        }
+
         [Fact]
         public void GridLayerDrawsUtmGridOntoMapImage()
         {

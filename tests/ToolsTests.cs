@@ -91,6 +91,35 @@ namespace TalsaTor.Tests
             return plugin;
         }
 
+        /// <summary>A map of the controller, as CreateMap makes it, short of showing it in the map window (WPF).</summary>
+        internal static IMap NewMap(IController controller, string name)
+        {
+            var map = MapFactory.Instance.Create(name);
+            controller.Maps.Add(map);
+            return map;
+        }
+
+        /// <summary>Answers the next window that <paramref name="which"/> picks, once this thread's message loop shows it.</summary>
+        internal static void Answer(Func<Form, bool> which, Action<Form> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (form == null) return;
+                timer.Dispose();
+                answer(form);
+            };
+            timer.Start();
+        }
+
+        /// <summary>Answers the next file dialog with the file, as a user typing its path and pressing Open.</summary>
+        internal static void AnswerFileDialog(string file) => Answer(x => x.GetType().Name == "DialogForm", x =>
+        {
+            x.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = file;
+            x.AcceptButton.PerformClick();
+        });
+
         /// <summary>Projected position of the view's centre, as latitude and longitude.</summary>
         (double, double) Centre()
         {
@@ -227,6 +256,53 @@ namespace TalsaTor.Tests
             {
                 Configuration.Current.Settings.Fields.Remove(GeoLocationService.UrlSetting);
             }
+        }
+
+        [Fact]
+        public void PictureAttachedToWaypointShowsInImageAndAttachmentAspects()
+        {
+            var file = Path.Combine(m_dir, "camp.png");
+            using (var bitmap = new Bitmap(8, 6)) bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            using (var form = new TalsaTor2.MainForm())
+            using (var window = new Form())
+            {
+                var layer = new FeaturesLayer();
+                NewMap(form.Controller, "Pictures").Add(layer);
+                var waypoint = new WaypointFeature(new TalsaTor.Data.GeometryModel.Point(0, 0, "3857"));
+                layer.Add(waypoint);
+                var image = (TalsaTor.Tools.Aspects.ImageAspect)new TalsaTor.Tools.Aspects.ImageAspectPlugin().Create(form.Controller, waypoint);
+                var attachments = (Control)new TalsaTor.Tools.Aspects.AttachmentAspectPlugin().Create(form.Controller, waypoint);
+                window.Controls.AddRange(new[] { image, attachments });
+                window.Show();
+
+                AnswerFileDialog(file);
+                image.Controls.OfType<Button>().Single().PerformClick(); // Attach image...
+                Assert.Equal(new Size(8, 6), image.Picture.Image.Size);
+
+                ((IFeatureControl)attachments).Feature = waypoint; // the aspect shown again
+                var row = attachments.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal("camp.png", row.Cells[0].Value);
+            }
+        }
+
+        /// <summary>A waypoint of the map at the latitude and longitude.</summary>
+        WaypointFeature Waypoint(double latitude, double longitude, double altitude = 0)
+        {
+            var p = m_map.Projection.Project(new GeographicCoordinate(latitude, longitude));
+            return new WaypointFeature(new TalsaTor.Data.GeometryModel.Point(p.X, p.Y, "3857")) { Altitude = altitude, AltitudeSpecified = true };
+        }
+
+        [Fact]
+        public void LineStatsGiveTheGroundLengthOfATrack()
+        {
+            // Three steps of 0.01° north at 45.4°N: 3.34 km on the ground, 4.75 km on the Mercator plane.
+            var track = new TrackFeature(new[] { new RouteFeature().AddRange(Enumerable.Range(0, 4).Select(i => Waypoint(45.39 + 0.01 * i, -75.7))) });
+            var layer = new FeaturesLayer();
+            m_map.Add(layer);
+            layer.Add(track);
+
+            var stats = (TalsaTor.Tools.Aspects.LineStatsAspect)new TalsaTor.Tools.Aspects.LineStatsAspectPlugin().Create(m_controller, track);
+            Assert.StartsWith("Points: 4\r\nLength: 3.34 km\r\n", stats.Stats.Text);
         }
 
         /// <summary>An HTTP server on 127.0.0.1 that answers one request with a fixed body.</summary>

@@ -38,6 +38,9 @@ namespace TalsaTor.DefaultGrid
             this.enabledCheckBox = new System.Windows.Forms.CheckBox();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             System.Windows.Forms.Label sizeLabel = new System.Windows.Forms.Label();
+            // The data source is set before the binding source's BeginInit, which would hold it back
+            // until EndInit: Mono resolves "Label.Font" when the binding is added below.
+            this.compassRoseTypeBindingSource.DataSource = typeof(TalsaTor.DefaultGrid.Data.CompassRoseType);
             ((System.ComponentModel.ISupportInitialize)(this.compassRoseTypeBindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.sizeNumericUpDown)).BeginInit();
             this.tableLayoutPanel1.SuspendLayout();
@@ -53,10 +56,6 @@ namespace TalsaTor.DefaultGrid
             sizeLabel.TabIndex = 6;
             sizeLabel.Text = "Size:";
             sizeLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-            // 
-            // compassRoseTypeBindingSource
-            // 
-            this.compassRoseTypeBindingSource.DataSource = typeof(TalsaTor.DefaultGrid.Data.CompassRoseType);
             // 
             // label1
             // 

@@ -60,6 +60,7 @@ namespace TalsaTor2
 
             UIManager = new UIManager(this);
             Controller = new TalsaTor.Controller.Controller(this, UIManager, Program.EventBroker);
+            AttachmentManager.Initialize(Controller);
             Controller.Register(this);
             Controller.Register(UIManager);
             m_mainMenu = new MainMenu(Controller, this);

@@ -97,6 +97,7 @@ namespace TalsaTor.Data.StyleModel
         public LabelStyle()
         {
             Font = new FontType();
+            Offset = new OffsetType();
             Visible = true;
         }
 

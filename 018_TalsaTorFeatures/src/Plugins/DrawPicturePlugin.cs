@@ -147,20 +147,11 @@ namespace TalsaTor.Features.Plugins
       if (newPath.IsNullOrEmpty())
         newPath = connection;
 
-      var attachment = new TalsaTor.Data.AttachmentType
-      {
-        Name = Path.GetFileName(newPath),
-        Path = newPath,
-        OriginalPath = connection,
-        DateTime = System.DateTime.Now,
-        DateTimeSpecified = true
-      };
-
-      Data.FeatureModel.FeatureHelper.AddField(feature, "Picture", attachment);
-
-      // Add feature to the layer
+      // Add feature to the layer, then the picture as its image attachment (found through the
+      // feature's map), which the Image and Attachment aspects show
 
       layer.Add(feature);
+      feature.AddImage(newPath);
 
       return layer;
     }
