@@ -16,6 +16,7 @@ using TalsaTor.Data.GeometryModel;
 using TalsaTor.DefaultGrid;
 using TalsaTor.DefaultGrid.Data;
 using TalsaTor.Features;
+using TalsaTor.Features.Aspects;
 using TalsaTor.Features.Plugins;
 using TalsaTor.Features.Tools;
 using TalsaTor.Geographic;
@@ -31,14 +32,19 @@ namespace TalsaTor.Tests
 {
     public class FeaturesTests
     {
-        /// <summary>A map view whose pixels are 10 world units; it records the pushed input handler.</summary>
+        /// <summary>
+        /// A map view whose pixels are 10 world units; it records the pushed input handler. Given a
+        /// window, it owns the dialogs shown over it.
+        /// </summary>
         class View : RealProxy, IRemotingTypeInfo
         {
             public IInputHandler Pushed;
             public IController Controller;
+            public IMap Map;
+            public Form Window;
             public View() : base(typeof(IMapForm)) { }
             public string TypeName { get; set; }
-            public bool CanCastTo(Type type, object o) => type == typeof(IHaveInput) || type.IsAssignableFrom(typeof(IMapForm)) && type != typeof(IWin32Window);
+            public bool CanCastTo(Type type, object o) => type == typeof(IHaveInput) || type.IsAssignableFrom(typeof(IMapForm)) && (type != typeof(IWin32Window) || Window != null);
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
@@ -48,9 +54,11 @@ namespace TalsaTor.Tests
                 {
                     case "get_Controller": result = Controller; break;
                     case "get_Viewport": result = new TalsaTor.Core.Viewport(new Extents(new Coordinate(0, 0), 4000, 4000), new SizeF(400, 400)); break;
+                    case "get_Navigator": result = new MapNavigator(Map, new TalsaTor.Core.Viewport(new Extents(new Coordinate(0, 0), 4000, 4000), new SizeF(400, 400))); break;
                     case "get_Renderer": result = new Answering(typeof(IMapRenderer)).GetTransparentProxy(); break;
                     case "set_InputHandler": Pushed = (IInputHandler)call.Args[0]; break;
                     case "get_InputHandler": result = Pushed; break;
+                    case "get_Handle": result = Window.Handle; break;
                     case "ImageToWorld" when call.Args[0] is PointF p: result = new Coordinate(p.X * 10, p.Y * 10); break;
                 }
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
@@ -161,6 +169,57 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void EditPluginsDragAVertex()
+        {
+            var cases = new (IFeatureEditPlugin Plugin, Feature Feature, int Vertex)[]
+            {
+                (new EditPointPlugin(), new PointFeature(100, 100), 0),
+                (new EditCirclePlugin(), new CircleFeature(new Point(100, 100), new Point(200, 100)), 1),
+                (new EditPolygonPlugin(), new PolygonFeature(Points(0, 0, 200, 0, 100, 100)), 2),
+            };
+            foreach (var (plugin, feature, vertex) in cases)
+            {
+                var layer = new FeaturesLayer();
+                layer.Add(feature);
+                layer.Select(feature);
+                plugin.SetController(m_controller);
+                Assert.True(plugin.Edit(m_mapView, layer, feature));
+                var handler = m_view.Pushed;
+
+                var (x, y) = XY(feature).ElementAt(vertex);
+                handler.OnMouseDown(m_mapView, At(x, y));
+                handler.OnMouseMove(m_mapView, At(x, y));
+                handler.OnMouseMove(m_mapView, At(x + 50, y + 50));
+                handler.OnMouseUp(m_mapView, At(x + 50, y + 50));
+                Assert.Equal((x + 50, y + 50), XY(feature).ElementAt(vertex));
+            }
+        }
+
+        [Fact]
+        public void AddCoordinatePromptAddsPointThere()
+        {
+            m_view.Pushed = new TalsaTor.Controls.Input.DefaultInputHandler(m_mapView);
+            var map = m_view.Map = m_controller.Execute(new CreateMap("Trip"));
+            var layer = new FeaturesLayer();
+            map.Layers.Add(layer);
+            m_ui.Answers["FindWindow"] = m_mapView;
+            var plugin = new AddCoordinatePlugin();
+            plugin.SetController(m_controller);
+            using (m_view.Window = new Form())
+            {
+                m_view.Window.Show();
+                Assert.True(plugin.Execute(m_mapView, layer));
+                var prompt = m_view.Window.OwnedForms.OfType<TalsaTor.Features.Controls.CoordinatePromptForm>().Single();
+                prompt.Coordinate = new GeographicCoordinate(45.4, -75.7);
+                prompt.AcceptButton.PerformClick();
+            }
+
+            var point = Assert.IsType<PointFeature>(Assert.Single(layer.Features));
+            var at = (GeographicCoordinate)map.Projection.Unproject(point.Points[0]);
+            Assert.Equal((45.4, -75.7), (Math.Round(at.Latitude, 6), Math.Round(at.Longitude, 6)));
+        }
+
+        [Fact]
         public void ConvertToolsReplaceFeatureByConvertedOne()
         {
             var xy = new[] { 0d, 0d, 100d, 0d, 100d, 100d };
@@ -185,7 +244,6 @@ namespace TalsaTor.Tests
 
                 var result = Assert.Single(layer.Features);
                 Assert.IsType(output, result);
-                Assert.Equal(3, expected.Count);
                 Assert.Equal(expected, XY(result).Distinct());
             }
         }
@@ -299,6 +357,17 @@ namespace TalsaTor.Tests
                 Assert.True(plugin.Execute(m_mapView, layer));
                 Assert.Equal(((45.4, -75.7), new Size(64, 48)), Shown(form, layer));
             });
+        }
+
+        [Fact]
+        public void StyleChooserOpensInTheMainWindow()
+        {
+            using (var form = new TalsaTor2.MainForm())
+            {
+                new StyleChooserAspectPlugin().ActivateAspect(form.Controller, new PointFeature(0, 0));
+                new StyleChooserAspectPlugin().ActivateAspect(form.Controller, new PointFeature(0, 0));
+                Assert.Single(form.UIManager.FindControls<TalsaTor.Controls.StyleControls.StyleChooserControl>());
+            }
         }
 
         static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));

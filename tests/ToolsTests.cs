@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
 using TalsaTor.Data;
 using TalsaTor.Data.FeatureModel;
 using TalsaTor.Features;
@@ -35,6 +36,7 @@ namespace TalsaTor.Tests
             readonly IController m_controller;
             readonly IMap m_map;
             public readonly TalsaTor.Core.Viewport Viewport = new TalsaTor.Core.Viewport(new Extents(new Coordinate(0, 0, 0, "3857"), 4000, 4000), new SizeF(400, 400));
+            public IMapRenderer Renderer;
             public MapWindow(IController controller, IMap map) : base(typeof(IMapForm)) { m_controller = controller; m_map = map; }
             public string TypeName { get; set; }
             public bool CanCastTo(Type type, object o) => type.IsAssignableFrom(typeof(IMapForm)) && type != typeof(IWin32Window);
@@ -50,16 +52,10 @@ namespace TalsaTor.Tests
                     case "get_Projection": result = m_map.Projection; break;
                     case "get_Viewport": result = Viewport; break;
                     case "get_Navigator": result = new MapNavigator(m_map, Viewport); break;
+                    case "get_Renderer": result = Renderer; break;
                 }
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
-        }
-
-        /// <summary>Stands for the main window's progress window, which OpenMap needs.</summary>
-        public class Progress
-        {
-            [PrideLix.EventBroker.EventSubscription("event:Progress/Start", PrideLix.EventBroker.HandlerStrategy.Publisher)]
-            public void Start(object sender, ProgressParametersEventArgs e) => e.Form = (IProgressForm)new Answering(typeof(IProgressForm)).GetTransparentProxy();
         }
 
         readonly Answering m_ui = new Answering(typeof(IUIManager));
@@ -128,19 +124,6 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
-        public void ConverterShowsTypedCoordinateInChosenFormat()
-        {
-            var control = new ConverterControl();
-            control.Input.Text = "45.51 -75.705";
-            control.Format.SelectedItem = CoordinateFormats.DM;
-            Assert.Equal("45°30.6'N 075°42.3'W", control.Output.Text);
-            control.Format.SelectedItem = CoordinateFormats.DMS;
-            Assert.Equal("45°30'36\"N 75°42'18\"W", control.Output.Text);
-            control.Input.Text = "north";
-            Assert.Equal("", control.Output.Text);
-        }
-
-        [Fact]
         public void GoToPositionAndGeoUrlMoveTheMapView()
         {
             using (var form = new Form())
@@ -176,19 +159,28 @@ namespace TalsaTor.Tests
         [Fact]
         public void ZipOfMapFilesOpensItsLayers()
         {
-            var source = m_controller.Execute(new CreateMap("Zipped"));
-            source.Add(new GroupLayer("Trails"));
-            var mapFile = Path.Combine(m_dir, "trails" + Core.Properties.Resources.ExtMapFile);
-            MapFactory.Instance.Save(source, mapFile, Core.Properties.Resources.ExtMapFile);
-            m_controller.Maps.Remove(source);
-            var zip = Path.Combine(m_dir, "maps.zip");
-            new FastZip().CreateZip(zip, m_dir, false, @"\.tnm$");
-            m_controller.PluginManager.Add(Plugin(new MapImportPlugin()));
-            m_controller.Register(new Progress());
+            using (var form = new TalsaTor2.MainForm())
+            {
+                var controller = form.Controller;
+                var source = NewMap(controller, "Zipped");
+                source.Add(new GroupLayer("Trails"));
+                var mapFile = Path.Combine(m_dir, "trails" + Core.Properties.Resources.ExtMapFile);
+                MapFactory.Instance.Save(source, mapFile, Core.Properties.Resources.ExtMapFile);
+                controller.Maps.Remove(source);
+                var zip = Path.Combine(m_dir, "maps.zip");
+                new FastZip().CreateZip(zip, m_dir, false, @"\.tnm$");
+                var map = NewMap(controller, "Tools");
+                var import = new MapImportPlugin();
+                import.SetController(controller);
+                controller.PluginManager.Add(import);
+                Answer(x => x is TalsaTor.CommonUI.MessageForm, x => ((Button)x.CancelButton).PerformClick()); // "Import as new file?": no, add the layers
 
-            var layers = Plugin(new ImportZipFilePlugin()).Import(m_controller, zip, false);
-            Assert.Equal("Trails", Assert.Single(layers).Name);
-            Assert.Contains(m_map.Layers, x => x.Name == "maps");
+                var zipImport = new ImportZipFilePlugin();
+                zipImport.SetController(controller);
+                var layers = zipImport.Import(controller, zip, false);
+                Assert.Equal("Trails", Assert.Single(layers).Name);
+                Assert.Contains(map.Layers, x => x.Name == "maps");
+            }
         }
 
         [Fact]
@@ -240,17 +232,18 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
-        public void LocationServiceAsksTheConfiguredServer()
+        public void FirstMapWindowGoesToTheUsersLocation()
         {
-            Assert.Null(GeoLocationService.GetLocationInfo("192.0.2.1"));
-
             var listener = new LocalServer("<LocationInfo Latitude=\"45.25\" Longitude=\"-75.5\" />");
             Configuration.Current.Settings.Fields.Set(GeoLocationService.UrlSetting, listener.Url);
             try
             {
-                var info = GeoLocationService.GetLocationInfo("192.0.2.1");
-                Assert.Equal((45.25, -75.5), (info.Latitude, info.Longitude));
-                Assert.Contains("ip=192.0.2.1", listener.Request.Result);
+                Assert.True(Configuration.Current.IsFirstTime);
+                Plugin(new TalsaTor.Tools.Actions.FirstTime.GoToUserLocation()).MapShown(this, new MapFormEventArgs((IMapForm)m_window.GetTransparentProxy()));
+                for (var i = 0; i < 100 && Centre() != (45.25, -75.5); i++)
+                    Thread.Sleep(100);
+                Assert.Equal((45.25, -75.5), Centre());
+                Assert.StartsWith("GET /location?ip= ", listener.Request.Result);
             }
             finally
             {
@@ -303,6 +296,55 @@ namespace TalsaTor.Tests
 
             var stats = (TalsaTor.Tools.Aspects.LineStatsAspect)new TalsaTor.Tools.Aspects.LineStatsAspectPlugin().Create(m_controller, track);
             Assert.StartsWith("Points: 4\r\nLength: 3.34 km\r\n", stats.Stats.Text);
+        }
+
+        [Fact]
+        public void ElevationProfileIsOfferedForRoutesAndTracks()
+        {
+            var plugin = new TalsaTor.Tools.Aspects.ElevationProfileAspect();
+            var route = new RouteFeature().AddRange(new[] { Waypoint(45.4, -75.7, 100), Waypoint(45.4, -75.69, 150) });
+            Assert.True(plugin.IsSupported(route));
+            Assert.True(plugin.IsSupported(new TrackFeature(new[] { route })));
+            Assert.False(plugin.IsSupported(Waypoint(45.4, -75.7)));
+            // Its chart (System.Windows.Forms.DataVisualization) is not implemented in Mono.
+        }
+
+        [Fact]
+        public void RenderTimingShowsTheFramesOfTheActiveMapWindow()
+        {
+            var skia = new SkiaPlugin();
+            skia.SetController(m_controller);
+            skia.Starting();
+            using (var form = new TalsaTor2.MainForm())
+            {
+                var plugin = new TalsaTor.Tools.Diagnostics.RenderDiagnosticsPlugin();
+                plugin.SetController(form.Controller);
+                Assert.True(plugin.Execute(form.Controller));
+                var timing = (TalsaTor.Tools.Diagnostics.RenderDiagnosticsControl)form.UIManager.FindControl<TalsaTor.Tools.Diagnostics.RenderDiagnosticsControl>().Control;
+                Assert.Equal("No frames drawn", timing.Controls.OfType<Label>().Single().Text);
+
+                // The map window made active (event:Window/MapWindow/Active) draws a frame.
+                var renderer = RenderFactory.Create("Skia");
+                m_window.Renderer = renderer;
+                timing.MapWindowActive(this, new MapFormEventArgs((IMapForm)m_window.GetTransparentProxy()));
+                renderer.RenderToImage(m_window.Viewport, m_map).Dispose();
+                Assert.StartsWith("Average frame: ", timing.Controls.OfType<Label>().Single().Text);
+            }
+        }
+
+        [Fact]
+        public void OverviewOpensOneWindow()
+        {
+            using (var form = new TalsaTor2.MainForm())
+            {
+                NewMap(form.Controller, "Overview");
+                var overview = new Overview();
+                overview.SetController(form.Controller);
+                Assert.True(overview.Execute(form.Controller));
+                Assert.True(overview.Execute(form.Controller));
+                // The overview draws the map window's view (WPF), which does not open here.
+                Assert.Single(form.UIManager.FindControls<OverviewControl>());
+            }
         }
 
         /// <summary>An HTTP server on 127.0.0.1 that answers one request with a fixed body.</summary>

@@ -18,8 +18,6 @@ namespace TalsaTor.Geographic
 
         public Distance(double meters) => m_meters = meters;
 
-        public double Meters => m_meters;
-
         public static implicit operator double(Distance distance) => distance.m_meters;
         public static implicit operator Distance(double meters) => new Distance(meters);
 

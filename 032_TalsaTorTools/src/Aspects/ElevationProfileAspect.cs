@@ -27,12 +27,12 @@ namespace TalsaTor.Tools.Aspects
         }
 
         /// <summary>
-        /// Only features implementing IHasElevation get this aspect; any other feature type is
-        /// rejected.
+        /// Routes and tracks get this aspect, the features whose waypoints it charts; any other
+        /// feature type is rejected.
         /// </summary>
         public override bool IsSupported(IFeature item)
         {
-            return item is IHasElevation;
+            return item is Data.FeatureModel.RouteFeature || item is Data.FeatureModel.TrackFeature;
         }
     }
 }
