@@ -95,16 +95,24 @@ namespace TalsaTor.Tests
             return map;
         }
 
-        /// <summary>Answers the next window that <paramref name="which"/> picks, once this thread's message loop shows it.</summary>
+        /// <summary>
+        /// Answers the next window that <paramref name="which"/> picks, once this thread's message loop
+        /// shows it, and again while it stays open.
+        /// </summary>
         internal static void Answer(Func<Form, bool> which, Action<Form> answer)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var answered = false;
             timer.Tick += (s, e) =>
             {
                 var form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
-                if (form == null) return;
-                timer.Dispose();
-                answer(form);
+                if (form != null)
+                {
+                    answered = true;
+                    answer(form);
+                }
+                else if (answered)
+                    timer.Dispose();
             };
             timer.Start();
         }
