@@ -65,8 +65,8 @@ namespace TalsaTor.DefaultGrid.Data
       double decl = Helpers.Declination(geoCenter.X, geoCenter.Y);
 
       // main axis is always y
-      // The offset is measured inward from its corner: (-70, 120) at the bottom left is 70 right of
-      // the left edge and 120 above the bottom.
+      // The rose stands at its corner less the offset: the default (-70, 120) at the bottom left is
+      // 70 right of the left edge and 120 above the bottom.
       Drawing.PointF start = Offset.GetPositionInner(context.Viewport.Bounds) - new PointFType(Offset.X, Offset.Y);
       Drawing.PointF axis = new Drawing.PointF(start.X, start.Y - Size);
 
