@@ -45,6 +45,13 @@ namespace TalsaTor.Tests
 
     public class CoreTests : IDisposable
     {
+        /// <summary>Gives the progress form that the main window's UI manager would, which needs the map window (WPF).</summary>
+        public class Progress
+        {
+            [PrideLix.EventBroker.EventSubscription("event:Progress/Start", PrideLix.EventBroker.HandlerStrategy.Publisher)]
+            public void Start(object sender, ProgressParametersEventArgs e) => e.Form = (IProgressForm)new Answering(typeof(IProgressForm)).GetTransparentProxy();
+        }
+
         readonly NoWindows m_ui = new NoWindows();
         readonly AppController m_controller;
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid());
@@ -52,7 +59,7 @@ namespace TalsaTor.Tests
         public CoreTests()
         {
             m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
-            m_controller.Register(new ToolsTests.Progress());
+            m_controller.Register(new Progress());
             Directory.CreateDirectory(m_dir);
             Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             Configuration.Current.Settings.PromptForLayerRemove = false;
@@ -66,7 +73,7 @@ namespace TalsaTor.Tests
         static AppController WithMainWindow(Answering ui = null)
         {
             var controller = new AppController((IMainForm)new Answering(typeof(IMainForm)).GetTransparentProxy(), (IUIManager)(ui ?? new Answering(typeof(IUIManager))).GetTransparentProxy());
-            controller.Register(new ToolsTests.Progress());
+            controller.Register(new Progress());
             return controller;
         }
 

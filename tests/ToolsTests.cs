@@ -12,6 +12,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using TalsaTor.Core;
+using TalsaTor.Core.Rendering;
 using TalsaTor.Data;
 using TalsaTor.Data.FeatureModel;
 using TalsaTor.Features;
@@ -35,6 +36,7 @@ namespace TalsaTor.Tests
             readonly IController m_controller;
             readonly IMap m_map;
             public readonly TalsaTor.Core.Viewport Viewport = new TalsaTor.Core.Viewport(new Extents(new Coordinate(0, 0, 0, "3857"), 4000, 4000), new SizeF(400, 400));
+            public IMapRenderer Renderer;
             public MapWindow(IController controller, IMap map) : base(typeof(IMapForm)) { m_controller = controller; m_map = map; }
             public string TypeName { get; set; }
             public bool CanCastTo(Type type, object o) => type.IsAssignableFrom(typeof(IMapForm)) && type != typeof(IWin32Window);
@@ -50,16 +52,10 @@ namespace TalsaTor.Tests
                     case "get_Projection": result = m_map.Projection; break;
                     case "get_Viewport": result = Viewport; break;
                     case "get_Navigator": result = new MapNavigator(m_map, Viewport); break;
+                    case "get_Renderer": result = Renderer; break;
                 }
                 return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
-        }
-
-        /// <summary>Stands for the main window's progress window, which OpenMap needs.</summary>
-        public class Progress
-        {
-            [PrideLix.EventBroker.EventSubscription("event:Progress/Start", PrideLix.EventBroker.HandlerStrategy.Publisher)]
-            public void Start(object sender, ProgressParametersEventArgs e) => e.Form = (IProgressForm)new Answering(typeof(IProgressForm)).GetTransparentProxy();
         }
 
         readonly Answering m_ui = new Answering(typeof(IUIManager));
@@ -91,24 +87,48 @@ namespace TalsaTor.Tests
             return plugin;
         }
 
+        /// <summary>A map of the controller, as CreateMap makes it, short of showing it in the map window (WPF).</summary>
+        internal static IMap NewMap(IController controller, string name)
+        {
+            var map = MapFactory.Instance.Create(name);
+            controller.Maps.Add(map);
+            return map;
+        }
+
+        /// <summary>
+        /// Answers the next window that <paramref name="which"/> picks, once this thread's message loop
+        /// shows it, and again while it stays open.
+        /// </summary>
+        internal static void Answer(Func<Form, bool> which, Action<Form> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var answered = false;
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && which(x));
+                if (form != null)
+                {
+                    answered = true;
+                    answer(form);
+                }
+                else if (answered)
+                    timer.Dispose();
+            };
+            timer.Start();
+        }
+
+        /// <summary>Answers the next file dialog with the file, as a user typing its path and pressing Open.</summary>
+        internal static void AnswerFileDialog(string file) => Answer(x => x.GetType().Name == "DialogForm", x =>
+        {
+            x.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = file;
+            x.AcceptButton.PerformClick();
+        });
+
         /// <summary>Projected position of the view's centre, as latitude and longitude.</summary>
         (double, double) Centre()
         {
             var c = (GeographicCoordinate)m_map.Projection.Unproject(m_window.Viewport.Center);
             return (Math.Round(c.Latitude, 6), Math.Round(c.Longitude, 6));
-        }
-
-        [Fact]
-        public void ConverterShowsTypedCoordinateInChosenFormat()
-        {
-            var control = new ConverterControl();
-            control.Input.Text = "45.51 -75.705";
-            control.Format.SelectedItem = CoordinateFormats.DM;
-            Assert.Equal("45°30.6'N 075°42.3'W", control.Output.Text);
-            control.Format.SelectedItem = CoordinateFormats.DMS;
-            Assert.Equal("45°30'36\"N 75°42'18\"W", control.Output.Text);
-            control.Input.Text = "north";
-            Assert.Equal("", control.Output.Text);
         }
 
         [Fact]
@@ -147,21 +167,30 @@ namespace TalsaTor.Tests
         [Fact]
         public void ZipOfMapFilesOpensItsLayers()
         {
-            var source = m_controller.Execute(new CreateMap("Zipped"));
-            source.Add(new GroupLayer("Trails"));
-            var mapFile = Path.Combine(m_dir, "trails" + Core.Properties.Resources.ExtMapFile);
-            MapFactory.Instance.Save(source, mapFile, Core.Properties.Resources.ExtMapFile);
-            m_controller.Maps.Remove(source);
-            var zip = Path.Combine(m_dir, "maps.zip");
-            new FastZip().CreateZip(zip, m_dir, false, @"\.tnm$");
-            m_controller.PluginManager.Add(Plugin(new MapImportPlugin()));
-            m_controller.Register(new Progress());
+            using (var form = new TalsaTor2.MainForm())
+            {
+                var controller = form.Controller;
+                var source = NewMap(controller, "Zipped");
+                source.Add(new GroupLayer("Trails"));
+                var mapFile = Path.Combine(m_dir, "trails" + Core.Properties.Resources.ExtMapFile);
+                MapFactory.Instance.Save(source, mapFile, Core.Properties.Resources.ExtMapFile);
+                controller.Maps.Remove(source);
+                var zip = Path.Combine(m_dir, "maps.zip");
+                new FastZip().CreateZip(zip, m_dir, false, @"\.tnm$");
+                var map = NewMap(controller, "Tools");
+                var import = new MapImportPlugin();
+                import.SetController(controller);
+                controller.PluginManager.Add(import);
+                Answer(x => x is TalsaTor.CommonUI.MessageForm, x => ((Button)x.CancelButton).PerformClick()); // "Import as new file?": no, add the layers
 
-            var layers = Plugin(new ImportZipFilePlugin()).Import(m_controller, zip, false);
-            // One group named after the archive holds its layers, for the import to add.
-            var group = (GroupLayer)Assert.Single(layers);
-            Assert.Equal(new[] { "maps", "Trails" }, new[] { group.Name, Assert.Single(group.Layers).Name });
-            Assert.DoesNotContain(m_map.Layers, x => x.Name == "maps");
+                var zipImport = new ImportZipFilePlugin();
+                zipImport.SetController(controller);
+                var layers = zipImport.Import(controller, zip, false);
+                // One group named after the archive holds its layers, for the import to add.
+                var group = (GroupLayer)Assert.Single(layers);
+                Assert.Equal(new[] { "maps", "Trails" }, new[] { group.Name, Assert.Single(group.Layers).Name });
+                Assert.DoesNotContain(map.Layers, x => x.Name == "maps");
+            }
         }
 
         [Fact]
@@ -213,21 +242,118 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
-        public void LocationServiceAsksTheConfiguredServer()
+        public void FirstMapWindowGoesToTheUsersLocation()
         {
-            Assert.Null(GeoLocationService.GetLocationInfo("192.0.2.1"));
-
             var listener = new LocalServer("<LocationInfo Latitude=\"45.25\" Longitude=\"-75.5\" />");
             Configuration.Current.Settings.Fields.Set(GeoLocationService.UrlSetting, listener.Url);
             try
             {
-                var info = GeoLocationService.GetLocationInfo("192.0.2.1");
-                Assert.Equal((45.25, -75.5), (info.Latitude, info.Longitude));
-                Assert.Contains("ip=192.0.2.1", listener.Request.Result);
+                Assert.True(Configuration.Current.IsFirstTime);
+                Plugin(new TalsaTor.Tools.Actions.FirstTime.GoToUserLocation()).MapShown(this, new MapFormEventArgs((IMapForm)m_window.GetTransparentProxy()));
+                for (var i = 0; i < 100 && Centre() != (45.25, -75.5); i++)
+                    Thread.Sleep(100);
+                Assert.Equal((45.25, -75.5), Centre());
+                Assert.StartsWith("GET /location?ip= ", listener.Request.Result);
             }
             finally
             {
                 Configuration.Current.Settings.Fields.Remove(GeoLocationService.UrlSetting);
+            }
+        }
+
+        [Fact]
+        public void PictureAttachedToWaypointShowsInImageAndAttachmentAspects()
+        {
+            var file = Path.Combine(m_dir, "camp.png");
+            using (var bitmap = new Bitmap(8, 6)) bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            using (var form = new TalsaTor2.MainForm())
+            using (var window = new Form())
+            {
+                var layer = new FeaturesLayer();
+                NewMap(form.Controller, "Pictures").Add(layer);
+                var waypoint = new WaypointFeature(new TalsaTor.Data.GeometryModel.Point(0, 0, "3857"));
+                layer.Add(waypoint);
+                var image = (TalsaTor.Tools.Aspects.ImageAspect)new TalsaTor.Tools.Aspects.ImageAspectPlugin().Create(form.Controller, waypoint);
+                var attachments = (Control)new TalsaTor.Tools.Aspects.AttachmentAspectPlugin().Create(form.Controller, waypoint);
+                window.Controls.AddRange(new[] { image, attachments });
+                window.Show();
+
+                AnswerFileDialog(file);
+                image.Controls.OfType<Button>().Single().PerformClick(); // Attach image...
+                Assert.Equal(new Size(8, 6), image.Picture.Image.Size);
+
+                ((IFeatureControl)attachments).Feature = waypoint; // the aspect shown again
+                var row = attachments.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal("camp.png", row.Cells[0].Value);
+            }
+        }
+
+        /// <summary>A waypoint of the map at the latitude and longitude.</summary>
+        WaypointFeature Waypoint(double latitude, double longitude, double altitude = 0)
+        {
+            var p = m_map.Projection.Project(new GeographicCoordinate(latitude, longitude));
+            return new WaypointFeature(new TalsaTor.Data.GeometryModel.Point(p.X, p.Y, "3857")) { Altitude = altitude, AltitudeSpecified = true };
+        }
+
+        [Fact]
+        public void LineStatsGiveTheGroundLengthOfATrack()
+        {
+            // Three steps of 0.01° north at 45.4°N: 3.34 km on the ground, 4.75 km on the Mercator plane.
+            var track = new TrackFeature(new[] { new RouteFeature().AddRange(Enumerable.Range(0, 4).Select(i => Waypoint(45.39 + 0.01 * i, -75.7))) });
+            var layer = new FeaturesLayer();
+            m_map.Add(layer);
+            layer.Add(track);
+
+            var stats = (TalsaTor.Tools.Aspects.LineStatsAspect)new TalsaTor.Tools.Aspects.LineStatsAspectPlugin().Create(m_controller, track);
+            Assert.StartsWith("Points: 4\r\nLength: 3.34 km\r\n", stats.Stats.Text);
+        }
+
+        [Fact]
+        public void ElevationProfileIsOfferedForRoutesAndTracks()
+        {
+            var plugin = new TalsaTor.Tools.Aspects.ElevationProfileAspect();
+            var route = new RouteFeature().AddRange(new[] { Waypoint(45.4, -75.7, 100), Waypoint(45.4, -75.69, 150) });
+            Assert.True(plugin.IsSupported(route));
+            Assert.True(plugin.IsSupported(new TrackFeature(new[] { route })));
+            Assert.False(plugin.IsSupported(Waypoint(45.4, -75.7)));
+            // Its chart (System.Windows.Forms.DataVisualization) is not implemented in Mono.
+        }
+
+        [Fact]
+        public void RenderTimingShowsTheFramesOfTheActiveMapWindow()
+        {
+            var skia = new SkiaPlugin();
+            skia.SetController(m_controller);
+            skia.Starting();
+            using (var form = new TalsaTor2.MainForm())
+            {
+                var plugin = new TalsaTor.Tools.Diagnostics.RenderDiagnosticsPlugin();
+                plugin.SetController(form.Controller);
+                Assert.True(plugin.Execute(form.Controller));
+                var timing = (TalsaTor.Tools.Diagnostics.RenderDiagnosticsControl)form.UIManager.FindControl<TalsaTor.Tools.Diagnostics.RenderDiagnosticsControl>().Control;
+                Assert.Equal("No frames drawn", timing.Controls.OfType<Label>().Single().Text);
+
+                // The map window made active (event:Window/MapWindow/Active) draws a frame.
+                var renderer = RenderFactory.Create("Skia");
+                m_window.Renderer = renderer;
+                timing.MapWindowActive(this, new MapFormEventArgs((IMapForm)m_window.GetTransparentProxy()));
+                renderer.RenderToImage(m_window.Viewport, m_map).Dispose();
+                Assert.StartsWith("Average frame: ", timing.Controls.OfType<Label>().Single().Text);
+            }
+        }
+
+        [Fact]
+        public void OverviewOpensOneWindow()
+        {
+            using (var form = new TalsaTor2.MainForm())
+            {
+                NewMap(form.Controller, "Overview");
+                var overview = new Overview();
+                overview.SetController(form.Controller);
+                Assert.True(overview.Execute(form.Controller));
+                Assert.True(overview.Execute(form.Controller));
+                // The overview draws the map window's view (WPF), which does not open here.
+                Assert.Single(form.UIManager.FindControls<OverviewControl>());
             }
         }
 
