@@ -1,15 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using PrideLix.UpdateLib;
+using PrideLix.Utility;
 using TalsaTor.Core;
+using TalsaTor.Data;
 using TalsaTor.Data.FeatureModel;
 using TalsaTor.Features;
 using TalsaTor.Interfaces;
@@ -23,17 +27,25 @@ namespace TalsaTor.Tests
 {
     public class UpdateSearchTests
     {
-        /// <summary>An IUIManager that keeps the last control a window was opened for.</summary>
-        class Recording : Answering
+        /// <summary>An IUIManager that keeps the last control a window was opened for and the messages shown;
+        /// it answers Yes to every question but a restart.</summary>
+        class Recording : RealProxy
         {
             public object Opened;
+            public readonly List<string> Messages = new List<string>();
             public Recording() : base(typeof(IUIManager)) { }
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
+                var type = ((MethodInfo)call.MethodBase).ReturnType;
+                object result = type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
                 if (call.MethodName == "OpenWindow")
                     Opened = call.Args[0];
-                return base.Invoke(msg);
+                if (call.MethodName.StartsWith("Display"))
+                    Messages.Add(string.Join(" ", call.Args.OfType<string>()));
+                if (call.MethodName == "DisplayMessage")
+                    result = Messages.Last().Contains("restart") || Messages.Last().Contains("Restart") ? DialogResult.No : DialogResult.Yes;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
             }
         }
 
@@ -43,6 +55,9 @@ namespace TalsaTor.Tests
         public UpdateSearchTests()
         {
             Data.Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            // As the start does: the configuration's ID (Configuration.Update, here without saving) and paths.
+            Data.Configuration.Current.ID = Guid.NewGuid().ToString();
+            Data.Configuration.RegisterPaths();
             m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
         }
 
@@ -72,44 +87,80 @@ namespace TalsaTor.Tests
             return listener;
         }
 
+        static byte[] Zip(string name, byte[] content)
+        {
+            var stream = new MemoryStream();
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(stream))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry(name));
+                zip.Write(content, 0, content.Length);
+            }
+            return stream.ToArray();
+        }
+
+        /// <summary>
+        /// Tools ▸ System ▸ Update, as the Tools tab button runs it, on a channel that the plugin's settings point
+        /// at a manifest served from 127.0.0.1 (with the update files); gives the messages shown.
+        /// </summary>
+        List<string> CheckForUpdates(string manifest, Func<string, byte[]> files)
+        {
+            string baseUrl = null;
+            using (Serve(path => path == "/release/manifest.xml" ? Encoding.UTF8.GetBytes(string.Format(manifest, baseUrl)) : files(path), out baseUrl))
+            {
+                m_controller.Execute(new LoadPlugins(new PluginDataCollection
+                {
+                    new PluginData("UpdatePlugin", typeof(UpdatePlugin).FullName, "TalsaTor.Update", true, null),
+                    new PluginData("PluginImporter", "TalsaTor.Update.PluginImporter", "TalsaTor.Update", true, null)
+                }));
+                var plugin = m_controller.PluginManager.GetPlugins<UpdatePlugin>().Single();
+                plugin.Any = new UpdateConfig { Manual = true, ManualSpecified = true, Channel = "Test",
+                    Channels = new ChannelTypeCollection { new ChannelType("Test", new PrideLix.UpdateLib.UrlType(baseUrl + "/release", "Test")) } }.ToElement();
+                plugin.Execute(m_controller);
+            }
+            return m_ui.Messages;
+        }
+
         [Fact]
-        public void ChannelManifestIsComparedWithRunningVersionAndPackageDownloaded()
+        public void UpdateCheckDownloadsTheNewerApplicationAndUnpacksItsInstaller()
         {
             var running = Assembly.GetEntryAssembly()?.GetName().Version ?? new Version(0, 0);
             var newer = new Version(running.Major + 1, 0);
-            var package = Enumerable.Range(0, 300000).Select(i => (byte)i).ToArray();
-            string baseUrl = null;
-            var manifest = $@"<Manifest xmlns=""{ManifestType.XmlNamespace}"">
+            var installer = Enumerable.Range(0, 300000).Select(i => (byte)i).ToArray();
+            var package = Zip("setup.exe", installer);
+            var messages = CheckForUpdates($@"<Manifest xmlns=""{ManifestType.XmlNamespace}"">
   <Update To=""{running}"" Url=""{{0}}/release/old.zip"" />
   <Update To=""{newer}"" Url=""{{0}}/release/TalsaTor-{newer}.zip"" />
-  <Update Name=""TalsaTor.Search"" To=""9.0"" Url=""{{0}}/release/TalsaTor.Search.tnpz"" />
-</Manifest>";
-            UpdateChecker.TempPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            using (Serve(path => path == "/release/manifest.xml" ? Encoding.UTF8.GetBytes(string.Format(manifest, baseUrl))
-                               : path == $"/release/TalsaTor-{newer}.zip" ? package : null, out baseUrl))
-                try
-                {
-                    var channel = new UrlType(baseUrl + "/release", "Test");
-                    var update = UpdateChecker.CheckForUpdate(channel, "id", null, null, null);
-                    Assert.Equal(newer.ToString(), update.To);
-                    Assert.Null(UpdateChecker.CheckForUpdate(channel, "id", "TalsaTor.Search", new Version(9, 0), running));
-                    Assert.Equal("9.0", UpdateChecker.CheckForUpdate(channel, "id", "TalsaTor.Search", new Version(2, 1), running).To);
+</Manifest>", path => path == $"/release/TalsaTor-{newer}.zip" ? package : null);
+            try
+            {
+                Assert.Equal("Update Available An update is available, would you like to download it now?", messages.First());
+                Assert.Equal(package, File.ReadAllBytes(Path.Combine(UpdateChecker.TempPath, $"TalsaTor-{newer}.zip")));
+                Assert.Equal(installer, File.ReadAllBytes(Path.Combine(UpdateChecker.TempPath, "setup.exe")));
+            }
+            finally
+            {
+                UpdateChecker.DeleteTemporaryFiles();
+            }
+        }
 
-                    long received = 0;
-                    UpdateChecker.DownloadProgressChanged += (s, e) => received = Math.Max(received, e.BytesReceived);
-                    UpdateChecker.GetUpdate(update);
-                    UpdateChecker.Clear();
-                    Assert.Equal(Path.Combine(UpdateChecker.TempPath, $"TalsaTor-{newer}.zip"), update.LocalPath);
-                    Assert.Equal(package, File.ReadAllBytes(update.LocalPath));
-                    Assert.True(received > 0);
-
-                    UpdateChecker.DeleteTemporaryFiles();
-                    Assert.Empty(Directory.GetFiles(UpdateChecker.TempPath, "*", SearchOption.AllDirectories));
-                }
-                finally
-                {
-                    Directory.Delete(UpdateChecker.TempPath, true);
-                }
+        [Fact]
+        public void UpdateCheckFindsTheNewerPluginAndStagesItsPackage()
+        {
+            var staging = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "Plugins", "Staging");
+            var package = Zip("readme.txt", Encoding.ASCII.GetBytes("Update 9.0"));
+            var messages = CheckForUpdates($@"<Manifest xmlns=""{ManifestType.XmlNamespace}"">
+  <Update Name=""TalsaTor.Update"" To=""9.0"" Url=""{{0}}/release/TalsaTor.Update.tnpz"" />
+</Manifest>", path => path == "/release/TalsaTor.Update.tnpz" ? package : null);
+            try
+            {
+                Assert.Equal(new[] { "Update Available Plugin updates are available, would you like to download them now?",
+                    "Update Available Plugin updates are ready to install, would you like to restart now?" }, messages);
+                Assert.Equal("Update 9.0", File.ReadAllText(Path.Combine(staging, "TalsaTor.Update", "readme.txt")));
+            }
+            finally
+            {
+                if (Directory.Exists(staging)) Directory.Delete(staging, true);
+            }
         }
 
         [Fact]

@@ -43,12 +43,14 @@ namespace PrideLix.Utility
         }
 
         /// <summary>
-        /// The first item for each distinct key, in order.
+        /// The first item for each distinct key, in order; each enumeration starts afresh.
         /// </summary>
         public static IEnumerable<T> DistinctBy<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key)
         {
             var seen = new HashSet<TKey>();
-            return items.Where(x => seen.Add(key(x)));
+            foreach (var item in items)
+                if (seen.Add(key(item)))
+                    yield return item;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace TalsaTor.Update
             foreach(PluginAssembly assembly in assemblies)
             {
                 Trace.TraceVerbose("PluginUpdater.FindPluginUpdates: {0} v{1}" , assembly.Name , assembly.Version);
-                UpdateType update = UpdateChecker.CheckForUpdate(channel.Url , SystemConfig.ID.ToString() , assembly.Name , assembly.Version , Assembly.GetEntryAssembly().GetName().Version);
+                UpdateType update = UpdateChecker.CheckForUpdate(channel.Url , SystemConfig.ID.ToString() , assembly.Name , assembly.Version , UpdateChecker.AppVersion);
                 if(update != null) updates.Add(update);
             }
 
