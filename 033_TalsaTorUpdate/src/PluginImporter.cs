@@ -28,11 +28,11 @@ namespace TalsaTor.Update
 
         protected override List<ILayer> ImportInternal(TalsaTor.Interfaces.IController controller , String connection , Boolean ui = true)
         {
-                if(UpdateLock.TryLock())
-                {
-                    Trace.TraceWarning("PluginImporter.ImportInternal: Already checking for update");
-                    return null;
-                }
+            if(UpdateLock.TryLock())
+            {
+                Trace.TraceWarning("PluginImporter.ImportInternal: Already checking for update");
+                return null;
+            }
             try
             {
 

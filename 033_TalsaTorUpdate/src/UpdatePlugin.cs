@@ -57,14 +57,14 @@ namespace TalsaTor.Update
     //----------------------------------------------------------------
     public bool Execute(IController controller)
     {
-        // A true result from TryLock is handled as a check already running, and the method returns
-        // false without checking (and without releasing the running check's lock).
-        if (UpdateLock.TryLock())
-        {
-          controller.UIManager.DisplayMessage("Cancelled", "Update check already in progress", Resources.Synchronize, MessageFormButtons.Ok);
-          Trace.TraceWarning("UpdatePlugin.CheckApplicationUpdateUI: Already checking for update");
-          return false;
-        }
+      // A true result from TryLock is handled as a check already running, and the method returns
+      // false without checking (and without releasing the running check's lock).
+      if (UpdateLock.TryLock())
+      {
+        controller.UIManager.DisplayMessage("Cancelled", "Update check already in progress", Resources.Synchronize, MessageFormButtons.Ok);
+        Trace.TraceWarning("UpdatePlugin.CheckApplicationUpdateUI: Already checking for update");
+        return false;
+      }
       try
       {
 
@@ -230,13 +230,13 @@ namespace TalsaTor.Update
     //----------------------------------------------------------------
     private void TimerCheck(object state)
     {
-        // This uses the same lock as Execute, so a timed check and a manual check do not run
-        // together.
-        if(UpdateLock.TryLock())
-        {
-          Trace.TraceWarning("UpdatePlugin.TimerProc: Already checking for update");
-          return;
-        }
+      // This uses the same lock as Execute, so a timed check and a manual check do not run
+      // together.
+      if(UpdateLock.TryLock())
+      {
+        Trace.TraceWarning("UpdatePlugin.TimerProc: Already checking for update");
+        return;
+      }
       try
       {
 

@@ -280,10 +280,6 @@ namespace TalsaTor.GPS.Plugins {
             };
         }
 
-        /// <summary>
-        /// The point in degrees: one not in WGS 84 (4326 or no SRS) is unprojected with the map's projection.
-        /// </summary>
-
         #region Download Data - Notification handlers
 
         private void Gps_NotifyTransferCanceled() {
