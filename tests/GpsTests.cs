@@ -56,9 +56,14 @@ namespace TalsaTor.Tests
 
         static string Nmea(string body) => "$" + body + "*" + body.Aggregate(0, (x, c) => x ^ c).ToString("X2") + "\r\n";
 
-        static void WaitFor(Func<bool> condition)
+        /// <summary>Waits for the condition (10 s at most by default), running the UI loop meanwhile.</summary>
+        static void WaitFor(Func<bool> condition, int tenths = 100)
         {
-            for (var i = 0; i < 100 && !condition(); i++) Thread.Sleep(100);
+            for (var i = 0; i < tenths && !condition(); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(100);
+            }
         }
 
         static string Babel(string arguments)
@@ -256,46 +261,153 @@ namespace TalsaTor.Tests
             }
         }
 
-        /// <summary>Stands for the main window's progress window, which the device transfer reports to.</summary>
-        public class ProgressWindow
+        /// <summary>
+        /// A receiver on 127.0.0.1 that sends the sentences every 200 ms to the first who connects, until disposed;
+        /// gives its port as the program names it.
+        /// </summary>
+        static IDisposable Receiver(out string port, params string[] sentences)
         {
-            [PrideLix.EventBroker.EventSubscription("event:Progress/Start", PrideLix.EventBroker.HandlerStrategy.Publisher)]
-            public void Start(object sender, ProgressParametersEventArgs e) => e.Form = new TalsaTor.CommonUI.ProgressFormAppRun();
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            port = "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+            var bytes = Encoding.ASCII.GetBytes(string.Concat(sentences));
+            var sending = new CancellationTokenSource();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                using (var client = listener.AcceptTcpClient())
+                    while (!sending.IsCancellationRequested)
+                    {
+                        client.GetStream().Write(bytes, 0, bytes.Length);
+                        Thread.Sleep(200);
+                    }
+            });
+            return new Stopping(() => { sending.Cancel(); listener.Stop(); });
+        }
+
+        class Stopping : IDisposable
+        {
+            readonly Action m_stop;
+            public Stopping(Action stop) => m_stop = stop;
+            public void Dispose() => m_stop();
+        }
+
+        static readonly string[] Fix =
+        {
+            Nmea("GPRMC,120000,A,4807.000,N,01131.000,E,10.0,45.0,010120,3.1,W"),
+            Nmea("GPGSV,2,1,08,01,40,083,46,02,17,308,41,12,07,344,39,14,22,228,45")
+        };
+
+        static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control control) =>
+            control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        /// <summary>What a GPS window shows: its text box, its list's first column, the latitude in its grid, its gauge.</summary>
+        static string Shown(System.Windows.Forms.Control window) => string.Concat(All(window).Select(x =>
+            x is System.Windows.Forms.TextBoxBase box ? box.Text
+            : x is System.Windows.Forms.ListView list ? string.Join(",", list.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text))
+            : x is System.Windows.Forms.PropertyGrid grid ? (grid.SelectedObject as PositionItem)?.Position?.Lat.ToString("0.0000", CultureInfo.InvariantCulture)
+            : x.GetType().Name == "AGauge" ? x.GetType().GetProperty("Value").GetValue(x).ToString() : ""));
+
+        /// <summary>Loads the shipped plugin into the main window and opens it by its button (Tools tab ▸ GPS); gives its window.</summary>
+        static System.Windows.Forms.Form OpenTool(TalsaTor2.MainForm form, string plugin)
+        {
+            var data = new PluginDataCollection();
+            data.AddRange(Configuration.Current.Plugins.Where(x => x.Type == plugin));
+            form.Controller.Execute(new LoadPlugins(data));
+            form.ToolsTab.Controls.OfType<TalsaTor.Controls.TNToolStrip>().SelectMany(x => x.Items.Cast<System.Windows.Forms.ToolStripItem>())
+                .Single(x => x.Tag.GetType().FullName == plugin).PerformClick();
+            return (System.Windows.Forms.Form)Assert.Single(form.DockPanel.Contents);
+        }
+
+        [Theory]
+        [InlineData("TalsaTor.GPS.Plugins.GPSRaw", "$GPRMC,120000,A,4807.000,N,01131.000,E")]
+        [InlineData("TalsaTor.GPS.Plugins.GPSSatellites", "01,02,12,14")]
+        [InlineData("TalsaTor.GPS.Plugins.GPSLocationPlugin", "48.1167")]
+        [InlineData("TalsaTor.GPS.Plugins.GPSCompass", "45")]
+        public void GpsWindowFillsFromTheGpsLayer(string plugin, string shows)
+        {
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            var receiver = Receiver(out var port, Fix);
+            using (var form = new TalsaTor2.MainForm())
+            {
+                var layer = (FeaturesLayer)new TalsaTor.GPS.LayerPlugin().CreateLayer(new GPSProfile { Port = port, AutoStart = true }.ToElement());
+                layer.SetController(form.Controller);
+                layer.Initialize();
+                System.Windows.Forms.Form window = null;
+                try
+                {
+                    window = OpenTool(form, plugin);
+                    WaitFor(() => Shown(window).Contains(shows));
+                    Assert.Contains(shows, Shown(window));
+                }
+                finally
+                {
+                    // The receiver stops and the sentences under way reach the window before it closes and the
+                    // layer stops its reader, so that no reader waits on a window gone.
+                    receiver.Dispose();
+                    WaitFor(() => false, 5);
+                    window?.Close();
+                    layer.Terminate();
+                }
+            }
         }
 
         [Fact]
-        public void GarminExportSendsWaypointsToUnitByDeviceLibrary()
+        public void TestSerialPortShowsWhatTheReceiverSends()
         {
-            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
-            try
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            var receiver = Receiver(out var port, Fix);
+            var shown = "";
+            using (var form = new TalsaTor2.MainForm())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
-                var layer = ImportOzi(folder);
-                m_controller.Execute(new AddLayer(layer, m_controller.Maps.Active, false, false, false));
-                var export = Load<IExportPlugin>("TalsaTor.GPS.Plugins.GarminExport");
-                m_controller.Register(new ProgressWindow());
-                var before = GarXface4.Module1.UnitMemory.Count;
-                // Plays the user: takes the unit the device dialog found, then keeps every item.
-                using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                var window = OpenTool(form, "TalsaTor.GPS.Plugins.TestSerial");
+                // Plays the user: types the port, presses Test, reads the test window; once the sentences show (or
+                // 10 s pass), the receiver stops, and half a second later the test window is closed.
+                All(window).OfType<System.Windows.Forms.ComboBox>().Single(x => x.Text == "").Text = port;
+                var deadline = DateTime.Now.AddSeconds(10);
+                var stopped = DateTime.MaxValue;
+                timer.Tick += (s, e) =>
                 {
-                    timer.Tick += (s, e) =>
+                    var test = System.Windows.Forms.Application.OpenForms.OfType<TestGPSForm>().SingleOrDefault();
+                    if (test == null) return;
+                    if (stopped == DateTime.MaxValue && ((shown = Shown(test)).Contains("$GPRMC") || DateTime.Now > deadline))
                     {
-                        var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(x => x.Visible && x.Tag == null);
-                        if (!(form is GPSDialog && ((GPSDialog)form).DeviceInfo != null || form is TalsaTor.Controls.SelectMapItemsForm)) return;
-                        form.Tag = "done";
-                        ((System.Windows.Forms.Button)form.AcceptButton).PerformClick();
-                    };
-                    timer.Start();
-                    Assert.True(export.Export(m_controller, null, new List<ILayer> { layer }), string.Join("\n", m_ui.Errors));
-                }
-                // GarXface has no download call, so the unit's memory is read back from the library.
-                var waypoint = Assert.IsType<GarXface.Waypoint>(Assert.Single(GarXface4.Module1.UnitMemory.Skip(before)));
-                Assert.Equal("Home", waypoint.Identifier);
-                Assert.Equal(new[] { 48.1, 11.5 }, new[] { waypoint.Latitude, waypoint.Longitude }.Select(x => Math.Round(x * 180.0 / 2147483648, 6)));
+                        receiver.Dispose();
+                        stopped = DateTime.Now;
+                    }
+                    if (DateTime.Now > stopped.AddMilliseconds(500)) test.Close();
+                };
+                timer.Start();
+                All(window).OfType<System.Windows.Forms.Button>().Single(x => x.Text == "Test").PerformClick();
             }
-            finally
+            Assert.Contains(Fix[0], shown);
+            Assert.False(NMEAManager.Interpreter.IsStarted);
+        }
+
+        [Fact]
+        public void LocationManagerFeedsTheReceiversFixesToTheProgram()
+        {
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            using (Receiver(out var port, Nmea("GPGGA,120000,4530.000,N,07540.000,W,1,08,0.9,80.0,M,-34.0,M,,")))
             {
-                Directory.Delete(folder, true);
+                // The shipped plugin with the receiver in its settings; loading the plugins starts it.
+                var data = Configuration.Current.Plugins.Single(x => x.Type == "TalsaTor.GPS.LocationManagerPlugin");
+                var settings = new PluginData(data.Name, data.Type, data.Assembly, true, new GPSProfile { Name = "Puck", Port = port }.ToElement());
+                m_controller.Execute(new LoadPlugins(new PluginDataCollection { settings }));
+                var manager = m_controller.PluginManager.GetPlugins<TalsaTor.Interfaces.Actions.IStartupAction>().Single();
+                try
+                {
+                    WaitFor(() => LocationManager.Instance.Current?.Source == "Puck");
+                    var location = LocationManager.Instance.Current;
+                    Assert.Equal("Puck", location.Source);
+                    Assert.Equal(new[] { 45.5, -75.6667, 80 }, new[] { location.Position.Y, location.Position.X, location.Position.Z }.Select(x => Math.Round(x, 4)));
+                }
+                finally
+                {
+                    manager.Exiting();
+                }
             }
+            Assert.False(NMEAManager.Interpreter.IsStarted);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using TalsaTor.Interfaces;
+using TalsaTor.Interfaces.UI;
 using WeifenLuo.WinFormsUI.Docking;
 using Interfaces = TalsaTor.Interfaces;
 
@@ -45,7 +46,33 @@ namespace TalsaTor2
         /// <summary>Moves this window to the given tab position in its pane.</summary>
         public void Show(int index) => Pane?.SetContentIndex(this, index);
 
-        public void Show(Interfaces.DockState dockState) => Show(DockPanel, (WeifenLuo.WinFormsUI.Docking.DockState)dockState);
+        /// <summary>Shows this window in the given state; Unknown shows it as it stands (its show hint when not yet shown).</summary>
+        public void Show(Interfaces.DockState dockState)
+        {
+            if (dockState == Interfaces.DockState.Unknown)
+                Show(DockPanel);
+            else
+                Show(DockPanel, (WeifenLuo.WinFormsUI.Docking.DockState)dockState);
+        }
+
+        /// <summary>The hosted control hears of the window's Shown, Closing and Closed.</summary>
+        protected override void OnShown(System.EventArgs e)
+        {
+            base.OnShown(e);
+            (Control as IDockControl)?.RaiseShown(this, e);
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            (Control as IDockControl)?.RaiseClosing(this, e);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            (Control as IDockControl)?.RaiseClosed(this, e);
+        }
 
         protected override string GetPersistString() => Control?.Tag as string ?? base.GetPersistString();
     }
