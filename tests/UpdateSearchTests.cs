@@ -164,6 +164,32 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void PluginPackageIsStagedAndItsPluginsJoinTheConfiguration()
+        {
+            var staging = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "Plugins", "Staging");
+            var package = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tnpz");
+            File.WriteAllBytes(package, Zip("Trails.Plugins.xml", Encoding.UTF8.GetBytes(
+                $@"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Trails"" Type=""Trails.TrailsPlugin"" Assembly=""Trails"" /></Plugins>")));
+            try
+            {
+                // Main menu ▸ Import ▸ Install plugin (or opening the file), with the shipped plugin.
+                var data = new PluginDataCollection();
+                data.AddRange(Data.Configuration.Current.Plugins.Where(x => x.Type == "TalsaTor.Update.PluginImporter"));
+                m_controller.Execute(new LoadPlugins(data));
+                m_controller.PluginManager.GetPlugins<IImportPlugin>().Single().Import(m_controller, package);
+
+                Assert.Equal(new[] { "Restart Plugin ready to install.\r\nRestart now?" }, m_ui.Messages);
+                Assert.True(Directory.Exists(Path.Combine(staging, Path.GetFileNameWithoutExtension(package))));
+                Assert.Equal("Trails", Data.Configuration.Current.Plugins.Single(x => x.Type == "Trails.TrailsPlugin").Assembly);
+            }
+            finally
+            {
+                File.Delete(package);
+                if (Directory.Exists(staging)) Directory.Delete(staging, true);
+            }
+        }
+
+        [Fact]
         public void RefusedCheckKeepsTheRunningChecksLock()
         {
             Assert.False(UpdateLock.TryLock());
