@@ -323,14 +323,18 @@ namespace TalsaTor.Tests
         [InlineData("TalsaTor.GPS.Plugins.GPSSatellites", "01,02,12,14")]
         [InlineData("TalsaTor.GPS.Plugins.GPSLocationPlugin", "48.1167")]
         [InlineData("TalsaTor.GPS.Plugins.GPSCompass", "45")]
+        [InlineData("TalsaTor.GPS.Plugins.GPSMobilePlugin", "Lock")]
         public void GpsWindowFillsFromTheGpsLayer(string plugin, string shows)
         {
             Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             var receiver = Receiver(out var port, Fix);
             using (var form = new TalsaTor2.MainForm())
             {
+                // A map with the GPS layer, as New Map makes it up to the map window (WPF, which does not run here).
+                var map = MapFactory.Instance.Create("GPS");
+                form.Controller.Maps.Add(map);
                 var layer = (FeaturesLayer)new TalsaTor.GPS.LayerPlugin().CreateLayer(new GPSProfile { Port = port, AutoStart = true }.ToElement());
-                layer.SetController(form.Controller);
+                form.Controller.Execute(new AddLayer(layer, map, false, false, false));
                 layer.Initialize();
                 System.Windows.Forms.Form window = null;
                 try

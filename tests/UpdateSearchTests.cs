@@ -11,7 +11,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using PrideLix.UpdateLib;
-using PrideLix.Utility;
 using TalsaTor.Core;
 using TalsaTor.Data;
 using TalsaTor.Data.FeatureModel;
@@ -146,7 +145,7 @@ namespace TalsaTor.Tests
         [Fact]
         public void UpdateCheckFindsTheNewerPluginAndStagesItsPackage()
         {
-            var staging = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "Plugins", "Staging");
+            var staging = PluginImporter.PluginStaging;
             var package = Zip("readme.txt", Encoding.ASCII.GetBytes("Update 9.0"));
             var messages = CheckForUpdates($@"<Manifest xmlns=""{ManifestType.XmlNamespace}"">
   <Update Name=""TalsaTor.Update"" To=""9.0"" Url=""{{0}}/release/TalsaTor.Update.tnpz"" />
@@ -166,7 +165,7 @@ namespace TalsaTor.Tests
         [Fact]
         public void PluginPackageIsStagedAndItsPluginsJoinTheConfiguration()
         {
-            var staging = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "Plugins", "Staging");
+            var staging = PluginImporter.PluginStaging;
             var package = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tnpz");
             File.WriteAllBytes(package, Zip("Trails.Plugins.xml", Encoding.UTF8.GetBytes(
                 $@"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Trails"" Type=""Trails.TrailsPlugin"" Assembly=""Trails"" /></Plugins>")));
