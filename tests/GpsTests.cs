@@ -384,6 +384,7 @@ namespace TalsaTor.Tests
                 timer.Start();
                 All(window).OfType<System.Windows.Forms.Button>().Single(x => x.Text == "Test").PerformClick();
             }
+            receiver.Dispose();
             Assert.Contains(Fix[0], shown);
             Assert.False(NMEAManager.Interpreter.IsStarted);
         }

@@ -57,6 +57,9 @@ namespace TalsaTor.Tests
             // As the start does: the configuration's ID (Configuration.Update, here without saving) and paths.
             Data.Configuration.Current.ID = Guid.NewGuid().ToString();
             Data.Configuration.RegisterPaths();
+            // The importer's staging folder as the program has it, whose paths are registered before the importer is first
+            // used (other test classes may have used it before any paths were registered).
+            PluginImporter.PluginStaging = PrideLix.Utility.Paths.Expand("{TalsaTorTemp}\\Plugins\\Staging");
             m_controller = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
         }
 
