@@ -133,6 +133,8 @@ namespace TalsaTor.Tests
         [Fact]
         public void ActiveLayerPutsItsToolbarOnTheRibbon()
         {
+            // The features toolbar is made once a process, as the main window is; an earlier test's window disposed it.
+            typeof(FeatureLayerToolbarControl).GetField("s_control", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             using (var form = CreateMainWindow(x => x.Assembly == "TalsaTor.Features"))
             {
                 var map = AddMap(form.Controller, "Trip");
@@ -239,6 +241,8 @@ namespace TalsaTor.Tests
                     Assert.True(form.Controller.Execute(new ProcessCommandLine(CommandLine.Args)));
                     var layer = Assert.Single(map.Layers);
                     Assert.Equal("Camp", Assert.Single(((FeaturesLayer)layer).Data.Collection).Name);
+                    // Joined to the program as a menu import is: the exports read the layer's controller.
+                    Assert.Same(form.Controller, ((FeaturesLayer)layer).Controller);
                 }
             }
             finally

@@ -133,7 +133,7 @@ namespace TalsaTor.Controls
                         }
 
                         // then add new layer
-                        open.ForEach(l => map.Add(l));
+                        controller.Execute(new AddLayers(map, open, false));
 
                         // get the plugin used (to determine if it has already zoomed to the extent)
                         var plugin = OpenFiles.GetPluginByExtension(controller, Path.GetExtension(fileName), fileName);
