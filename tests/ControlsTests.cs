@@ -60,5 +60,17 @@ namespace TalsaTor.Tests
                 Assert.IsType<MapPropertyControl>(window.Control);
             }
         }
+
+        [Fact]
+        public void FeaturePropertiesOpenTheFeaturesAspectWindow()
+        {
+            using (var form = StartTests.CreateMainWindow(x => x.Name == "AttachmentAspectPlugin"))
+            {
+                var feature = new TalsaTor.Data.FeatureModel.WaypointFeature("Camp") { Point = new TalsaTor.Data.GeometryModel.Point(1, 2, "3857") };
+                Assert.True(form.Controller.Execute(new EditFeatureProperties(feature)));
+                var aspect = form.Controller.PluginManager.GetPlugins<IFeatureAspectEdit>().Single();
+                Assert.Contains(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>(), x => x.Visible && x.Text == aspect.Name);
+            }
+        }
     }
 }

@@ -205,8 +205,18 @@ namespace TalsaTor.Tests
             }
         }
 
-        [Fact]
-        public void GarminExportWritesGpxToGarminFolder()
+        /// <summary>The program's progress form, not shown: the UI manager that shows it needs the map window (WPF).</summary>
+        public class ProgressWindow
+        {
+            [PrideLix.EventBroker.EventSubscription("event:Progress/Start", PrideLix.EventBroker.HandlerStrategy.Publisher)]
+            public void Start(object sender, ProgressParametersEventArgs e) => e.Form = new TalsaTor.CommonUI.ProgressFormAppRun();
+        }
+
+        /// <summary>Garmin export to a GARMIN volume (writes its GPX file) and to the unit the device library finds.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void GarminExportSendsTheChosenWaypointsToFolderOrUnit(bool unit)
         {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             var current = Directory.CreateDirectory(Path.Combine(folder, "Garmin", "GPX", "Current")).FullName;
@@ -215,25 +225,31 @@ namespace TalsaTor.Tests
                 var layer = ImportOzi(folder);
                 m_controller.Execute(new AddLayer(layer, m_controller.Maps.Active, false, false, false));
                 var export = Load<IExportPlugin>("TalsaTor.GPS.Plugins.GarminExport");
-                // Plays the user: picks the GARMIN volume in the device dialog, then keeps every item.
+                m_controller.Register(new ProgressWindow());
+                var listed = new List<string>();
+                // Plays the user: picks the GARMIN volume, or the unit the device dialog found, then keeps every item.
                 using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
                 {
                     timer.Tick += (s, e) =>
                     {
                         var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(x => x.Visible && x.Tag == null);
-                        if (!(form is GPSDialog || form is TalsaTor.Controls.SelectMapItemsForm)) return;
+                        if (!(form is GPSDialog && (!unit || ((GPSDialog)form).DeviceInfo != null) || form is TalsaTor.Controls.SelectMapItemsForm)) return;
                         form.Tag = "done";
-                        if (form is GPSDialog)
+                        if (form is GPSDialog && !unit)
                         {
                             var devices = form.Controls.OfType<System.Windows.Forms.ComboBox>().Single();
                             devices.SelectedIndex = devices.Items.Add(Activator.CreateInstance(typeof(GPSDialog).Assembly.GetType("TalsaTor.GPS.PathDeviceInfo"), folder, "GARMIN"));
                         }
+                        if (form is TalsaTor.Controls.SelectMapItemsForm items)
+                            listed.AddRange(items.Features.Select(x => x.Name));
                         ((System.Windows.Forms.Button)form.AcceptButton).PerformClick();
                     };
                     timer.Start();
                     Assert.True(export.Export(m_controller, null, new List<ILayer> { layer }), string.Join("\n", m_ui.Errors));
                 }
-                Assert.Contains("<name>Home</name>", File.ReadAllText(Path.Combine(current, "Exported from TalsaTor.gpx")));
+                Assert.Equal(new[] { "Home" }, listed);
+                Assert.Equal(!unit, File.Exists(Path.Combine(current, "Exported from TalsaTor.gpx")));
+                if (!unit) Assert.Contains("<name>Home</name>", File.ReadAllText(Path.Combine(current, "Exported from TalsaTor.gpx")));
             }
             finally
             {
