@@ -14,7 +14,7 @@ namespace TalsaTor.Tests
         private static void OnStaThread(Action body)
         {
             Exception error = null;
-            var thread = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
+            var thread = new Thread(() => { try { body(); } catch (Exception e) { error = e; } finally { WindowsFormsSynchronizationContext.AutoInstall = true; } });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             Assert.True(thread.Join(30000));
@@ -49,36 +49,78 @@ namespace TalsaTor.Tests
         {
             public ReadingImport() : base("{8C0D2B0E-5F4B-4C55-9A43-3E2B5D1C7A10}", "Reading Import", "Test import") { }
             public bool Stop;
+            public ProgressFormAppRun Form;
+            public object[] Shown;
 
             protected override List<ILayer> ImportInternal(IController controller, string connection, bool ui = true)
             {
                 // As the GPX converter does through the plugin's IHandleProgress.
                 Stop = ((IHandleProgress)this).Increment(30, "reading");
+                Form = Progress as ProgressFormAppRun;
+                Shown = new object[] { Form?.Value, Form?.SecondaryLabel };
+                return new List<ILayer>();
+            }
+        }
+
+        /// <summary>
+        /// The main window, shown, with its UI manager and the plugin on a broker of this test alone. The broker
+        /// calls them on this thread: Mono's forms context sends to the first UI thread, gone with an earlier test.
+        /// </summary>
+        private static TalsaTor2.MainForm MainWindowWith(IPlugin plugin)
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            var main = new TalsaTor2.MainForm();
+            main.Controller.Unregister(main.UIManager);
+            main.Controller = new TalsaTor.Controller.Controller(main, main.UIManager);
+            main.Controller.Register(main.UIManager);
+            main.Controller.Register(plugin);
+            main.Show();
+            return main;
+        }
+
+        [Fact]
+        public void Import_ReportsProgressToTheUIManagersFormWhichClosesAfter()
+        {
+            var plugin = new ReadingImport();
+            OnStaThread(() =>
+            {
+                using (var main = MainWindowWith(plugin))
+                    Assert.NotNull(plugin.Import(main.Controller, "track.gpx"));
+            });
+            Assert.False(plugin.Stop);
+            Assert.Equal(new object[] { 30, "reading" }, plugin.Shown);
+            Assert.True(plugin.Form.IsDisposed);
+        }
+
+        private class LoggingImport : ImportPluginBase
+        {
+            public LoggingImport() : base("{8C0D2B0E-5F4B-4C55-9A43-3E2B5D1C7A11}", "Logging Import", "Test import") { }
+            public int Lines;
+
+            protected override List<ILayer> ImportInternal(IController controller, string connection, bool ui = true)
+            {
+                // As Import DEM writes the tools' output while the progress form is up.
+                using (var window = new OutputWindow())
+                {
+                    window.Show(controller.MainForm);
+                    for (var i = 0; i < 100; i++)
+                        window.WriteLine("line {0} of the output", i);
+                    Lines = window.Controls.OfType<RichTextBox>().Single().Lines.Length;
+                }
                 return new List<ILayer>();
             }
         }
 
         [Fact]
-        public void Import_ReportsProgressToTheFormTheStartSubscriberSupplies()
+        public void OutputWindow_TakesEveryLineWhileTheProgressFormIsUp()
         {
+            var plugin = new LoggingImport();
             OnStaThread(() =>
             {
-                var plugin = new ReadingImport();
-                ProgressFormAppRun form = null;
-                var ended = 0;
-                // As UIManager answers event:Progress/Start and event:Progress/End.
-                plugin.StartProgress += (s, e) => e.Form = form = (ProgressFormAppRun)new ProgressFormAppRun().Initialize(e.Parameters);
-                plugin.EndProgress += (s, e) => ended++;
-
-                var layers = plugin.Import(new TalsaTor.Controller.Controller(null, null), "track.gpx");
-
-                Assert.NotNull(layers);
-                Assert.False(plugin.Stop);
-                Assert.Equal(30, form.Value);
-                Assert.Equal("reading", form.SecondaryLabel);
-                Assert.Equal(1, ended);
-                form.Dispose();
+                using (var main = MainWindowWith(plugin))
+                    Assert.NotNull(plugin.Import(main.Controller, "track.dem"));
             });
+            Assert.Equal(101, plugin.Lines);
         }
     }
 }

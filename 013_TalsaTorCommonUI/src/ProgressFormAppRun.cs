@@ -159,6 +159,15 @@ namespace TalsaTor.CommonUI
         public void Show(IWin32Window parent)
         {
             this.CenterInMainWindow();
+            // Mono's X11 driver hands every window's events to whichever UI thread reads next: a
+            // second one takes those that painting and scrolling here wait for (a text box blocks
+            // in ScrollToCaret), and a form closed before its thread gets to Application.Run
+            // ends the program. There the form shows on the calling thread.
+            if (OS.IsRunningOnMono)
+            {
+                base.Show(parent);
+                return;
+            }
             // Application.Run gives the form its own message loop on this thread, so it repaints
             // and answers the cancel button while the calling thread is busy. STA is required for
             // Windows Forms. IsBackground keeps the thread from holding the process open.
