@@ -11,7 +11,7 @@ namespace TalsaTor.Tests
 
     public class CommonUITests
     {
-        private static void OnStaThread(Action body)
+        internal static void OnStaThread(Action body)
         {
             Exception error = null;
             var thread = new Thread(() => { try { body(); } catch (Exception e) { error = e; } finally { WindowsFormsSynchronizationContext.AutoInstall = true; } });
@@ -66,14 +66,14 @@ namespace TalsaTor.Tests
         /// The main window, shown, with its UI manager and the plugin on a broker of this test alone. The broker
         /// calls them on this thread: Mono's forms context sends to the first UI thread, gone with an earlier test.
         /// </summary>
-        private static TalsaTor2.MainForm MainWindowWith(IPlugin plugin)
+        internal static TalsaTor2.MainForm MainWindowWith(object plugin = null)
         {
             WindowsFormsSynchronizationContext.AutoInstall = false;
             var main = new TalsaTor2.MainForm();
             main.Controller.Unregister(main.UIManager);
             main.Controller = new TalsaTor.Controller.Controller(main, main.UIManager);
             main.Controller.Register(main.UIManager);
-            main.Controller.Register(plugin);
+            if (plugin != null) main.Controller.Register(plugin);
             main.Show();
             return main;
         }

@@ -12,8 +12,7 @@ namespace TalsaTor.Controls
     public class ProcessCommandLine : Command
     {
         /// <summary>
-        /// Only used to see whether any argument is present; the parsing itself goes through
-        /// TalsaTor.Core.CommandLine.
+        /// The arguments to handle, parsed through TalsaTor.Core.CommandLine.
         /// </summary>
         private ReadOnlyCollection<string> Args { get; set; }
 
@@ -43,6 +42,8 @@ namespace TalsaTor.Controls
 
                 using (new ActivityTracerScope("CommandLine.Handle"))
                 {
+                    TalsaTor.Core.CommandLine.Args = Args;
+
                     // first check for the command flag
                     if (TalsaTor.Core.CommandLine.HasFlag(TalsaTor.Core.CommandLine.K_COMMAND))
                     {

@@ -1,0 +1,81 @@
+namespace TalsaTor.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.IO;
+    using System.Linq;
+    using System.Runtime.InteropServices;
+    using System.Windows.Forms;
+    using PrideLix.Utility.Win32;
+    using TalsaTor.CommonUI;
+    using TalsaTor.Core;
+    using TalsaTor.Data;
+    using TalsaTor.Interfaces;
+    using TalsaTor.Interfaces.Actions;
+    using Xunit;
+
+    /// <summary>Import plugin of the handler tests: records the file it is asked for, imports nothing.</summary>
+    public class HandlerTestImport : ImportPluginBase
+    {
+        public HandlerTestImport() : base("{3D1A7C20-8E4B-4F6A-9B21-5C7D8E9F0A11}", "Handler test import", "") => Extensions = new List<string> { ".handlertest" };
+
+        public string Imported { get; private set; }
+
+        protected override List<ILayer> ImportInternal(IController controller, string connection, bool ui = true)
+        {
+            Imported = connection;
+            return null;
+        }
+    }
+
+    /// <summary>The 032 startup actions and handlers, loaded by the plugin manager as the configuration names them.</summary>
+    public class HandlersTests
+    {
+        private static IController Load(TalsaTor2.MainForm main, params string[] toolTypes)
+        {
+            var plugins = new PluginDataCollection { new PluginData("Handler test import", typeof(HandlerTestImport).FullName, "TalsaTor.Tests", true, null) };
+            plugins.AddRange(toolTypes.Select(x => new PluginData(x, "TalsaTor.Tools." + x, "TalsaTor.Tools", true, null)));
+            main.Controller.Execute(new LoadPlugins(plugins));
+            Assert.Empty(main.Controller.PluginManager.LoadErrors);
+            return main.Controller;
+        }
+
+        [Fact]
+        public void SingleInstance_OpensTheFileASecondStartHandsOver()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "HandlersTests-" + Guid.NewGuid() + ".handlertest");
+            File.WriteAllText(file, "test");
+            string imported = null;
+            try
+            {
+                CommandLine.Args = new ReadOnlyCollection<string>(new string[0]);
+                CommonUITests.OnStaThread(() =>
+                {
+                    using (var main = CommonUITests.MainWindowWith())
+                    {
+                        var controller = Load(main, "Actions.Startup.SingleInstance");
+                        // What a second start sends the first: its arguments joined by '|', as WM_COPYDATA.
+                        var text = Marshal.StringToHGlobalUni("-nosplash|" + file);
+                        var data = Marshal.AllocHGlobal(3 * IntPtr.Size);
+                        Marshal.WriteIntPtr(data, IntPtr.Zero);
+                        Marshal.WriteInt32(data, IntPtr.Size, (file.Length + 11) * 2);
+                        Marshal.WriteIntPtr(data, 2 * IntPtr.Size, text);
+                        var message = Message.Create(main.Handle, MessagePump.WM_COPYDATA, IntPtr.Zero, data);
+                        foreach (var handler in controller.PluginManager.GetPlugins<IWndProcHandler>())
+                            handler.WndProc(ref message);
+                        Marshal.FreeHGlobal(data);
+                        Marshal.FreeHGlobal(text);
+                        imported = controller.PluginManager.GetPlugins<HandlerTestImport>().Single().Imported;
+                    }
+                });
+                Assert.Equal(file, imported);
+            }
+            finally
+            {
+                CommandLine.Args = new ReadOnlyCollection<string>(new string[0]);
+                File.Delete(file);
+            }
+        }
+    }
+}
