@@ -73,6 +73,7 @@ namespace TalsaTor.Tests
             main.Controller.Unregister(main.UIManager);
             main.Controller = new TalsaTor.Controller.Controller(main, main.UIManager);
             main.Controller.Register(main.UIManager);
+            main.Controller.Register(main);
             if (plugin != null) main.Controller.Register(plugin);
             main.Show();
             return main;

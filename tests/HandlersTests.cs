@@ -29,6 +29,15 @@ namespace TalsaTor.Tests
         }
     }
 
+    /// <summary>A window the form decorator decorates.</summary>
+    public class HandlerTestPanel : ContainerControl, IControl, IDecorable
+    {
+        public IController Controller { get; private set; }
+        public bool SetController(IController controller) { Controller = controller; return true; }
+        public void Decorate(IFormDecorator decorator) => decorator.Decorate(Controller, this);
+        public void Close() => Dispose();
+    }
+
     /// <summary>The 032 startup actions and handlers, loaded by the plugin manager as the configuration names them.</summary>
     public class HandlersTests
     {
@@ -75,6 +84,51 @@ namespace TalsaTor.Tests
             {
                 CommandLine.Args = new ReadOnlyCollection<string>(new string[0]);
                 File.Delete(file);
+            }
+        }
+    
+        [Fact]
+        public void FormDecorator_DecoratesTheWindowsThatOpen()
+        {
+            var panel = new HandlerTestPanel();
+            CommonUITests.OnStaThread(() =>
+            {
+                using (var main = CommonUITests.MainWindowWith())
+                {
+                    var controller = Load(main, "Actions.Startup.FormDecorator");
+                    panel.SetController(controller);
+                    controller.OpenWindow(panel);
+                }
+            });
+            Assert.Equal(AutoValidate.EnableAllowFocusChange, panel.AutoValidate);
+        }
+
+        [Fact]
+        public void SaveDirectory_CopiesTheTemplatesAtStart()
+        {
+            var source = Path.Combine(Path.GetTempPath(), "HandlersTests-" + Guid.NewGuid());
+            var destination = source + "-copy";
+            var templates = PrideLix.Utility.Paths.Expand("{TalsaTorTemplates}");
+            Directory.CreateDirectory(source);
+            File.WriteAllText(Path.Combine(source, "Walk.mtp"), "template");
+            try
+            {
+                Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+                Configuration.Current.Settings.Fields.Set("TemplateSource", source);
+                PrideLix.Utility.Paths.Register("{TalsaTorTemplates}", destination);
+                CommonUITests.OnStaThread(() =>
+                {
+                    using (var main = CommonUITests.MainWindowWith())
+                        Load(main, "Actions.Startup.SaveDirectory");
+                });
+                Assert.Equal("template", File.ReadAllText(Path.Combine(destination, "Walk.mtp")));
+            }
+            finally
+            {
+                PrideLix.Utility.Paths.Register("{TalsaTorTemplates}", templates);
+                Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+                Directory.Delete(source, true);
+                if (Directory.Exists(destination)) Directory.Delete(destination, true);
             }
         }
     }
