@@ -38,6 +38,18 @@ namespace TalsaTor.Tests
         public void Close() => Dispose();
     }
 
+    /// <summary>Hears event:File/Saved as the program's subscribers do, and marks one a plugin publishes.</summary>
+    public class HandlerTestSavedFiles
+    {
+        public readonly System.Threading.ManualResetEventSlim FromPlugin = new System.Threading.ManualResetEventSlim();
+
+        [PrideLix.EventBroker.EventSubscription("event:File/Saved", PrideLix.EventBroker.HandlerStrategy.Publisher)]
+        public void Saved(object sender, StringEventArgs e)
+        {
+            if (sender is IPlugin) FromPlugin.Set();
+        }
+    }
+
     /// <summary>The 032 startup actions and handlers, loaded by the plugin manager as the configuration names them.</summary>
     public class HandlersTests
     {
@@ -129,6 +141,33 @@ namespace TalsaTor.Tests
                 Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
                 Directory.Delete(source, true);
                 if (Directory.Exists(destination)) Directory.Delete(destination, true);
+            }
+        }
+    
+        [Fact]
+        public void FileWatcher_ReportsAChangeOnDiskToASavedMap()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "HandlersTests-" + Guid.NewGuid() + ".tnm");
+            var saved = new HandlerTestSavedFiles();
+            try
+            {
+                Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+                CommonUITests.OnStaThread(() =>
+                {
+                    using (var main = CommonUITests.MainWindowWith(saved))
+                    {
+                        var controller = Load(main, "Actions.Startup.FileWatcher");
+                        controller.Execute(new SaveMap(MapFactory.Instance.Create("Watched"), file, false));
+                        Assert.False(saved.FromPlugin.IsSet);
+                        // Another program writes the map file.
+                        File.AppendAllText(file, " ");
+                        Assert.True(saved.FromPlugin.Wait(10000));
+                    }
+                });
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }
