@@ -134,6 +134,11 @@ namespace TalsaTor.Tests
             var roads = new FeaturesLayer("Roads");
             roads.Add(new Feature("Road", new TalsaTor.Data.GeometryModel.LineString(new[] { new TalsaTor.Data.GeometryModel.Point(1, 2), new TalsaTor.Data.GeometryModel.Point(3, 4) }), null));
             map.Add(roads);
+            var trails = new FeaturesLayer("Trails");
+            trails.Add(new WaypointFeature("Summit") { Point = new TalsaTor.Data.GeometryModel.Point(-75.2, 45.1, "4326") });
+            var folder = new GroupLayer("Folder");
+            folder.Layers.Add(trails);
+            map.Add(folder);
             map.Layers.Active = roads;
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
             try
@@ -145,7 +150,7 @@ namespace TalsaTor.Tests
                 Assert.Equal(file, copy.Source);
                 string Features(IMap m) => string.Join(";", m.Layers.AllLayers.OfType<FeaturesLayer>().SelectMany(l => l.Data.Collection.Select(f => l.Name + ":" + f.Name + f.Extents)).OrderBy(x => x));
                 Assert.Equal(Features(map), Features(copy));
-                Assert.Equal(3, copy.Layers.AllLayers.OfType<FeaturesLayer>().Sum(x => x.Count));
+                Assert.Equal(4, copy.Layers.AllLayers.OfType<FeaturesLayer>().Sum(x => x.Count));
                 Assert.Equal(roads.ID, copy.Layers.Active?.ID);
                 Assert.Empty(MapFactory.Instance.LoadErrors);
             }

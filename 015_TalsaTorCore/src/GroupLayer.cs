@@ -1,9 +1,13 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Xml;
+using System.Xml.Serialization;
 using System.Drawing;
 using System.Drawing.Design;
 using System.ComponentModel;
 using TalsaTor.Common.Properties;
+using TalsaTor.Data;
 using TalsaTor.Geographic;
 using TalsaTor.Interfaces;
 
@@ -51,6 +55,24 @@ namespace TalsaTor.Core
             Layers.CollectionChanged += HandleLayers_CollectionChanged;
             Layers.LayerChanged += HandleLayers_LayerChanged;
             Layers.DataChanged += HandleLayers_DataChanged;
+        }
+
+        /// <summary>The child layers' data, so that a saved map keeps what its groups hold.</summary>
+        public override XmlElement Any
+        {
+            get
+            {
+                var document = new XmlDocument();
+                using (var writer = document.CreateNavigator().AppendChild())
+                    new XmlSerializer(typeof(LayerDataCollection)).Serialize(writer, new LayerDataCollection(Layers));
+                return document.DocumentElement;
+            }
+            set
+            {
+                if (value == null) return;
+                var children = (LayerDataCollection)new XmlSerializer(typeof(LayerDataCollection)).Deserialize(new StringReader(value.OuterXml));
+                children.ForEach(x => Layers.Add(MapFactory.Instance.LoadLayer(x)));
+            }
         }
 
         /// <summary>
