@@ -170,5 +170,41 @@ namespace TalsaTor.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void UrlHandler_ChosenOnceOpensTheBrowserWindowAndIsKeptForTheNextLink()
+        {
+            Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            var asked = 0;
+            try
+            {
+                CommonUITests.OnStaThread(() =>
+                {
+                    using (var main = CommonUITests.MainWindowWith())
+                    {
+                        var controller = Load(main, "Plugins.DefaultUrlHandler", "Plugins.BrowserUrlHandler");
+                        // The user picks the internal browser and asks for the choice to be kept.
+                        ToolsTests.Answer(x => x is TalsaTor.Controls.ActionSelectForm, x =>
+                        {
+                            asked++;
+                            var all = Controls(x).ToList();
+                            all.OfType<TalsaTor.Controls.PluginsControl>().Single().SelectPlugin(controller.Plugins.OfType<TalsaTor.Tools.Plugins.BrowserUrlHandler>().Single());
+                            all.OfType<CheckBox>().Single().Checked = true;
+                            x.AcceptButton.PerformClick();
+                        });
+                        Assert.True(controller.Execute(new HandleAction<IUrlHandler>("link", "http://127.0.0.1/first")));
+                        Assert.True(controller.Execute(new HandleAction<IUrlHandler>("link", "http://127.0.0.1/second")));
+                        Assert.Equal(2, main.UIManager.FindControls<TalsaTor.Tools.WebBrowser.WebBrowserControl>().Count());
+                    }
+                });
+                Assert.Equal(1, asked);
+            }
+            finally
+            {
+                Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
+            }
+        }
+
+        static IEnumerable<Control> Controls(Control control) => new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Controls));
     }
 }

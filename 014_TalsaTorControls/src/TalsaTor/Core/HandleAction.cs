@@ -87,7 +87,11 @@ namespace TalsaTor.Core
 
 				// User wishes to remember their choice
 				if (f.MakeSticky)
+				{
 					action.Implementation = f.Plugin.GetType().ToString();
+					if (!Configuration.Current.Settings.Actions.Contains(action))
+						Configuration.Current.Settings.Actions.Add(action);
+				}
 
 				// Return the chosen plugin
 				return (T)f.Plugin;
