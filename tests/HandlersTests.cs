@@ -29,15 +29,6 @@ namespace TalsaTor.Tests
         }
     }
 
-    /// <summary>A window the form decorator decorates.</summary>
-    public class HandlerTestPanel : ContainerControl, IControl, IDecorable
-    {
-        public IController Controller { get; private set; }
-        public bool SetController(IController controller) { Controller = controller; return true; }
-        public void Decorate(IFormDecorator decorator) => decorator.Decorate(Controller, this);
-        public void Close() => Dispose();
-    }
-
     /// <summary>Hears event:File/Saved as the program's subscribers do, and marks one a plugin publishes.</summary>
     public class HandlerTestSavedFiles
     {
@@ -102,17 +93,16 @@ namespace TalsaTor.Tests
         [Fact]
         public void FormDecorator_DecoratesTheWindowsThatOpen()
         {
-            var panel = new HandlerTestPanel();
             CommonUITests.OnStaThread(() =>
             {
                 using (var main = CommonUITests.MainWindowWith())
                 {
-                    var controller = Load(main, "Actions.Startup.FormDecorator");
-                    panel.SetController(controller);
-                    controller.OpenWindow(panel);
+                    var controller = Load(main, "Actions.Startup.FormDecorator", "Plugins.CoordinateConverter");
+                    Assert.True(controller.Plugins.OfType<TalsaTor.Tools.Plugins.CoordinateConverter>().Single().Execute(controller));
+                    var converter = (ContainerControl)main.UIManager.FindControl<TalsaTor.Tools.Controls.ConverterControl>().Control;
+                    Assert.Equal(AutoValidate.EnableAllowFocusChange, converter.AutoValidate);
                 }
             });
-            Assert.Equal(AutoValidate.EnableAllowFocusChange, panel.AutoValidate);
         }
 
         [Fact]

@@ -17,7 +17,7 @@ namespace TalsaTor.Controls
 	/// allowing controllers to find it.
 	/// </summary>
 	[ComVisible(true)]
-	public class InternalUserControl : UserControl, IDockControl, IControllable, IControl
+	public class InternalUserControl : UserControl, IDockControl, IControllable, IControl, IDecorable
 	{
 		private IContainer components = null;
 
