@@ -149,7 +149,7 @@ namespace TalsaTor.Tests
                 Assert.All(tools, x => Assert.InRange(x.Owner.Left + x.Bounds.Right, 0, toolbar.Width));
 
                 form.Controller.Execute(new SelectLayer(folder));
-                Assert.Empty(tab.Controls);
+                Assert.Null(form.Ribbon.TabPages[MainForm.LayerTab]);
             }
         }
 

@@ -156,13 +156,13 @@ namespace TalsaTor2
 
         /// <summary>
         /// Puts the active layer's toolbar on the ribbon's layer tab, in place of the previous
-        /// layer's.
+        /// layer's; a layer without a toolbar leaves no layer tab.
         /// </summary>
         [EventSubscription("event:Map/Layer/Active", HandlerStrategy.UserInterface)]
         public void LayerActive(object sender, LayerEventArgs e)
         {
             if (m_layerToolbar != null)
-                Controller.Execute(new RemoveFromRibbon(LayerTab, m_layerToolbar.Name));
+                Controller.Execute(new RemoveFromRibbon(LayerTab));
             m_layerToolbar = (e.Layer as IImplementRibbon)?.GetToolbarControl(Controller);
             if (m_layerToolbar != null)
                 Controller.Execute(new AddToRibbon(m_layerToolbar, null, LayerTab, "Layer"));
