@@ -358,7 +358,7 @@ namespace TalsaTor.Tests
             Directory.CreateDirectory(Path.Combine(m_dir, "Level0"));
             File.Move(Path.Combine(m_dir, "test.tnmb"), Path.Combine(m_dir, "Level0", "test.tnmb"));
             var config = Path.Combine(m_dir, name + ".BaseMap.xml");
-            File.WriteAllText(config, $"<BaseMap xmlns=\"http://PrideLix.ca/TalsaTor/BaseMap/BaseMapData\"><Name>{name}</Name><Index>index.xml</Index><BaseDirectory>{m_dir}</BaseDirectory></BaseMap>");
+            File.WriteAllText(config, $"<BaseMap xmlns=\"http://PrideLix.ca/TalsaTor/BaseMap/BaseMapData\"><Name>{name}</Name><Index>index.xml</Index></BaseMap>");
             return config;
         }
 

@@ -26,7 +26,19 @@ namespace TalsaTor.BaseMap
         /// <summary>Index file (index.xml) or single map file, relative to the directory.</summary>
         public string Index { get; set; }
 
-        public string BaseDirectory { get; set; }
+        private string m_baseDirectory;
+
+        /// <summary>
+        /// The folder of the map files; when the config file names none, the config file's folder, so
+        /// that a map which saves this config finds its files again.
+        /// </summary>
+        public string BaseDirectory
+        {
+            get => !StringHelper.IsNullOrEmpty(m_baseDirectory) ? m_baseDirectory
+                : SerializationSource.StartsWith(SerializationSources.File) ? Path.GetDirectoryName(SerializationSource.Substring(SerializationSources.File.Length))
+                : null;
+            set => m_baseDirectory = value;
+        }
 
         /// <summary>Overview (preview) map file.</summary>
         public string Overview { get; set; }
@@ -43,10 +55,7 @@ namespace TalsaTor.BaseMap
         public bool ShowElevationSpecified { get; set; }
 
         [XmlIgnore, Browsable(false)]
-        public string Directory => !StringHelper.IsNullOrEmpty(m_directory) ? m_directory
-            : !StringHelper.IsNullOrEmpty(BaseDirectory) ? BaseDirectory
-            : SerializationSource.StartsWith(SerializationSources.File) ? Path.GetDirectoryName(SerializationSource.Substring(SerializationSources.File.Length))
-            : string.Empty;
+        public string Directory => !StringHelper.IsNullOrEmpty(m_directory) ? m_directory : BaseDirectory ?? string.Empty;
 
         [XmlIgnore]
         public string IndexFileName => Path.Combine(Directory, Index ?? "index.xml");
