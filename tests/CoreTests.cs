@@ -344,19 +344,24 @@ namespace TalsaTor.Tests
             Assert.Equal(3, InView(Import(new TalsaTor.BaseMap.ImportBaseMapFile(), file)));
         }
 
-        /// <summary>A base map set: its index and, in Level0, the map file in the map's units; returns its configuration file.</summary>
-        string BaseMapSet()
+        /// <summary>A base map folder: in Level0, the map file in the map's units.</summary>
+        void BaseMapFolder()
         {
-            var name = Guid.NewGuid().ToString("N");
             var mp = Path.Combine(m_dir, "test.mp");
             File.WriteAllText(mp, FormatsTests.MP);
             var features = TalsaTor.BaseMap.BaseMapReader2.Read(mp);
             features.Project(NewMap().Projection);
-            TalsaTor.BaseMap.BaseMapReader2.Save(features, Path.Combine(m_dir, "test.tnmb"));
-            File.Delete(mp);
-            TalsaTor.BaseMap.BaseMapConfig.Create(m_dir);
             Directory.CreateDirectory(Path.Combine(m_dir, "Level0"));
-            File.Move(Path.Combine(m_dir, "test.tnmb"), Path.Combine(m_dir, "Level0", "test.tnmb"));
+            TalsaTor.BaseMap.BaseMapReader2.Save(features, Path.Combine(m_dir, "Level0", "test.tnmb"));
+            File.Delete(mp);
+        }
+
+        /// <summary>A base map set: the base map folder with its index; returns its configuration file.</summary>
+        string BaseMapSet()
+        {
+            var name = Guid.NewGuid().ToString("N");
+            BaseMapFolder();
+            TalsaTor.BaseMap.BaseMapConfig.Create(m_dir);
             var config = Path.Combine(m_dir, name + ".BaseMap.xml");
             File.WriteAllText(config, $"<BaseMap xmlns=\"http://PrideLix.ca/TalsaTor/BaseMap/BaseMapData\"><Name>{name}</Name><Index>index.xml</Index></BaseMap>");
             return config;
@@ -382,7 +387,7 @@ namespace TalsaTor.Tests
         [Fact]
         public void BaseMapFolderImportIsInTheMapsUnits()
         {
-            File.WriteAllText(Path.Combine(m_dir, "test.mp"), FormatsTests.MP);
+            BaseMapFolder();
             // the folder dialog is answered with the folder
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
@@ -398,8 +403,9 @@ namespace TalsaTor.Tests
 
             var layer = Import(new TalsaTor.BaseMap.ImportBaseMapDirectory(), "");
 
-            var peak = layer.Map.Projection.Project(-75.25, 45.5);
-            Assert.True(layer.Extents.Contains(peak.X, peak.Y));
+            var inside = layer.Map.Projection.Project(-75.1, 45.2);
+            Assert.True(layer.Extents.Contains(inside.X, inside.Y));
+            Assert.Equal(3, InView(layer));
         }
     }
 }

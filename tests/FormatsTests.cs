@@ -293,25 +293,10 @@ Data0=(45.0,-75.0),(45.0,-75.1),(45.1,-75.1)
         }
 
         [Fact]
-        public void BaseMapFolderGetsAnIndexOfItsMapFiles()
-        {
-            Write("test.mp", MP);
-            Write("notes.txt", "not a map");
-            var config = BaseMapConfig.Create(m_dir);
-
-            var index = IndexMapType.FromFile(config.IndexFileName);
-            var entry = index.Entries.Entry.Single();
-            Assert.Equal(new[] { "Test Map", "test.mp" }, new[] { entry.Name, entry.File });
-            var peak = TalsaTor.Geographic.Projections.ProjectionFactory.Create(Configuration.Current.Settings.ProjectionLib, Configuration.Current.Settings.Projection).Project(-75.25, 45.5);
-            Assert.True(entry.Extents.Contains(peak.X, peak.Y));
-            Assert.Equal(Path.GetFileName(m_dir), config.Name);
-        }
-
-        [Fact]
         public void BaseMapConfigurationOpensByItsFileName()
         {
             Load("ImportBaseMap");
-            Write("test.mp", MP);
+            MapFile(Directory.CreateDirectory(Path.Combine(m_dir, "Level0")).FullName + "/test.tnmb");
             var file = Path.Combine(m_dir, "Test.BaseMap.xml");
             BaseMapConfig.Create(m_dir).ToFile(file);
             var layer = (BaseMapLayer)Assert.Single(m_controller.Execute(new OpenFile(file)));

@@ -76,17 +76,18 @@ namespace TalsaTor.BaseMap
         public string GetMapFileName(string file, int level) => Path.Combine(Directory, "Level" + level, file);
 
         /// <summary>
-        /// Creates the config of a base map folder, writing its index.xml from the map files in it when
-        /// it has none.
+        /// Creates the config of a base map folder, writing its index.xml from the map files in its
+        /// Level0 folder, where the entries are loaded from, when it has none.
         /// </summary>
         public static BaseMapConfig Create(string directory)
         {
             var config = new BaseMapConfig { Name = Path.GetFileName(directory.TrimEnd(Path.DirectorySeparatorChar)), BaseDirectory = directory, Index = "index.xml" };
+            var level0 = Path.Combine(directory, "Level0");
             if (!File.Exists(config.IndexFileName))
             {
                 var index = new IndexMapType();
-                foreach (var file in System.IO.Directory.GetFiles(directory)
-                    .Where(x => x.EndsWith(Resources.ExtMapBasemap, StringComparison.OrdinalIgnoreCase) || x.EndsWith(".mp", StringComparison.OrdinalIgnoreCase)))
+                foreach (var file in (System.IO.Directory.Exists(level0) ? System.IO.Directory.GetFiles(level0) : new string[0])
+                    .Where(x => x.EndsWith(Resources.ExtMapBasemap, StringComparison.OrdinalIgnoreCase)))
                 {
                     var features = BaseMapReader2.Read(file);
                     if (features == null) continue;
