@@ -370,8 +370,6 @@ namespace TalsaTor.Tests
             }
         }
 
-        static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
-
         [Fact]
         public void GridOptionsPanelEditsTheCompassRose()
         {
@@ -385,9 +383,9 @@ namespace TalsaTor.Tests
                 form.Show();
                 properties.SetLayer(grid);
 
-                var compass = All(properties).OfType<CompassControl>().Single();
+                var compass = StartTests.All(properties).OfType<CompassControl>().Single();
                 Assert.Same(grid.GridSettings.Overlays.OfType<CompassRoseType>().Single(), compass.Overlay);
-                Assert.Equal(100, All(compass).OfType<NumericUpDown>().Single().Value);
+                Assert.Equal(100, StartTests.All(compass).OfType<NumericUpDown>().Single().Value);
             }
         }
 

@@ -177,7 +177,7 @@ namespace TalsaTor.Tests
                         ToolsTests.Answer(x => x is TalsaTor.Controls.ActionSelectForm, x =>
                         {
                             asked++;
-                            var all = Controls(x).ToList();
+                            var all = StartTests.All(x).ToList();
                             all.OfType<TalsaTor.Controls.PluginsControl>().Single().SelectPlugin(controller.Plugins.OfType<TalsaTor.Tools.Plugins.BrowserUrlHandler>().Single());
                             all.OfType<CheckBox>().Single().Checked = true;
                             x.AcceptButton.PerformClick();
@@ -194,7 +194,5 @@ namespace TalsaTor.Tests
                 Configuration.LoadConfig(TalsaTor2.Properties.Settings.Default.ConfigFileName);
             }
         }
-
-        static IEnumerable<Control> Controls(Control control) => new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(Controls));
     }
 }
