@@ -241,6 +241,22 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void GeoTiffImportFromTheMenuCompletesUnderItsProgressWindow()
+        {
+            var tif = MakeGeoTiff("menu", -76, 47.5, 1 / 200.0, 200, 100, (x, y) => Color.Blue);
+            List<ILayer> layers = null;
+
+            // the progress window is the UI manager's, shown while GDAL's warp threads report to it
+            CommonUITests.OnStaThread(() =>
+            {
+                using (var main = CommonUITests.MainWindowWith())
+                    layers = ((AppController)main.Controller).Load<IImportPlugin>("ImportGeoTIFF2").Import(main.Controller, tif, true);
+            });
+
+            Assert.Equal("menu", Assert.IsType<RasterLayer>(Assert.Single(layers)).Name);
+        }
+
+        [Fact]
         public void RasterInfoShowsTheGdalReport()
         {
             var tif = MakeGeoTiff("info", -76, 46, 0.5, 8, 4, (x, y) => Color.Blue);

@@ -309,7 +309,7 @@ namespace TalsaTor.CommonUI
                     mySecondaryLabel.Text = message;
 
                 Application.DoEvents();
-            });
+            }, false);
 
             // let the program decide what happens
             return false;
