@@ -129,11 +129,25 @@ namespace TalsaTor.Tests
             var document = new MapPrintDocument2(m_map) { DocumentName = m_map.Name };
             document.PrinterSettings.PrinterName = Printer;
             document.Viewport = new TalsaTor.Core.Viewport(m_extents, document.GetPrintableArea());
+            // a point of its own colour inside each corner of the view
+            var corners = new[] { (-75.89, 45.69, Color.Lime), (-75.51, 45.69, Color.Magenta), (-75.89, 45.31, Color.Cyan), (-75.51, 45.31, Color.Orange) };
+            var data = new FeaturesData();
+            data.AddRange(corners.Select(c => new Feature("Corner", new Point(c.Item1, c.Item2), new PointStyle(new ColourType(c.Item3.R, c.Item3.G, c.Item3.B), 12))));
+            m_map.Layers.Add(new FeaturesLayer(data) { Name = "Corners" });
 
             var page = Printed(document.Print);
 
             Assert.NotNull(page);
             Assert.Contains("/ImageType", page);
+            // the page as the printer puts it on paper
+            var png = PrinterOutput + ".png";
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("gs", $"-q -dNOPAUSE -dBATCH -sDEVICE=png16m -r40 -sOutputFile={png} {PrinterOutput}") { UseShellExecute = false }).WaitForExit();
+            using (var image = new Bitmap(png))
+            {
+                var colours = Enumerable.Range(0, image.Width * image.Height).Select(i => image.GetPixel(i % image.Width, i / image.Width)).ToList();
+                foreach (var corner in corners)
+                    Assert.True(colours.Any(c => Math.Abs(c.R - corner.Item3.R) + Math.Abs(c.G - corner.Item3.G) + Math.Abs(c.B - corner.Item3.B) < 60), corner.Item3.Name + " corner is cut off");
+            }
         }
 
         /// <summary>The window the plugin opens holds the WPF map control, which does not run here: the failure

@@ -113,16 +113,14 @@ namespace TalsaTor.CommonUI {
         /// <summary>
         /// Uses the document's default page settings when none are given. In landscape the axes are
         /// swapped: a printable area of X=25, Y=30, 800 x 1050 comes back as X=30, Y=25, 1050 x
-        /// 800. An empty printable area gives the page bounds within the margins.
+        /// 800. An empty printable area gives the whole paper.
         /// </summary>
         public RectangleF GetPrintableArea(PageSettings pageSettings = null) {
             if (pageSettings == null) pageSettings = DefaultPageSettings;
             var area = pageSettings.PrintableArea;
-            // Mono gives an empty printable area: the page within its margins stands for it.
-            if (area.IsEmpty) {
-                var m = pageSettings.Margins;
-                return new RectangleF(m.Left, m.Top, pageSettings.Bounds.Width - m.Left - m.Right, pageSettings.Bounds.Height - m.Top - m.Bottom);
-            }
+            // Mono gives an empty printable area and prints from the paper's corner: the whole paper stands for it.
+            if (area.IsEmpty)
+                area = new RectangleF(0, 0, pageSettings.PaperSize.Width, pageSettings.PaperSize.Height);
             return new RectangleF(
                                     pageSettings.Landscape ? area.Y : area.X,
                                     pageSettings.Landscape ? area.X : area.Y,
