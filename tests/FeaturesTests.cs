@@ -134,6 +134,11 @@ namespace TalsaTor.Tests
             map.Layers.Add(layer);
             var form = new TalsaTor.Features.Controls.ProjectPromptForm(layer, (IMapForm)m_mapView) { Bearing = 90, Distance = 1000 };
             form.Show();
+            // the coordinate, bearing and distance fields and their labels each lie apart, inside the window
+            var fields = StartTests.All(form).Where(c => c.Visible && (c is TextBox || c is NumericUpDown || c is Label) && !(c.Parent is UpDownBase))
+                .Select(c => c.RectangleToScreen(c.ClientRectangle)).ToList();
+            Assert.Equal(10, fields.Count);
+            Assert.All(fields, r => Assert.True(form.RectangleToScreen(form.ClientRectangle).Contains(r) && fields.Count(o => o.IntersectsWith(r)) == 1));
             form.Coordinate = new GeographicCoordinate(45, -75);
             form.AcceptButton.PerformClick();
 

@@ -17,6 +17,7 @@ using TalsaTor.Data.GeometryModel;
 using TalsaTor.Features;
 using TalsaTor.GDAL;
 using TalsaTor.Geographic;
+using TalsaTor.Geographic.Projections;
 using TalsaTor.Interfaces;
 using TalsaTor.Raster;
 using TalsaTor.Raster.Tile;
@@ -142,6 +143,22 @@ namespace TalsaTor.Tests
             var pg = Assert.IsType<PolygonFeature>(read["lot"]);
             // a shapefile keeps outer rings clockwise
             Assert.Equal(new[] { (-76.0, 45.0), (-75.0, 46.0), (-75.0, 45.0), (-76.0, 45.0) }, pg.Vertices.Select(v => (Math.Round(v.X, 6), Math.Round(v.Y, 6))));
+        }
+
+        [Fact]
+        public void ShapefileImportAddsALayerWithTheExtentsOfItsPoints()
+        {
+            var data = new FeaturesData();
+            data.AddRange(new[] { new PointFeature(new Point(-76, 45)), new PointFeature(new Point(-75.5, 45.5)), new PointFeature(new Point(-75, 46)) });
+            var shp = Path.Combine(m_dir, "wells.shp");
+            Assert.True(Load<IExportPlugin>("ExportShapeFile").Export(m_controller, shp, new List<ILayer> { new FeaturesLayer(data) }));
+
+            // as the Import menu adds what the import gives to the active map
+            var layers = Load<IImportPlugin>("ImportShapeFile").Import(m_controller, shp, true);
+            Assert.True(m_controller.Execute(new AddLayers(m_map, layers)));
+
+            var extents = m_map.Projection.Unproject(Assert.IsType<FeaturesLayer>(Assert.Single(layers)).Extents);
+            Assert.Equal(new[] { -76d, 45, -75, 46 }, new[] { extents.Left, extents.Bottom, extents.Right, extents.Top }.Select(v => Math.Round(v, 6)));
         }
 
         [Fact]

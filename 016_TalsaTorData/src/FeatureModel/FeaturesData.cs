@@ -56,11 +56,11 @@ namespace TalsaTor.Data.FeatureModel
     [XmlAttribute] public string ModifiedBy { get; set; }
     [XmlIgnore] public bool IsDirty { get; set; }
 
-    /// <summary>Extents of the features, kept until set to null</summary>
+    /// <summary>Extents of the features, kept until set to null or cleared</summary>
     [XmlIgnore]
     public Extents Extents
     {
-      get => m_extents ?? (m_extents = Collection.Extents);
+      get => m_extents.IsNullOrEmpty() ? (m_extents = Collection.Extents) : m_extents;
       set => m_extents = value;
     }
 

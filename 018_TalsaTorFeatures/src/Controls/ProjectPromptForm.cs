@@ -13,17 +13,21 @@ namespace TalsaTor.Features.Controls
     /// </summary>
     public class ProjectPromptForm : CoordinatePromptForm
     {
-        private readonly NumericUpDown myBearing = new NumericUpDown { Maximum = 360, DecimalPlaces = 1, Dock = DockStyle.Top };
-        private readonly NumericUpDown myDistance = new NumericUpDown { Maximum = 1000000, DecimalPlaces = 1, Dock = DockStyle.Top, Value = 1000 };
+        private readonly NumericUpDown myBearing = new NumericUpDown { Maximum = 360, DecimalPlaces = 1 };
+        private readonly NumericUpDown myDistance = new NumericUpDown { Maximum = 1000000, DecimalPlaces = 1, Value = 1000 };
 
         public ProjectPromptForm(FeaturesLayer layer, IMapForm mapForm) : base(layer, mapForm)
         {
             Text = "Project Line";
-            Controls.Add(myDistance);
-            Controls.Add(new Label { Text = "Distance (m)", Dock = DockStyle.Top });
-            Controls.Add(myBearing);
-            Controls.Add(new Label { Text = "Bearing (degrees)", Dock = DockStyle.Top });
-            Height += 100;
+            // Below the coordinate fields, above the buttons: the front control docks last.
+            var fields = new TableLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, ColumnCount = 2, Padding = new Padding(12, 0, 12, 0) };
+            fields.Controls.Add(new Label { Text = "Bearing (degrees)", AutoSize = true, Anchor = AnchorStyles.Right }, 0, 0);
+            fields.Controls.Add(myBearing, 1, 0);
+            fields.Controls.Add(new Label { Text = "Distance (m)", AutoSize = true, Anchor = AnchorStyles.Right }, 0, 1);
+            fields.Controls.Add(myDistance, 1, 1);
+            Controls.Add(fields);
+            Controls.SetChildIndex(fields, 0);
+            Height += fields.Height;
         }
 
         /// <summary>Gets or sets the bearing in degrees clockwise from north.</summary>
