@@ -109,6 +109,28 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void ClosingTheMainWindowSavesTheConfigurationForTheNextStart()
+        {
+            var config = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            File.Copy(Paths.Expand(TalsaTor2.Properties.Settings.Default.ConfigFileName), config);
+            try
+            {
+                using (var form = CreateMainWindow(x => false, config))
+                {
+                    // as Install plugin adds the plugins of a package
+                    Configuration.Current.Plugins.Add(new PluginData("Trails", "Trails.TrailsPlugin", "Trails", true, null));
+                    form.Show();
+                    form.Close();
+                }
+                Assert.Contains(Configuration.LoadConfig(config).Plugins, x => x.Name == "Trails");
+            }
+            finally
+            {
+                File.Delete(config);
+            }
+        }
+
+        [Fact]
         public void MainWindowStripDrawsTheMainMenuAndMapsButtons()
         {
             using (var form = CreateMainWindow(x => false))

@@ -192,6 +192,39 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void StagedPluginPackageIsInstalledAtTheNextStartAndItsPluginLoads()
+        {
+            var package = Path.Combine(PluginImporter.PluginStaging, "Trails");
+            Directory.CreateDirectory(package);
+            var references = new[] { typeof(TalsaTor.PluginLib.PluginBase), typeof(IPlugin), typeof(IDBase), typeof(System.ComponentModel.INotifyPropertyChanged) }.Select(t => t.Assembly.Location).ToArray();
+            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(references, Path.Combine(package, "Trails.dll")),
+                @"namespace Trails { public class TrailsPlugin : TalsaTor.PluginLib.PluginBase { public TrailsPlugin() : base(""{6C1E5F0A-3B7D-4E2A-9C1F-2D4B8A7E9F10}"", ""Trails"") { } } }");
+            Assert.Empty(built.Errors);
+            File.WriteAllText(Path.Combine(package, "Trails.Plugins.xml"),
+                @"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Trails"" Type=""Trails.TrailsPlugin"" Assembly=""Trails"" /></Plugins>");
+            var plugins = PrideLix.Utility.Paths.Expand("{Plugins}");
+            // the helper deletes itself once run
+            var helper = File.ReadAllBytes(Path.Combine(plugins, "Update", "Copy.exe"));
+            try
+            {
+                // the next start: the update plugin, loaded, installs what is staged
+                new UpdatePlugin();
+
+                Assert.False(Directory.Exists(package));
+                Assert.True(File.Exists(Path.Combine(plugins, "Trails.dll")));
+                var plugin = m_controller.PluginManager.LoadPlugin(Data.Configuration.Current.Plugins.Single(x => x.Name == "Trails"));
+                Assert.Empty(m_controller.PluginManager.LoadErrors);
+                Assert.Equal("Trails.TrailsPlugin", plugin.GetType().FullName);
+            }
+            finally
+            {
+                File.WriteAllBytes(Path.Combine(plugins, "Update", "Copy.exe"), helper);
+                File.Delete(Path.Combine(plugins, "Trails.dll"));
+                File.Delete(Path.Combine(plugins, "Trails.Plugins.xml"));
+            }
+        }
+
+        [Fact]
         public void RefusedCheckKeepsTheRunningChecksLock()
         {
             Assert.False(UpdateLock.TryLock());

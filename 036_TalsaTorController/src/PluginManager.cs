@@ -9,11 +9,15 @@ using TalsaTor.Interfaces;
 namespace TalsaTor.Controller
 {
     /// <summary>
-    /// Creates plugins from their data (type and assembly, the assemblies beside the program) and
-    /// holds the loaded ones; failures are kept in <see cref="Errors"/> and <see cref="LoadErrors"/>.
+    /// Creates plugins from their data (type and assembly, the assemblies beside the program or in
+    /// its Plugins folder) and holds the loaded ones; failures are kept in <see cref="Errors"/> and
+    /// <see cref="LoadErrors"/>.
     /// </summary>
     public class PluginManager : IPluginManager
     {
+        // {Plugins}, where installed plugin packages go, is on the runtime's probing path.
+        static PluginManager() => AppDomain.CurrentDomain.AppendPrivatePath("Plugins");
+
         public List<IPlugin> Plugins { get; } = new List<IPlugin>();
 
         public List<string> Errors { get; set; } = new List<string>();

@@ -227,10 +227,12 @@ namespace TalsaTor2
             e.Cancel = DockPanel.Contents.OfType<MapForm>().Any();
         }
 
+        /// <summary>Saves the configuration, with the plugins installed or chosen this run, for the next start.</summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
             MainWindowClosed?.Invoke(this, EventArgs.Empty);
+            Configuration.SaveConfig();
             m_mainMenu.Close();
             Controller.Unregister(m_mainMenu);
             Controller.Unregister(UIManager);
