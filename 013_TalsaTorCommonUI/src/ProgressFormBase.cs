@@ -298,6 +298,8 @@ namespace TalsaTor.CommonUI
             Application.DoEvents();
 
 
+            // Not waited for: a worker's report (such as GDAL's warp threads) must not wait on a UI
+            // thread that is busy running that work.
             this.InvokeIfRequired(x =>
             {
                 // we don't want to store explicitly to the progress bar because we're assuming it is a percent value and may not be a marquee

@@ -227,7 +227,10 @@ namespace TalsaTor2
             e.Cancel = DockPanel.Contents.OfType<MapForm>().Any();
         }
 
-        /// <summary>Saves the configuration, with the plugins installed or chosen this run, for the next start.</summary>
+        /// <summary>
+        /// Saves the configuration for the next start (with the plugins a package installed this
+        /// run), then lets go of the main menu and the UI manager.
+        /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
