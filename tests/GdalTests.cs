@@ -146,19 +146,22 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
-        public void ShapefileImportAddsALayerWithTheExtentsOfItsPoints()
+        public void MapWithImportedGeoTiffAndShapefileHasExtentsCoveringBothInItsProjection()
         {
+            // a raster over 77–76 W 46.5–47 N, and points reaching east and north of it
+            var tif = MakeGeoTiff("area", -77, 47, 1 / 100.0, 100, 50, (x, y) => Color.White);
             var data = new FeaturesData();
-            data.AddRange(new[] { new PointFeature(new Point(-76, 45)), new PointFeature(new Point(-75.5, 45.5)), new PointFeature(new Point(-75, 46)) });
+            data.AddRange(new[] { new PointFeature(new Point(-76.5, 46.8)), new PointFeature(new Point(-75.5, 47.2)) });
             var shp = Path.Combine(m_dir, "wells.shp");
             Assert.True(Load<IExportPlugin>("ExportShapeFile").Export(m_controller, shp, new List<ILayer> { new FeaturesLayer(data) }));
 
-            // as the Import menu adds what the import gives to the active map
-            var layers = Load<IImportPlugin>("ImportShapeFile").Import(m_controller, shp, true);
-            Assert.True(m_controller.Execute(new AddLayers(m_map, layers)));
+            // as the Import menu adds what each import gives to the active map
+            foreach (var import in new[] { new[] { "ImportGeoTIFF2", tif }, new[] { "ImportShapeFile", shp } })
+                Assert.True(m_controller.Execute(new AddLayers(m_map, Load<IImportPlugin>(import[0]).Import(m_controller, import[1], true))));
 
-            var extents = m_map.Projection.Unproject(Assert.IsType<FeaturesLayer>(Assert.Single(layers)).Extents);
-            Assert.Equal(new[] { -76d, 45, -75, 46 }, new[] { extents.Left, extents.Bottom, extents.Right, extents.Top }.Select(v => Math.Round(v, 6)));
+            Assert.Equal(new[] { "3857", "3857" }, m_map.Layers.Select(l => l.Extents.SRS));
+            var extents = m_map.Projection.Unproject(m_map.Extents);
+            Assert.Equal(new[] { -77d, 46.5, -75.5, 47.2 }, new[] { extents.Left, extents.Bottom, extents.Right, extents.Top }.Select(v => Math.Round(v, 2)));
         }
 
         [Fact]

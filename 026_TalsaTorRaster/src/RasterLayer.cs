@@ -10,6 +10,7 @@ using PrideLix.Utility;
 using TalsaTor.Core;
 using TalsaTor.Data.FeatureModel;
 using TalsaTor.Geographic;
+using TalsaTor.Geographic.Projections;
 using TalsaTor.GDAL;
 using TalsaTor.Interfaces;
 using TalsaTor.Interfaces.UI;
@@ -50,7 +51,7 @@ namespace TalsaTor.Raster
             set => Config = value == null ? new RasterLayerConfig() : Serializable<RasterLayerConfig>.FromElement(value);
         }
 
-        /// <summary>The raster's bounds in longitude/latitude.</summary>
+        /// <summary>The raster's bounds in longitude/latitude; in its map's projection once in a map, as other layers give them.</summary>
         public override Extents Extents
         {
             get
@@ -59,7 +60,10 @@ namespace TalsaTor.Raster
                 if (image == null) return new Extents();
                 var e = image.GetExtents();
                 using (var projection = new GDALProjection(string.IsNullOrEmpty(e.SRS) ? image.Wkt : e.SRS))
-                    return Extents.FromPoints(projection.Unproject(new[] { e.TopLeft, e.TopRight, e.BottomLeft, e.BottomRight }));
+                {
+                    var geographic = Extents.FromPoints(projection.Unproject(new[] { e.TopLeft, e.TopRight, e.BottomLeft, e.BottomRight }));
+                    return Map?.Projection == null ? geographic : Map.Projection.Project(geographic);
+                }
             }
         }
 

@@ -5,6 +5,7 @@ using BruTile.Cache;
 using PrideLix.GDAL;
 using PrideLix.Utility;
 using TalsaTor.Geographic;
+using TalsaTor.Geographic.Projections;
 using TalsaTor.GDAL;
 using TalsaTor.Tiles;
 
@@ -44,7 +45,7 @@ namespace TalsaTor.Raster.Tile
             set => Config = Serializable<RasterTileConfig>.FromElement(value);
         }
 
-        /// <summary>The raster's bounds in longitude/latitude.</summary>
+        /// <summary>The raster's bounds in longitude/latitude; in its map's projection once in a map, as other layers give them.</summary>
         public override Extents Extents
         {
             get
@@ -53,7 +54,10 @@ namespace TalsaTor.Raster.Tile
                 {
                     var e = image.GetExtents();
                     using (var projection = new GDALProjection(string.IsNullOrEmpty(e.SRS) ? image.Wkt : e.SRS))
-                        return Extents.FromPoints(projection.Unproject(new[] { e.TopLeft, e.TopRight, e.BottomLeft, e.BottomRight }));
+                    {
+                        var geographic = Extents.FromPoints(projection.Unproject(new[] { e.TopLeft, e.TopRight, e.BottomLeft, e.BottomRight }));
+                        return Map?.Projection == null ? geographic : Map.Projection.Project(geographic);
+                    }
                 }
             }
         }
