@@ -38,6 +38,9 @@ namespace PrideLix.Serial.Devices
                 DtrEnable = Settings.DTRControl == DTRControlFlows.enable,
                 RtsEnable = Settings.RTSControl == RTSControlFlows.enable,
                 ReadBufferSize = Settings.ReadBufferSize,
+                // A read on a quiet port returns now and then, so that its reader thread can end and
+                // the program exit (Mono cannot stop a thread waiting in a read without a timeout).
+                ReadTimeout = 500,
             };
             try
             {
@@ -82,9 +85,19 @@ namespace PrideLix.Serial.Devices
             var buffer = new byte[ReadBufferSize];
             try
             {
-                int count;
-                while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+                while (true)
                 {
+                    int count;
+                    try
+                    {
+                        count = stream.Read(buffer, 0, buffer.Length);
+                    }
+                    catch (TimeoutException) when (m_stream == stream)
+                    {
+                        continue;
+                    }
+                    if (count <= 0)
+                        break;
                     var data = new byte[count];
                     Buffer.BlockCopy(buffer, 0, data, 0, count);
                     foreach (var value in data)
