@@ -109,20 +109,34 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
-        public void ClosingTheMainWindowSavesTheConfigurationForTheNextStart()
+        public void ClosingTheMainWindowSavesThePluginsAndTheirSettingsForTheNextStart()
         {
             var config = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             File.Copy(Paths.Expand(TalsaTor2.Properties.Settings.Default.ConfigFileName), config);
+            var cache = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            IPlugin tiles;
             try
             {
-                using (var form = CreateMainWindow(x => false, config))
+                using (var form = CreateMainWindow(x => x.Name == "TileSettingsPlugin", config))
                 {
                     // as Install plugin adds the plugins of a package
                     Configuration.Current.Plugins.Add(new PluginData("Trails", "Trails.TrailsPlugin", "Trails", true, null));
                     form.Show();
+                    // Tile Settings ▸ Configure: its window edits the tile cache folder
+                    tiles = form.Controller.PluginManager.Plugins.Single();
+                    tiles.Configure(form);
+                    All(form).OfType<TextBox>().Single(x => x.Text.Contains("Cache")).Text = cache;
                     form.Close();
                 }
-                Assert.Contains(Configuration.LoadConfig(config).Plugins, x => x.Name == "Trails");
+                var saved = Configuration.LoadConfig(config).Plugins;
+                Assert.Contains(saved, x => x.Name == "Trails");
+                Assert.Equal(saved.Select(x => x.Type).Distinct(), saved.Select(x => x.Type));
+
+                // the settings of this run let go, as a new process starts without them
+                tiles.Any = null;
+                Tiles.TileLayerPluginBase.TileCachePath = null;
+                using (CreateMainWindow(x => x.Name == "TileSettingsPlugin", config))
+                    Assert.Equal(cache, Tiles.TileLayerPluginBase.TileCachePath);
             }
             finally
             {

@@ -194,33 +194,40 @@ namespace TalsaTor.Tests
         [Fact]
         public void StagedPluginPackageIsInstalledAtTheNextStartAndItsPluginLoads()
         {
-            var package = Path.Combine(PluginImporter.PluginStaging, "Trails");
+            // the start that installs the package: its update plugin loaded, then the package staged and its plugin (named
+            // before the update plugin) added as Install plugin stages and adds them, and the plugins saved as closing the main window saves them
+            var configured = Data.Configuration.Current.Plugins;
+            m_controller.Execute(new LoadPlugins(new PluginDataCollection { configured.Single(x => x.Name == "UpdatePlugin") }));
+            var package = Path.Combine(PluginImporter.PluginStaging, "Extra");
             Directory.CreateDirectory(package);
             var references = new[] { typeof(TalsaTor.PluginLib.PluginBase), typeof(IPlugin), typeof(IDBase), typeof(System.ComponentModel.INotifyPropertyChanged) }.Select(t => t.Assembly.Location).ToArray();
-            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(references, Path.Combine(package, "Trails.dll")),
-                @"namespace Trails { public class TrailsPlugin : TalsaTor.PluginLib.PluginBase { public TrailsPlugin() : base(""{6C1E5F0A-3B7D-4E2A-9C1F-2D4B8A7E9F10}"", ""Trails"") { } } }");
+            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(references, Path.Combine(package, "Extra.dll")),
+                @"namespace Extra { public class ExtraPlugin : TalsaTor.PluginLib.PluginBase { public ExtraPlugin() : base(""{6C1E5F0A-3B7D-4E2A-9C1F-2D4B8A7E9F10}"", ""Extra"") { } } }");
             Assert.Empty(built.Errors);
-            File.WriteAllText(Path.Combine(package, "Trails.Plugins.xml"),
-                @"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Trails"" Type=""Trails.TrailsPlugin"" Assembly=""Trails"" /></Plugins>");
+            File.WriteAllText(Path.Combine(package, "Extra.Plugins.xml"),
+                @"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Extra"" Type=""Extra.ExtraPlugin"" Assembly=""Extra"" /></Plugins>");
+            configured.ImportPluginsData(package);
+            m_controller.Execute(new SavePlugins());
             var plugins = PrideLix.Utility.Paths.Expand("{Plugins}");
             // the helper deletes itself once run
             var helper = File.ReadAllBytes(Path.Combine(plugins, "Update", "Copy.exe"));
             try
             {
-                // the next start: the update plugin, loaded, installs what is staged
-                new UpdatePlugin();
+                // the next start loads the saved plugins: the update plugin installs what is staged before the package's plugin loads
+                var next = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
+                var saved = new PluginDataCollection();
+                saved.AddRange(configured.Where(x => x.Name == "Extra" || x.Name == "UpdatePlugin"));
+                var loaded = next.Execute(new LoadPlugins(saved));
 
                 Assert.False(Directory.Exists(package));
-                Assert.True(File.Exists(Path.Combine(plugins, "Trails.dll")));
-                var plugin = m_controller.PluginManager.LoadPlugin(Data.Configuration.Current.Plugins.Single(x => x.Name == "Trails"));
-                Assert.Empty(m_controller.PluginManager.LoadErrors);
-                Assert.Equal("Trails.TrailsPlugin", plugin.GetType().FullName);
+                Assert.Empty(next.PluginManager.LoadErrors);
+                Assert.Contains(loaded, x => x.GetType().FullName == "Extra.ExtraPlugin");
             }
             finally
             {
                 File.WriteAllBytes(Path.Combine(plugins, "Update", "Copy.exe"), helper);
-                File.Delete(Path.Combine(plugins, "Trails.dll"));
-                File.Delete(Path.Combine(plugins, "Trails.Plugins.xml"));
+                File.Delete(Path.Combine(plugins, "Extra.dll"));
+                File.Delete(Path.Combine(plugins, "Extra.Plugins.xml"));
             }
         }
 

@@ -228,13 +228,14 @@ namespace TalsaTor2
         }
 
         /// <summary>
-        /// Saves the configuration for the next start (with the plugins a package installed this
-        /// run), then lets go of the main menu and the UI manager.
+        /// Saves the configuration for the next start (each plugin's settings, and the plugins a
+        /// package installed this run), then lets go of the main menu and the UI manager.
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
             MainWindowClosed?.Invoke(this, EventArgs.Empty);
+            Controller.Execute(new SavePlugins());
             Configuration.SaveConfig();
             m_mainMenu.Close();
             Controller.Unregister(m_mainMenu);
