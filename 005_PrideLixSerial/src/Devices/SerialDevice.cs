@@ -38,9 +38,6 @@ namespace PrideLix.Serial.Devices
                 DtrEnable = Settings.DTRControl == DTRControlFlows.enable,
                 RtsEnable = Settings.RTSControl == RTSControlFlows.enable,
                 ReadBufferSize = Settings.ReadBufferSize,
-                // A read on a quiet port returns now and then, so that its reader thread can end and
-                // the program exit (Mono cannot stop a thread waiting in a read without a timeout).
-                ReadTimeout = 500,
             };
             try
             {
@@ -55,8 +52,13 @@ namespace PrideLix.Serial.Devices
                 m_stream = new FileStream(Settings.Port, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite, 1);
             }
             new Thread(ReadLoop) { IsBackground = true, Name = "SerialDevice " + Name }.Start(m_stream);
+            // Mono cannot end the program while a thread waits in a read of an open serial port, so
+            // a port still open then (a GPS port scan cut short) is closed first.
+            AppDomain.CurrentDomain.ProcessExit += CloseAtExit;
             return true;
         }
+
+        private void CloseAtExit(object sender, EventArgs e) => Close();
 
         public override bool Close()
         {
@@ -66,6 +68,7 @@ namespace PrideLix.Serial.Devices
                 return false;
             }
             m_stream = null;
+            AppDomain.CurrentDomain.ProcessExit -= CloseAtExit;
             stream.Dispose();
             m_serialPort?.Close();
             return true;
@@ -85,19 +88,9 @@ namespace PrideLix.Serial.Devices
             var buffer = new byte[ReadBufferSize];
             try
             {
-                while (true)
+                int count;
+                while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
-                    int count;
-                    try
-                    {
-                        count = stream.Read(buffer, 0, buffer.Length);
-                    }
-                    catch (TimeoutException) when (m_stream == stream)
-                    {
-                        continue;
-                    }
-                    if (count <= 0)
-                        break;
                     var data = new byte[count];
                     Buffer.BlockCopy(buffer, 0, data, 0, count);
                     foreach (var value in data)
