@@ -194,25 +194,26 @@ namespace TalsaTor.Tests
         [Fact]
         public void StagedPluginPackageIsInstalledAtTheNextStartAndItsPluginLoads()
         {
-            // the start that installs the package: its update plugin loaded, then the package staged and its plugin (named
-            // before the update plugin) added as Install plugin stages and adds them, and the plugins saved as closing the main window saves them
-            var configured = Data.Configuration.Current.Plugins;
-            m_controller.Execute(new LoadPlugins(new PluginDataCollection { configured.Single(x => x.Name == "UpdatePlugin") }));
-            var package = Path.Combine(PluginImporter.PluginStaging, "Extra");
-            Directory.CreateDirectory(package);
-            var references = new[] { typeof(TalsaTor.PluginLib.PluginBase), typeof(IPlugin), typeof(IDBase), typeof(System.ComponentModel.INotifyPropertyChanged) }.Select(t => t.Assembly.Location).ToArray();
-            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(references, Path.Combine(package, "Extra.dll")),
-                @"namespace Extra { public class ExtraPlugin : TalsaTor.PluginLib.PluginBase { public ExtraPlugin() : base(""{6C1E5F0A-3B7D-4E2A-9C1F-2D4B8A7E9F10}"", ""Extra"") { } } }");
-            Assert.Empty(built.Errors);
-            File.WriteAllText(Path.Combine(package, "Extra.Plugins.xml"),
-                @"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Extra"" Type=""Extra.ExtraPlugin"" Assembly=""Extra"" /></Plugins>");
-            configured.ImportPluginsData(package);
-            m_controller.Execute(new SavePlugins());
             var plugins = PrideLix.Utility.Paths.Expand("{Plugins}");
             // the helper deletes itself once run
             var helper = File.ReadAllBytes(Path.Combine(plugins, "Update", "Copy.exe"));
             try
             {
+                // the start that installs the package: its update plugin loaded, then the package staged and its plugin (named
+                // before the update plugin) added as Install plugin stages and adds them, and the plugins saved as closing the main window saves them
+                var configured = Data.Configuration.Current.Plugins;
+                m_controller.Execute(new LoadPlugins(new PluginDataCollection { configured.Single(x => x.Name == "UpdatePlugin") }));
+                var package = Path.Combine(PluginImporter.PluginStaging, "Extra");
+                Directory.CreateDirectory(package);
+                var references = new[] { typeof(TalsaTor.PluginLib.PluginBase), typeof(IPlugin), typeof(IDBase), typeof(System.ComponentModel.INotifyPropertyChanged) }.Select(t => t.Assembly.Location).ToArray();
+                var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(references, Path.Combine(package, "Extra.dll")),
+                    @"namespace Extra { public class ExtraPlugin : TalsaTor.PluginLib.PluginBase { public ExtraPlugin() : base(""{6C1E5F0A-3B7D-4E2A-9C1F-2D4B8A7E9F10}"", ""Extra"") { } } }");
+                Assert.Empty(built.Errors);
+                File.WriteAllText(Path.Combine(package, "Extra.Plugins.xml"),
+                    @"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Extra"" Type=""Extra.ExtraPlugin"" Assembly=""Extra"" /></Plugins>");
+                configured.ImportPluginsData(package);
+                m_controller.Execute(new SavePlugins());
+
                 // the next start loads the saved plugins: the update plugin installs what is staged before the package's plugin loads
                 var next = new AppController(null, (IUIManager)m_ui.GetTransparentProxy());
                 var saved = new PluginDataCollection();
