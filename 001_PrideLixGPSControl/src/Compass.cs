@@ -29,7 +29,7 @@ namespace PrideLix.GPSControl
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             // Radius is half the shorter side, and all lengths scale from inc. For a 400x300 size,
             // width is 150 and inc is 0.75.
-            double width = s.Width > s.Height ? s.Height / 2 : s.Width / 2;
+            double width = s.Width > s.Height ? s.Height / 2.0 : s.Width / 2.0;
             double inc = width / 200;
             // maxpitch and maxtilt must be nonzero. A pitch equal to maxpitch puts the target y
             // pixels from the centre.
