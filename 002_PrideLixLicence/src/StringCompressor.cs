@@ -28,15 +28,16 @@ namespace PrideLix.Licence
         {
             using (var ms = new MemoryStream())
             {
-                int dataLength = BitConverter.ToInt32(compressedText, 0);
-                ms.Write(compressedText, sizeof(int), compressedText.Length - sizeof(int));
+                ms.Write(compressedText, 0, compressedText.Length);
 
-                byte[] buffer = new byte[dataLength];
+                byte[] buffer;
 
                 ms.Position = 0;
                 using (DeflateStream zip = new DeflateStream(ms, CompressionMode.Decompress))
+                using (var output = new MemoryStream())
                 {
-                    zip.Read(buffer, 0, buffer.Length);
+                    zip.CopyTo(output);
+                    buffer = output.ToArray();
                 }
 
                 return Encoding.UTF8.GetString(buffer);
