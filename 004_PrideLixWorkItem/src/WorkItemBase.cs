@@ -104,7 +104,7 @@ namespace PrideLix.WorkItem
             // If the handler throws, CancelRequested keeps its previous value.
             try
             {
-                this.CancelRequested = !handler(progress, message, null);
+                this.CancelRequested = !handler(progress, message, state);
             }
             catch
             {
