@@ -76,6 +76,6 @@ namespace PrideLix.WorkItem
         /// </summary>
         public override void Wait(int milliseconds) => this.m_waitEvent.WaitOne(milliseconds);
 
-        public override string State => this.m_operation.UserSuppliedState.ToString();
+        public override string State => this.m_operation.UserSuppliedState?.ToString();
     }
 }
