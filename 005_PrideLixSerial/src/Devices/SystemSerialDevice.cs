@@ -143,6 +143,8 @@ namespace PrideLix.Serial.Devices
             // One buffer is shared by every read in this session, which is sound only because a
             // new read is issued after the previous one has been copied out.
             var buffer = new byte[ReadBufferSize];
+            // The loop stays bound to the port it was started on.
+            var port = m_serialPort;
 
             Read();
 
@@ -152,12 +154,12 @@ namespace PrideLix.Serial.Devices
                 {
                     // If starting the read throws, the port is closed and the receive loop ends
                     // until the next Open.
-                    m_serialPort.BaseStream.BeginRead(buffer, 0, buffer.Length, new System.AsyncCallback(Receiver), null);
+                    port.BaseStream.BeginRead(buffer, 0, buffer.Length, new System.AsyncCallback(Receiver), null);
                 }
                 catch (System.Exception err)
                 {
                     Trace.TraceError("SystemSerialDevice:Receive: Error reading from port:\r\n{0}", err);
-                    Close();
+                    port.Close();
                 }
             }
 
@@ -172,7 +174,7 @@ namespace PrideLix.Serial.Devices
                         return;
                     }
 
-                    var count = m_serialPort.BaseStream.EndRead(ar);
+                    var count = port.BaseStream.EndRead(ar);
 
                     // The bytes are copied out of the shared buffer so the next read cannot
                     // overwrite what listeners were given.
@@ -198,7 +200,7 @@ namespace PrideLix.Serial.Devices
                     Trace.TraceError("SystemSerialDevice:Receive: Error reading from port:\r\n{0}", err);
                     // For other errors the loop stops only once the port is closed; while it stays
                     // open, reading resumes below.
-                    if (!IsOpen)
+                    if (!port.IsOpen)
                     {
                         return;
                     }
