@@ -161,8 +161,9 @@ namespace PrideLix.Serial.Devices
 		public override bool Close()
 		{
 			Trace.TraceVerbose("TcpDevice.Close: {0} {1}", Address, Port);
-			m_socket.Shutdown(SocketShutdown.Both);
-			m_socket.Close();
+			if (IsOpen)
+				m_socket.Shutdown(SocketShutdown.Both);
+			m_socket?.Close();
 			return true;
 		}
 
@@ -205,14 +206,15 @@ namespace PrideLix.Serial.Devices
 				// Complete sending the data to the remote device.  
 				int bytesSent = socket.EndSend(ar);
 				Trace.TraceInformation("TcpDevice.SendCallback: Sent {0} bytes to server {1}:{2}.", bytesSent, Address, Port);
-				// Set only after EndSend succeeds, so a failed send leaves Write waiting until its
-				// timeout.
+				// Set here after EndSend succeeds, and in the catch when the send fails, so Write
+				// is never left waiting on a failed send.
 				m_sendDone.Set();
 
 			}
 			catch (Exception ex)
 			{
 				Trace.TraceError("TcpDevice.SendCallback: Error:\r\n{0}", ex);
+				m_sendDone?.Set();
 			}
 		}
 		private void ConnectCallback(IAsyncResult ar)
