@@ -12,7 +12,7 @@ namespace PrideLix.Serial.Devices
     public class UdpDevice : DeviceBase, ISerialDevice
     {
         /// <summary>
-        /// UDP connector. The client binds the local Port, and Address is only checked and logged.
+        /// UDP connector. The client binds the local Port; Write sends to Address and Port.
         /// </summary>
         private UdpClient m_udpClient;
         private ManualResetEvent m_connectDone = new(false);
@@ -50,8 +50,8 @@ namespace PrideLix.Serial.Devices
         public int Port { get; set; }
 
         /// <summary>
-        /// Open counts as long as a client exists; Close does not clear the field, so IsOpen stays
-        /// true after Close until Dispose.
+        /// Open counts as long as a client exists; Close clears the field, so IsOpen is false
+        /// after Close.
         /// </summary>
         public override bool IsOpen => m_udpClient is not null;
 
@@ -98,7 +98,8 @@ namespace PrideLix.Serial.Devices
         public override bool Close()
         {
             Trace.TraceVerbose("UdpDevice.Close: {0} {1}", Address, Port);
-            m_udpClient.Close();
+            m_udpClient?.Close();
+            m_udpClient = null;
             return true;
         }
 
@@ -106,9 +107,8 @@ namespace PrideLix.Serial.Devices
         public override void Write(byte[] data)
         {
             Trace.TraceVerbose("TcpDevice.Write: {0} {1}", Address, Port);
-            m_udpClient.BeginSend(data, data.Length, new AsyncCallback(SendCallback), m_udpClient);
-            // Write blocks until SendCallback signals. If the send fails, the callback logs the
-            // error without signalling, and this wait does not return.
+            m_udpClient.BeginSend(data, data.Length, Address, Port, new AsyncCallback(SendCallback), m_udpClient);
+            // Write blocks until SendCallback signals, which it does also when the send fails.
             m_sendDone.WaitOne();
         }
         #endregion Access methods
@@ -135,13 +135,13 @@ namespace PrideLix.Serial.Devices
             try
             {
                 var ip = new IPEndPoint(IPAddress.Any, 0);
-                // The receive mutex serializes queue updates with readers of the buffer.
-                m_rxBufferBusy.WaitOne();
                 var rxData = m_udpClient.EndReceive(ar, ref ip);
 
                 // Read data from the remote device.
                 if (rxData is not null && rxData.Length != 0)
                 {
+                    // The receive mutex serializes queue updates with readers of the buffer.
+                    m_rxBufferBusy.WaitOne();
                     // There might be more data, so store the data received so far.
                     for (var i = 0; i < rxData.Length; i++)
                     {
@@ -161,14 +161,25 @@ namespace PrideLix.Serial.Devices
                     }
                 }
 
-                // The next receive is issued only after the current one completes. Any exception
-                // ends the receive loop, and an empty datagram skips the enqueue but still
-                // re-arms.
+                // The next receive is issued only after the current one completes. A socket error
+                // re-arms the receive from the handler below, and an empty datagram skips the
+                // enqueue but still re-arms.
                 m_udpClient.BeginReceive(new AsyncCallback(ReceiveCallback), this);
             }
             catch (Exception err)
             {
                 Trace.TraceError("TcpDevice.ReceiveCallback: Error recieving data from socket:\r\n{0}", err);
+                if (err is SocketException && m_udpClient is { } client)
+                {
+                    try
+                    {
+                        client.BeginReceive(new AsyncCallback(ReceiveCallback), this);
+                    }
+                    catch (Exception rearmErr)
+                    {
+                        Trace.TraceError("UdpDevice.ReceiveCallback: Error reading from socket:\r\n{0}", rearmErr);
+                    }
+                }
             }
         }
 
@@ -189,6 +200,7 @@ namespace PrideLix.Serial.Devices
             catch (Exception err)
             {
                 Trace.TraceError("UdpDevice.SendCallback: Error:\r\n{0}", err);
+                m_sendDone?.Set();
             }
         }
 
