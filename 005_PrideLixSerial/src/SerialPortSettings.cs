@@ -582,13 +582,21 @@ namespace PrideLix.Serial
         public static SerialPortSettings HandshakeNone = new SerialPortSettings()
         {
             OutCTS = false,
+            OutCTSSpecified = true,
             OutDSR = false,
+            OutDSRSpecified = true,
             OutX = false,
+            OutXSpecified = true,
             InX = false,
+            InXSpecified = true,
             RTSControl = RTSControlFlows.enable,
+            RTSControlSpecified = true,
             DTRControl = DTRControlFlows.enable,
+            DTRControlSpecified = true,
             TxContinueOnXOff = true,
+            TxContinueOnXOffSpecified = true,
             DSRSensitive = false,
+            DSRSensitiveSpecified = true,
             Handshake = Serial.Handshake.none,
         };
 
@@ -624,13 +632,21 @@ namespace PrideLix.Serial
         public static SerialPortSettings HandshakeCtsRts = new SerialPortSettings()
         {
             OutCTS = true,
+            OutCTSSpecified = true,
             OutDSR = false,
+            OutDSRSpecified = true,
             OutX = false,
+            OutXSpecified = true,
             InX = false,
+            InXSpecified = true,
             RTSControl = RTSControlFlows.handshake,
+            RTSControlSpecified = true,
             DTRControl = DTRControlFlows.enable,
+            DTRControlSpecified = true,
             TxContinueOnXOff = true,
+            TxContinueOnXOffSpecified = true,
             DSRSensitive = false,
+            DSRSensitiveSpecified = true,
             Handshake = Serial.Handshake.CtsRts,
         };
 
@@ -640,13 +656,21 @@ namespace PrideLix.Serial
         public static SerialPortSettings HandshakeDsrDtr = new SerialPortSettings()
         {
             OutCTS = false,
+            OutCTSSpecified = true,
             OutDSR = true,
+            OutDSRSpecified = true,
             OutX = false,
+            OutXSpecified = true,
             InX = false,
+            InXSpecified = true,
             RTSControl = RTSControlFlows.enable,
+            RTSControlSpecified = true,
             DTRControl = DTRControlFlows.handshake,
+            DTRControlSpecified = true,
             TxContinueOnXOff = true,
+            TxContinueOnXOffSpecified = true,
             DSRSensitive = false,
+            DSRSensitiveSpecified = true,
             Handshake = Serial.Handshake.DsrDtr,
         };
 
