@@ -215,7 +215,13 @@ namespace PrideLix.Forms
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			// The title is copied once here. Later changes to Text do not reach the caption.
+			// The title is copied here. Later changes to Text reach the caption through OnTextChanged.
+			myCaption.Text = this.Text;
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
 			myCaption.Text = this.Text;
 		}
 
@@ -501,7 +507,8 @@ namespace PrideLix.Forms
 				m_screen = screen;
 				// An empty working area keeps the previous bounds.
 				if(!m_screen.WorkingArea.IsEmpty)
-					MaximizedBounds = new Rectangle(0, 0,
+					MaximizedBounds = new Rectangle(m_screen.WorkingArea.X - m_screen.Bounds.X,
+	                                m_screen.WorkingArea.Y - m_screen.Bounds.Y,
 	                                m_screen.WorkingArea.Width,
 	                                m_screen.WorkingArea.Height);
 			}
@@ -541,7 +548,7 @@ namespace PrideLix.Forms
 
 			// Point(int) takes x from the low 16 bits and y from the high 16 bits as signed
 			// values, so coordinates on monitors left of or above the primary stay negative.
-			Point p = new Point(lparam.ToInt32());
+			Point p = new Point(unchecked((int)lparam.ToInt64()));
 			p = PointToClient(p);
 
 			foreach(KeyValuePair<Win32.NCHitTest, Rectangle> pair in m_boxes)
