@@ -266,9 +266,8 @@ namespace GarXface
 		{
 			get
 			{
-				// Reads the same offset 60 as WptProtocol, so both properties return the same
-				// value.
-				return (int) (*((short*)(((byte*)this.m_pProtocolCapabilities) + 60)));
+				// Reads the field that follows WptProtocol.
+				return (int) (*((short*)(((byte*)this.m_pProtocolCapabilities) + 0x3e)));
 			}
 		}
         public unsafe int WptCategoryDataType
