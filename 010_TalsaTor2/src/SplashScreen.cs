@@ -54,6 +54,9 @@ namespace TalsaTor2
             // open the form if it exists
             if (s_SplashForm != null)
             {
+                // signalled once the splash window exists, so that Invoke can reach it
+                ManualResetEvent handleReady = new ManualResetEvent(false);
+                s_SplashForm.HandleCreated += (sender, e) => handleReady.Set();
                 // run this form as its own application
                 Thread splashThread = new Thread(new ThreadStart(() =>
                 {
@@ -65,6 +68,7 @@ namespace TalsaTor2
                 // threads default to multithreaded.
                 splashThread.SetApartmentState(ApartmentState.STA);
                 splashThread.Start(); // start this thread
+                handleReady.WaitOne(); // wait until the window handle has been created
             }
         }
         public static void Ensure()
