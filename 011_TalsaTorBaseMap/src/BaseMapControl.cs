@@ -71,7 +71,10 @@ namespace TalsaTor.BaseMap
 					myListBox.Items.AddRange(m_selected.ToArray());
 
 				// this will update the properties grid
-				myListBox.SelectedIndex = 0;
+				if (myListBox.Items.Count > 0)
+					myListBox.SelectedIndex = 0;
+				else
+					myPropertyGrid.SelectedObject = null;
 			}
 		}
 
