@@ -257,10 +257,11 @@ namespace TalsaTor.BaseMap
       if (!s_mapManager.ContainsKey(BaseMapConfig.Name))
         s_mapManager.Add(BaseMapConfig.Name, ManagerFactory.Create("File"));
 
+      var wasDirty = Map.IsDirty;
       MapManager.Initialize(BaseMapConfig, Map.Projection, Map.StyleManager);
 
       // Loading the base map is not counted as an unsaved change to the map.
-      Map.IsDirty = false;
+      Map.IsDirty = wasDirty;
 
       //by calling base.Intialize() at the end it
       //is possible to still use this.IsInitialized
