@@ -26,8 +26,7 @@ namespace TalsaTor.BaseMap
     {
         #region public enum TypeFilter...
         /// <summary>
-        /// Poly shares the value 3 with All, which is Point|Line, so a Poly test is also true when
-        /// only both Point and Line bits are set.
+        /// Each type has its own bit; All is Point|Line|Poly.
         /// </summary>
         [Flags]
         public enum TypeFilter
@@ -35,8 +34,8 @@ namespace TalsaTor.BaseMap
             None = 0,
             Point = 1,
             Line = 2,
-            Poly = 3,
-            All = 3
+            Poly = 4,
+            All = 7
         }
         #endregion
 
@@ -129,6 +128,7 @@ namespace TalsaTor.BaseMap
             catch (Exception e)
             {
                 Trace.TraceError("BaseMapFileReader2.Save: Error saving file {0}:\r\n{1}", fileName, e);
+                throw;
             }
         }
         #endregion
@@ -242,14 +242,14 @@ namespace TalsaTor.BaseMap
 
             }// while
 
-            // Removal runs after the whole file is read, comparing each feature's Code against the
+            // Removal runs after the whole file is read, comparing each feature's kind against the
             // filter bits.
             if ((m_filter & TypeFilter.Poly) == TypeFilter.Poly)
-                items.RemoveAll(x => x.Code == 3);
+                items.RemoveAll(x => x is PolygonFeature);
             if ((m_filter & TypeFilter.Line) == TypeFilter.Line)
-                items.RemoveAll(x => x.Code == 2);
+                items.RemoveAll(x => x is LineFeature);
             if ((m_filter & TypeFilter.Point) == TypeFilter.Point)
-                items.RemoveAll(x => x.Code == 3);
+                items.RemoveAll(x => x is PointFeature);
             return items;
         }
         /// <param name="reader">Stream reader to read content from.</param>
@@ -357,8 +357,8 @@ namespace TalsaTor.BaseMap
 
                 return new Point
                 {
-                    X = float.Parse(split[1]),
-                    Y = float.Parse(split[0]),
+                    X = float.Parse(split[1], CultureInfo.InvariantCulture),
+                    Y = float.Parse(split[0], CultureInfo.InvariantCulture),
                     Z = (float)alt
                 };
             }
@@ -424,7 +424,7 @@ namespace TalsaTor.BaseMap
             {
                 var height = GetSubString(value, ELEVATION_TOKEN);
                 double f;
-                if (double.TryParse(height, out f))
+                if (double.TryParse(height, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
                     feature.Altitude = (float)(m_metric ? f : f * 0.3048);
 
                 // The elevation marker and everything after it are dropped from the label.
