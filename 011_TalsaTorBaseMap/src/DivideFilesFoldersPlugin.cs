@@ -47,6 +47,7 @@ namespace TalsaTor.BaseMap
 
         public bool Execute(IController controller)
         {
+            string indexFile = null;
             try
             {
                 var open = new FolderBrowserDialog();
@@ -55,10 +56,11 @@ namespace TalsaTor.BaseMap
                     return false;
 
                 var path = open.SelectedPath;
-                var indexFile = Path.Combine(path, "index.xml");
+                var indexPath = Path.Combine(path, "index.xml");
                 // The chosen folder must contain index.xml. If it is missing or unreadable, the
                 // exception ends the run through the catch below and returns false.
-                m_index = IndexMapType.FromFile(indexFile);
+                m_index = IndexMapType.FromFile(indexPath);
+                indexFile = indexPath;
 
                 // Maximum is three steps per Level0 file; for example, 20 files give 60. The
                 // counter also advances once per level, so it may not land exactly on Maximum.
@@ -78,14 +80,14 @@ namespace TalsaTor.BaseMap
                 // are neither divided nor saved.
                 for (int level = 0; level < 3; level++)
                 {
-                    if (RaiseUpdate(++m_folder)) return false;
+                    if (RaiseUpdate(++m_folder)) { m_index.ToFile(indexFile); return false; }
 
                     var dir = Path.Combine(open.SelectedPath, string.Format("Level{0}", level));
                     ProcessFiles(dir, level);
                 }
 
-                // The index is written only after every level is done. A cancel returns early and
-                // leaves index.xml unchanged.
+                // The index is written after every level is done. A cancel or an error writes the
+                // index as it stands so it matches the files already divided.
                 m_index.ToFile(indexFile);
 
                 return true;
@@ -93,6 +95,11 @@ namespace TalsaTor.BaseMap
             catch (Exception ex)
             {
                 Trace.TraceError("Error executing export:\r\n{0}", ex);
+                if (indexFile != null)
+                {
+                    try { m_index.ToFile(indexFile); }
+                    catch (Exception saveEx) { Trace.TraceError("Error saving index:\r\n{0}", saveEx); }
+                }
                 return false;
             }
             finally
