@@ -142,7 +142,7 @@ namespace TalsaTor.BaseMap
         {
             get
             {
-                return Entries.Entry.Aggregate(0, (acc, entry) => acc += entry.Entries.Count);
+                return Entries.Entry.Aggregate(0, (acc, entry) => acc += (entry.Entries == null ? 0 : entry.Entries.Count));
             }
         }
 
