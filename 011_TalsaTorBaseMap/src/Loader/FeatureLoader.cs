@@ -31,8 +31,8 @@ namespace TalsaTor.BaseMap.Loader
                     return new SimpleFeatureList();
                 }
 
-                if (Path.GetExtension(fileName) != Resources.ExtMapBasemap)
-                    Path.ChangeExtension(fileName, Resources.ExtMapBasemap);
+                if (!string.Equals(Path.GetExtension(fileName), Resources.ExtMapBasemap, StringComparison.OrdinalIgnoreCase))
+                    fileName = Path.ChangeExtension(fileName, Resources.ExtMapBasemap);
 
                 // if file doesn't exist, then fail;
                 if (!File.Exists(fileName))
