@@ -122,7 +122,9 @@ namespace TalsaTor.BaseMap.Manager
             {
                 // The preview level is inverted: query level 0 reads preview level 3, and query
                 // level 2 reads preview level 1.
-                return m_previewMap?.Query(extents, (short)(K_NUM_LEVELS - level));
+                if (m_previewMap == null) return null;
+                m_itemsToDraw.AddRange(m_previewMap.Query(extents, (short)(K_NUM_LEVELS - level)));
+                return m_itemsToDraw;
             }
 
             LoadFiles(extents, level, entries);
