@@ -52,6 +52,10 @@ namespace TalsaTor.CommonUI
         /// to zero, so nested start and stop pairs keep the form until the outermost stop.
         /// </summary>
         private int m_ref = 0;
+        /// <summary>
+        /// Layers given to Export while the save dialog is shown, passed on with the chosen file.
+        /// </summary>
+        protected IList<ILayer> m_promptLayers;
         #region IHandleProgress Events and Methods
 
         /// <summary>
@@ -155,9 +159,17 @@ namespace TalsaTor.CommonUI
                 throw new ExportException("Could not find an open map window");
 
             if (connection.IsNullOrEmpty() && PromptForConnection)
+            {
+                m_promptLayers = layers;
                 return ExportPromptForConnection();
+            }
             if (layers == null && PromptForLayers)
-                return ExportWithUI(controller, connection, GetLayersForExport(controller));
+            {
+                layers = GetLayersForExport(controller);
+                if (layers == null)
+                    return false;
+                return ExportWithUI(controller, connection, layers);
+            }
 
             return ExportWithUI(controller, connection, layers);
         }
@@ -204,6 +216,8 @@ namespace TalsaTor.CommonUI
         /// </summary>
         protected virtual bool ExportPromptForConnection()
         {
+            var layers = m_promptLayers;
+            m_promptLayers = null;
             var ext = Extensions.GetExt();
             string fileName = string.Empty;
             using (var dlg = new SaveFileDialog
@@ -218,7 +232,7 @@ namespace TalsaTor.CommonUI
                     return false;
                 fileName = dlg.FileName;
             }
-            return Export(Controller, fileName);
+            return Export(Controller, fileName, layers);
         }
 
         /// <summary>

@@ -86,8 +86,8 @@ namespace TalsaTor.Tools.Plugins
       // save the path
       m_lastPath = Path.GetDirectoryName(dialog.FileName);
 
-      // A null layer list is passed, leaving the layer selection to the base class.
-      return Export(Controller, dialog.FileName, null);
+      // The layers given to Export are passed on; null leaves the layer selection to the base class.
+      return Export(Controller, dialog.FileName, m_promptLayers);
     }
 
     /// <summary>
