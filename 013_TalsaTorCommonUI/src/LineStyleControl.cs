@@ -41,6 +41,7 @@ namespace TalsaTor.CommonUI
                     return;
 
                 m_lineStyle = value;
+                lineStyleBindingSource.DataSource = (object)value ?? typeof(LineStyle);
 
                 NotifyPropertyChanged("LineStyle");
             }
