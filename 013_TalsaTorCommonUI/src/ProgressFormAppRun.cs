@@ -207,14 +207,17 @@ namespace TalsaTor.CommonUI
             if (IsCancelled)
                 return;
 
-            SecondaryLabel = "Cancelling...";
-            Cursor = Cursors.WaitCursor;
+            this.InvokeIfRequired(x =>
+            {
+                SecondaryLabel = "Cancelling...";
+                Cursor = Cursors.WaitCursor;
+            });
 
             // Set before Cancelled fires and before Close, so handlers and later Update calls
             // already see the form as cancelled. The check above makes repeat calls do nothing.
             IsCancelled = true;
 
-            DialogResult = DialogResult.Cancel;
+            this.InvokeIfRequired(x => { DialogResult = DialogResult.Cancel; });
 
             Cancelled?.Invoke(this, EventArgs.Empty);
 
