@@ -167,13 +167,13 @@ namespace TalsaTor.Controls
             if (node == null)
                 return true;
 
-            //this will count all the hidden layers
+            //this will count the hidden layers ahead of this one
             //and adjust the index so that hidden layers are skipped over
             //for the treeview structure
             int index = parent.IndexOf(layer);
-            // This counts every hidden sibling, not just those ahead of the layer; for example,
-            // with a layer at index 3 and two hidden siblings, it goes to tree index 1.
-            int skip = parent.Layers.Where(x => x.ShowInGUI == false).Count();
+            // Only hidden siblings ahead of the layer are counted; for example, with a layer at
+            // index 3 and two hidden siblings before it, it goes to tree index 1.
+            int skip = parent.Layers.Take(index).Where(x => x.ShowInGUI == false).Count();
             index -= skip;
             
             node.Insert(index, layer);
