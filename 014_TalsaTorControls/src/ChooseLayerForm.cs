@@ -42,6 +42,7 @@ namespace TalsaTor.Controls
             // A RowIndex of -1 is the header row.
             if (e.RowIndex < 0) return;
             var layer = (this.myDataGridView.Rows[e.RowIndex].DataBoundItem as Layer);
+            if (layer == null) return;
             this.Selected = new List<ILayer>().AddItem(layer);
             if (this.Selected == null) return;
             this.DialogResult = DialogResult.OK;
@@ -52,7 +53,11 @@ namespace TalsaTor.Controls
         {
             var list = new List<ILayer>();
             // OK collects every selected row, whereas a selection change keeps only the first.
-            foreach (DataGridViewRow row in this.myDataGridView.SelectedRows) list.Add(row.DataBoundItem as Layer);
+            foreach (DataGridViewRow row in this.myDataGridView.SelectedRows)
+            {
+                var layer = row.DataBoundItem as Layer;
+                if (layer != null) list.Add(layer);
+            }
             this.Selected = list;
             this.Close();
         }
