@@ -230,10 +230,9 @@ namespace TalsaTor.Controls
     {
       string path = Paths.Expand( Configuration.Current.Settings.LayerTemplateDirectory );
 
-      // The node's text is joined to the template directory, and Process.Start opens that folder
-      // in the shell.
+      // The selected folder's own path is opened in the shell.
       if ( myTreeView.SelectedNode != null )
-        Process.Start( Path.Combine( path, myTreeView.SelectedNode.Text ) );
+        Process.Start( ( (PathType)myTreeView.SelectedNode.Tag ).Path );
       else if ( myTreeView.Nodes.Count == 0 )
         Process.Start( path );
       else
