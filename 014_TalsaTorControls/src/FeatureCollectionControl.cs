@@ -47,7 +47,7 @@ namespace TalsaTor.Controls
         public List<IFeature> Selected 
         {
             // A null IsSelected counts as not selected. Results come back in m_display order.
-            get => this.m_display.Where(x => x.IsSelected.GetValueOrDefault(false))
+            get => (this.m_display ?? new List<FeatureDisplayModel>()).Where(x => x.IsSelected.GetValueOrDefault(false))
                 .Select(x => x.m_feature).ToList();
             set 
             {
@@ -89,7 +89,6 @@ namespace TalsaTor.Controls
                 get => PrideLix.Utility.StringHelper.IsNullOrEmpty(this.m_feature.Type) 
                     ? this.m_feature.GetType().ToString().Replace("TalsaTor.Data.FeatureModel.","")
                     : this.m_feature.Type; 
-                set => this.m_feature.Name = value; 
             }
             public string Text { get => this.m_feature.Text; set => this.m_feature.Text = value; }
             /// <summary>
@@ -112,7 +111,7 @@ namespace TalsaTor.Controls
         }
         private void FeatureCollectionDataGridView_SelectionChanged(object sender, EventArgs e)
         {
-            IFeature feature = this.featureCollectionBindingSource.Current as IFeature;
+            FeatureDisplayModel feature = this.featureCollectionBindingSource.Current as FeatureDisplayModel;
             if (feature == null)
                     return;
             this.RaiseSelectionChanged();
