@@ -46,7 +46,14 @@ namespace TalsaTor.Controls
             // Layout is suspended so all sections are arranged once, after the rebuild.
             SuspendLayout();
             myAspectsPanel.SuspendLayout();
+            var oldControls = myAspectsPanel.Controls.Cast<Control>().ToArray();
             myAspectsPanel.Controls.Clear();
+            foreach (var oldControl in oldControls)
+            {
+                foreach (var aspect in oldControl.Controls.OfType<IControllable>())
+                    Controller.Unregister(aspect);
+                oldControl.Dispose();
+            }
 
             foreach (var aspect in aspects)
             {
