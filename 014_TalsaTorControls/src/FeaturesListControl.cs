@@ -10,6 +10,12 @@ namespace TalsaTor.Controls {
         public FeaturesListControl () {
             InitializeComponent ();
             Utility.AddHeaderContextMenu (featureCollectionDataGridView, myHeaderContextMenuStrip);
+            featureCollectionDataGridView.DataBindingComplete += (s, e) => SyncCheckBoxes ();
+        }
+
+        private void SyncCheckBoxes () {
+            foreach (DataGridViewRow row in featureCollectionDataGridView.Rows)
+                if (row.DataBoundItem is IFeature f) row.Cells[IsSelected.Index].Value = f.IsSelected;
         }
 
         [DesignerSerializationVisibility (DesignerSerializationVisibility.Hidden)]
@@ -30,7 +36,7 @@ namespace TalsaTor.Controls {
         [DesignerSerializationVisibility (DesignerSerializationVisibility.Hidden)]
         public System.Collections.Generic.List<IFeature> Selected {
             // Reflects the checkbox state of each feature, not which grid rows are highlighted.
-            get => m_features.Where (x => x.IsSelected).ToList ();
+            get => (m_features ?? new System.Collections.Generic.List<IFeature> ()).Where (x => x.IsSelected).ToList ();
 
             set {
                 // Selection only accumulates: features absent from the value keep their current
@@ -41,6 +47,7 @@ namespace TalsaTor.Controls {
                             feature.IsSelected = true;
                     }
                 }
+                SyncCheckBoxes ();
                 RaisePropertyChanged ("Selected"); RaiseSelectionChanged ();
             }
         }
