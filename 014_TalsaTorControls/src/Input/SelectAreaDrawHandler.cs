@@ -20,6 +20,11 @@ namespace TalsaTor.Controls.Input
         /// </summary>
         private bool m_mouseDown = false;
 
+        /// <summary>
+        /// The point where the mouse was pressed; the rectangle is always spanned from here.
+        /// </summary>
+        private PointF m_start;
+
         public SelectAreaDrawHandler(IMapView mapView) : base(mapView)
         {
             mapView.Cursor = CustomCursors.RectangleTool;
@@ -46,6 +51,7 @@ namespace TalsaTor.Controls.Input
             // A 1x1 rectangle at the press point holds the starting position in its Location until
             // the first move.
             Area = new RectangleF(e.X, e.Y, 1, 1);
+            m_start = new PointF(e.X, e.Y);
 
             m_mouseDown = true;
         }
@@ -57,10 +63,10 @@ namespace TalsaTor.Controls.Input
                 // Min and Abs keep the width and height non-negative whichever way the mouse is
                 // dragged. For example, a press at (10,10) and a move to (4,20) give (4,10,6,10).
                 Area = new RectangleF(
-                    Math.Min(Area.Location.X, e.X), 
-                    Math.Min(Area.Location.Y, e.Y),
-                    Math.Abs(Area.Location.X - e.X), 
-                    Math.Abs(Area.Location.Y - e.Y));
+                    Math.Min(m_start.X, e.X), 
+                    Math.Min(m_start.Y, e.Y),
+                    Math.Abs(m_start.X - e.X), 
+                    Math.Abs(m_start.Y - e.Y));
 
                 // The extents are recomputed on every move so that anything drawing during the
                 // drag can read the current world area.
@@ -74,10 +80,10 @@ namespace TalsaTor.Controls.Input
         {
             if (m_mouseDown)
             {
-                Area = new RectangleF(Math.Min(Area.Location.X, e.X),
-                    Math.Min(Area.Location.Y, e.Y),
-                    Math.Abs(Area.Location.X - e.X),
-                    Math.Abs(Area.Location.Y - e.Y));
+                Area = new RectangleF(Math.Min(m_start.X, e.X),
+                    Math.Min(m_start.Y, e.Y),
+                    Math.Abs(m_start.X - e.X),
+                    Math.Abs(m_start.Y - e.Y));
 
                 // This is cleared before the extents are computed and the event is raised, so a
                 // handler that reacts to DoneDrawing sees the drag as finished.
