@@ -48,12 +48,11 @@ namespace TalsaTor.Controls
             NewLayerMenuItem.Click += (s, e) => 
                 Controller.Execute(new PromptForLayer(Layer as ILayerContainer));
 
-            // The new group layer is passed with a null second argument, so it does not use the
-            // clicked layer.
+            // The new group layer is added inside the clicked layer, which is its parent container.
             AddFolderMenuItem.Click += (s, e) => Controller.Execute(
                 new AddLayer(
                     new GroupLayer(), 
-                    null,
+                    Layer as ILayerContainer,
                     false,
                     false,
                     true));
