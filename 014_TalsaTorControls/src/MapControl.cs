@@ -324,10 +324,10 @@ namespace TalsaTor.Controls
 
         
         /// <summary>
-        /// Unlike the other layer subscriptions this does not ask for the UserInterface strategy,
-        /// so InitLayer and any handler it installs are not marshalled to the UI thread here.
+        /// Like the other layer subscriptions this asks for the UserInterface strategy,
+        /// so InitLayer and any handler it installs are marshalled to the UI thread here.
         /// </summary>
-        [EventSubscription("event:Map/Layer/Active", HandlerStrategy.Background)]
+        [EventSubscription("event:Map/Layer/Active", HandlerStrategy.UserInterface)]
         public void HandleActiveLayerChanged(object sender, LayerEventArgs e)
         {
             if (e.Layer == null || e.Layer.Map != Map) return;
