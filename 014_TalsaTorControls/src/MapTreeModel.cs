@@ -164,8 +164,7 @@ namespace TalsaTor.Controls
         }
 
         /// <summary>
-        /// The offset is not range-checked; moving the first node up or the last node down makes
-        /// Insert throw after the node has already been removed.
+        /// Moving the first node up or the last node down leaves the node where it is.
         /// </summary>
         private void Move(BaseNode node, int offset)
         {
@@ -173,6 +172,8 @@ namespace TalsaTor.Controls
                 return;
             BaseNode parent = node.Parent;
             int index = node.Index;
+            if (index + offset < 0 || index + offset >= parent.Nodes.Count)
+                return;
             parent.Nodes.Remove(node);
             // The index is taken before removal; for example, moving the node at 2 down removes it
             // and reinserts it at 3.
