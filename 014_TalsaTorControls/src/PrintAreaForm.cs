@@ -163,6 +163,7 @@ namespace TalsaTor.Controls
         private void SizeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             InitViewport();
+            myMapControl.Viewport.Extents = m_screenExtents;
             myMapControl.RefreshGraphics();
         }
 
@@ -174,6 +175,7 @@ namespace TalsaTor.Controls
             m_isLandscape = e.ClickedItem.Tag as string == "Landscape";
 
             InitViewport();
+            myMapControl.Viewport.Extents = m_screenExtents;
             myMapControl.RefreshGraphics();
         }
         #endregion
