@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using TalsaTor.CommonUI;
@@ -98,7 +99,7 @@ namespace TalsaTor.Controls
       get
       {
         float resolution;
-        if (float.TryParse(myResolutionComboBox.Text, out resolution))
+        if (float.TryParse(myResolutionComboBox.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out resolution))
           return resolution;
         else
           return 1;
@@ -107,7 +108,7 @@ namespace TalsaTor.Controls
       {
         foreach (object item in myResolutionComboBox.Items)
         {
-          if (!float.TryParse(item as string, out float resolution)) continue;
+          if (!float.TryParse(item as string, NumberStyles.Float, CultureInfo.InvariantCulture, out float resolution)) continue;
           if (resolution == value)
             myResolutionComboBox.SelectedItem = item;
         }
@@ -254,6 +255,11 @@ namespace TalsaTor.Controls
 
     private void SelectArea_Click(object sender, EventArgs e)
     {
+      if (m_handler != null)
+      {
+        m_handler.DoneDrawing -= Handler_DoneDrawing;
+        myMapControl.PopInputHandler(null);
+      }
       m_handler = new SelectAreaDrawHandler(myMapControl);
       m_handler.DoneDrawing += Handler_DoneDrawing;
       myMapControl.PushInputHandler(m_handler);
