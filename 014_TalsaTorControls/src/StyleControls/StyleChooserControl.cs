@@ -208,6 +208,7 @@ namespace TalsaTor.Controls.StyleControls
 
         private void ApplyButton_Click(object sender, EventArgs e)
         {
+            if (m_feature == null || myStylesPreviewControl.SelectedStyle == null) return;
             var val = myStylesPreviewControl.SelectedStyle.ToReference() as Style;
             Controller.Execute(new SetFeatureStyle(m_feature, val));
         }
