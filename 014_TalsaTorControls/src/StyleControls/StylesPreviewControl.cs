@@ -124,7 +124,13 @@ namespace TalsaTor.Controls.StyleControls
         /// </summary>
         private void Initialize()
         {
+            var oldControls = myFlowLayoutPanel.Controls.Cast<Control>().ToList();
             myFlowLayoutPanel.Controls.Clear();
+            foreach (var old in oldControls)
+            {
+                myToolTip.SetToolTip(old, null);
+                old.Dispose();
+            }
 
             if (m_styles == null) return;
             myFlowLayoutPanel.SuspendLayout();
