@@ -227,7 +227,10 @@ namespace TalsaTor.Tools.WebBrowser
             // does nothing.
             if ((e.Alt && e.KeyCode == Keys.Back) || (e.Alt && e.KeyCode == Keys.BrowserBack))
                 if (m_history.Count > 0)
+                {
+                    m_current = null;
                     Navigate(m_history.Pop());
+                }
         } 
 
         #endregion
