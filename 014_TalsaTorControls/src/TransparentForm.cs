@@ -36,6 +36,7 @@ namespace TalsaTor.Controls
             int extendedStyle = NativeMethods.GetWindowLong(this.Handle, NativeMethods.GWL.ExStyle);
             extendedStyle |= NativeMethods.WS_EX.LAYERED | NativeMethods.WS_EX.TRANSPARENT;
             NativeMethods.SetWindowLong(this.Handle, NativeMethods.GWL.ExStyle, extendedStyle);
+            SetLayeredWindowAttributes(this.Handle, 0, 255, LWA.Alpha);
         }
 
         /// <summary>
