@@ -50,6 +50,7 @@ namespace TalsaTor.Core
                     Trace.TraceError("AddStyle.Execute: new style category has no name");
                     return false;
                 }
+                toAdd.Name = name;
 
                 // get and validate the correct category to add to
                 var target = GetCategory(controller, toAdd);
