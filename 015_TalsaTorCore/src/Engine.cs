@@ -88,6 +88,7 @@ namespace TalsaTor.Core
 						catch (System.Exception ex)
 						{
 							Trace.TraceError("Error formatting string:\r\n{0}", ex);
+							break;
 						}
 					}
 				}
