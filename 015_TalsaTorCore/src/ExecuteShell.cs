@@ -38,9 +38,9 @@ namespace TalsaTor.Core
         /// <param name="parameters">parameters</param>
         public void Execute(string command, string parameters)
         {
-            // If either argument is empty, the program becomes cmd.exe. The parameters are still
+            // If the command is empty, the program becomes cmd.exe. The parameters are still
             // passed as given.
-            if (command.IsNullOrEmpty() || parameters.IsNullOrEmpty()) command = "cmd.exe";
+            if (command.IsNullOrEmpty()) command = "cmd.exe";
             ExecuteInternal(new ProcessStartInfo(command, parameters));
         }
 
@@ -75,7 +75,7 @@ namespace TalsaTor.Core
         public void Cancel()
         {
             // if not completed
-            if (m_cmd != null && !m_cmd.HasExited) m_cmd.Close();
+            if (m_cmd != null && !m_cmd.HasExited) m_cmd.Kill();
 
             // wait for it to close
             if (m_cmd != null && !m_cmd.HasExited) m_cmd.WaitForExit();
@@ -209,6 +209,9 @@ namespace TalsaTor.Core
         /// </summary>
         private void Exited(object sender, EventArgs e)
         {
+            // let the asynchronous readers deliver their last lines
+            m_cmd.WaitForExit();
+
             // stop
             m_cmd.ErrorDataReceived -= ErrorDataReceived;
             m_cmd.OutputDataReceived -= OutputDataReceived;
