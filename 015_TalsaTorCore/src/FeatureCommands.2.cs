@@ -27,9 +27,9 @@ namespace TalsaTor.Core
             dataFeature.Hidden = m_hide;
             // HiddenSpecified follows Hidden so a shown feature omits the flag when serialized.
             dataFeature.HiddenSpecified = m_hide;
-            // The event reports the active layer, which may differ from the feature's own layer,
-            // or null when no map or layer is active.
-            var container = controller.Maps.Active?.Layers.Active as IHasFeatures;
+            // The event reports the layer that holds the feature,
+            // or null when no such layer is found.
+            var container = controller.Maps.FindLayer(m_feature) as IHasFeatures;
             FeatureChanged?.Invoke(this, new FeatureLayerEventArgs(dataFeature, container));
             return true;
         }
