@@ -422,11 +422,11 @@ namespace TalsaTor.Core
             else
             {
                 // We're in LOD and we do not have valid extents so search all items because they are on screen
-                features = (m_layer as IFeatureContainer).Search(x => x.Hidden == false);
+                features = (m_layer as IFeatureContainer)?.Search(x => x.Hidden == false);
             }
 
             // check to see if we found anything
-            if (features.Count() == 0)
+            if (features == null || features.Count() == 0)
                 return null;
 
             // Get the threshold
