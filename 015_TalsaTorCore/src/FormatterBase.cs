@@ -129,6 +129,7 @@ namespace TalsaTor.Core
                     // the loop ends when no partial tag remains.
                     var start = text.IndexOf(Tag.TrimEnd('}'));
                     var end = text.IndexOf('}', start);
+                    if (end < 0) break;
                     text = text.Remove(start, end - start); //remove tag
                 }
             }
