@@ -12,10 +12,9 @@ namespace TalsaTor.Core
         #region attributes
 
         /// <summary>
-        /// Static, so every instance shares one string and the latest constructor call decides what
-        /// every instance handles.
+        /// Per instance, so each command handles the string it was constructed with.
         /// </summary>
-        private static string m_protocolString;
+        private readonly string m_protocolString;
 
         #endregion
 
