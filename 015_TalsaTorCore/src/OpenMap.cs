@@ -47,6 +47,7 @@ namespace TalsaTor.Core
     public OpenMap(Stream stream, bool ui=true)
     {
       m_ui = ui;
+      m_show = true;
       m_stream = stream;
     }
 
@@ -211,6 +212,7 @@ namespace TalsaTor.Core
       catch (Exception ex)
       {
         Trace.TraceError("OpenMap.OpenFromFile: loading file in:\r\n{0}", ex);
+        if (m_ui) controller.UIManager.DisplayError(ex, "Error loading map file");
         return null;
       }
       finally
