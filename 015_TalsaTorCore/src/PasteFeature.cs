@@ -71,9 +71,9 @@ namespace TalsaTor.Core
             }
             catch (Exception x)
             {
-                // The container can still be null here if the lookup above threw, and the log call
-                // would then throw too.
-                Trace.TraceError("PasteFeature.Execute: pasting feature into container {0}:\r\n{1}", m_featureContainer.Name, x);
+                // The container can still be null here if the lookup above threw, so its name is
+                // read only when it is set.
+                Trace.TraceError("PasteFeature.Execute: pasting feature into container {0}:\r\n{1}", m_featureContainer?.Name, x);
                 return null;
             }
         }
