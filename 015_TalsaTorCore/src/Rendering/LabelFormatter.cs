@@ -85,6 +85,7 @@ namespace TalsaTor.Core.Rendering
                         catch (Exception ex)
                         {
                             Common.Trace.TraceError("Error formatting string:\r\n{0}", ex);
+                            break;
                         }
                     }
                 }
