@@ -105,7 +105,7 @@ namespace TalsaTor.Core.Rendering
 			{
 				// A null stream from the renderer gives a null image rather than an error, the
 				// same result as the invalid-input checks above.
-				if (stream != null) return Image.FromStream(stream);
+				if (stream != null) using (Image img = Image.FromStream(stream)) return new Bitmap(img);
 			}
 			
 			return null;
@@ -269,7 +269,7 @@ namespace TalsaTor.Core.Rendering
 			// non-null and positioned at image data.
 			using (MemoryStream stream = renderer.RenderToStream(viewport, map))
 			{
-				return Image.FromStream(stream);
+				using (Image img = Image.FromStream(stream)) return new Bitmap(img);
 			}
 		}
 
