@@ -19,6 +19,7 @@ namespace TalsaTor.Core
         private RectangleF m_bounds;
         private MatrixD m_transform = new MatrixD();
         private MatrixD m_inverseTransform = new MatrixD();
+        private double m_angle;
 
         public Viewport()
         {
@@ -28,7 +29,8 @@ namespace TalsaTor.Core
         {
             Extents = viewport.Extents;
             Bounds = viewport.Bounds;
-            CalculateTransform();
+            m_angle = viewport.Angle;
+            CalculateTransform(m_angle);
         }
 
         public Viewport(Extents extents, RectangleF bounds)
@@ -104,18 +106,22 @@ namespace TalsaTor.Core
         {
             // Aspect must be fixed first so the matrix is built from the corrected extents.
             CalculateAspect();
-            CalculateTransform();
+            CalculateTransform(m_angle);
         }
 
         private void SetResolution(double value)
         {
-            var halfWidth = Extents.Width * value * 0.5;
-            var halfHeight = Extents.Height * value * 0.5;
+            var halfWidth = Bounds.Width * value * 0.5;
+            var halfHeight = Bounds.Height * value * 0.5;
+            var centerX = Center.X;
+            var centerY = Center.Y;
 
-            Extents.Bottom = Center.Y - halfHeight;
-            Extents.Left = Center.X - halfWidth;
-            Extents.Right = Center.X + halfWidth;
-            Extents.Top = Center.Y + halfHeight;
+            Extents.Bottom = centerY - halfHeight;
+            Extents.Left = centerX - halfWidth;
+            Extents.Right = centerX + halfWidth;
+            Extents.Top = centerY + halfHeight;
+            Update();
+            OnPropertyChanged(nameof(Resolution));
         }
 
         public Extents Extents
@@ -146,7 +152,16 @@ namespace TalsaTor.Core
             }
         }
 
-        public double Angle { get; set; }
+        public double Angle
+        {
+            get { return m_angle; }
+            set
+            {
+                m_angle = value;
+                CalculateTransform(m_angle);
+                OnPropertyChanged();
+            }
+        }
 
         public double Resolution
         {
