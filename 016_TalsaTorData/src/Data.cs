@@ -32,7 +32,7 @@ namespace TalsaTor.Data
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public TimeSpan TimeSpan {
             get {
-                return XmlConvert.ToTimeSpan(this.Interval);
+                return this.Interval == null ? TimeSpan.Zero : XmlConvert.ToTimeSpan(this.Interval);
             }
             set {
                 this.Interval = XmlConvert.ToString(value);
@@ -45,7 +45,7 @@ namespace TalsaTor.Data
                 return this.TimeSpan.Days;
             }
             set {
-                this.TimeSpan = TimeSpan.FromDays(value);
+                this.TimeSpan = this.TimeSpan.Add(TimeSpan.FromDays(value - this.Days));
             }
         }
         
@@ -55,7 +55,7 @@ namespace TalsaTor.Data
                 return this.TimeSpan.Minutes;
             }
             set {
-                this.TimeSpan = TimeSpan.FromMinutes(value);
+                this.TimeSpan = this.TimeSpan.Add(TimeSpan.FromMinutes(value - this.Minutes));
             }
         }
         
@@ -65,7 +65,7 @@ namespace TalsaTor.Data
                 return this.TimeSpan.Hours;
             }
             set {
-                this.TimeSpan = TimeSpan.FromHours(value);
+                this.TimeSpan = this.TimeSpan.Add(TimeSpan.FromHours(value - this.Hours));
             }
         }
 
@@ -75,7 +75,7 @@ namespace TalsaTor.Data
                 return this.TimeSpan.Seconds;
             }
             set {
-                this.TimeSpan = TimeSpan.FromSeconds(value);
+                this.TimeSpan = this.TimeSpan.Add(TimeSpan.FromSeconds(value - this.Seconds));
             }
         }
 
@@ -264,7 +264,7 @@ namespace TalsaTor.Data
                    Name == other.Name && 
                    Timestamp == other.Timestamp && 
                    Fields.Equals(other.Fields) &&
-                   TimeZone == other.TimeZone &&
+                   TimeZone.Equals(other.TimeZone) &&
                    Source == other.Source;
         }
 
