@@ -203,17 +203,18 @@ namespace TalsaTor.Data
         // directory.
         if (path.Tag is MapData)
           return path.Tag as MapData;
-        // The directory argument is used as the full file path, and it also becomes the map's
+        // The file path is resolved against the directory argument, and it also becomes the map's
         // Source.
-        if (!File.Exists(directory))
+        string file = System.IO.Path.Combine(directory, path.Path);
+        if (!File.Exists(file))
         {
-          Trace.TraceWarning("PathType.LoadMapData: Error file \"{0}\" does not exist", (object) directory);
+          Trace.TraceWarning("PathType.LoadMapData: Error file \"{0}\" does not exist", (object) file);
           return (MapData) null;
         }
-        MapData mapData = Serializable<MapData>.FromFile(directory);
+        MapData mapData = Serializable<MapData>.FromFile(file);
         if (mapData == (MapData) null)
           return (MapData) null;
-        mapData.Source = directory;
+        mapData.Source = file;
         path.Tag = (object) mapData;
         return mapData;
       }
@@ -234,13 +235,15 @@ namespace TalsaTor.Data
           return (Image) null;
         if (data.Icon == null)
         {
-          // The icon is cached per layer Type. On a cache miss the new icon is stored only in the
-          // cache, not on data, so the first call for a type returns null and later calls pick it
-          // up from the cache.
+          // The icon is cached per layer Type. On a cache miss the new icon is stored both in the
+          // cache and on data.
           if (Extensions.s_layerIcons.ContainsKey(data.Type))
             data.Icon = Extensions.s_layerIcons[data.Type];
           else
-            Extensions.s_layerIcons.Add(data.Type, data.GetIcon());
+          {
+            data.Icon = data.GetIcon();
+            Extensions.s_layerIcons.Add(data.Type, data.Icon);
+          }
         }
         // ToBitmap returns a new Image on every call, so the cached Icon itself is never handed
         // out.
