@@ -147,8 +147,8 @@ namespace TalsaTor.Data.FeatureModel
 					                           0));
 				// Shapes other than lines are treated as closed, so the edge from the last point
 				// back to the first also gets a midpoint; a single point yields a handle at
-				// itself, and an empty shape throws here.
-				if (!(feature is LineFeature))
+				// itself, and an empty shape yields none.
+				if (!(feature is LineFeature) && featurePoints.Count > 0)
 					handles.Add(new PointDType((featurePoints.Last().X + featurePoints.First().X) / 2,
 					                           (featurePoints.Last().Y + featurePoints.First().Y) / 2,
 					                           0));
