@@ -50,7 +50,12 @@ namespace TalsaTor.Data.FeatureModel
 
     // copy operator
     public WaypointFeature(WaypointFeature waypoint)
-      : base(waypoint) => this.Point = new Point(waypoint.Point);
+      : base(waypoint)
+    {
+      this.Point = new Point(waypoint.Point);
+      this.Altitude = waypoint.Altitude;
+      this.AltitudeSpecified = waypoint.AltitudeSpecified;
+    }
 
     // copy object
     public WaypointFeature(Point pt) => Geometry = pt;
