@@ -54,7 +54,11 @@ namespace TalsaTor.Data.FeaturesV1
             RadiusLocation = new Coordinate(BasicGeometry.GCProject(this.Location, this.Radius, 0), "");
         }
 
-        public CircleFeature(CircleFeature circleFeature) : base(circleFeature) => this.Radius = circleFeature.Radius;
+        public CircleFeature(CircleFeature circleFeature) : base(circleFeature) {
+            this.Radius = circleFeature.Radius;
+            this.RadiusLocation = circleFeature.RadiusLocation;
+            this.RadiusPoint = circleFeature.RadiusPoint;
+        }
         
         protected override Feature OnPostDeserialize() {
             RadiusLocation = new Coordinate(BasicGeometry.GCProject(this.Location, this.Radius, 0), "");
