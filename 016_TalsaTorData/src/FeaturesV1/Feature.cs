@@ -177,7 +177,7 @@ namespace TalsaTor.Data.FeaturesV1
         /// Is this feature visible?
         /// </summary>
         [XmlIgnore, Category("State"), Description("Is the feature visible on the map")]
-        public bool Hidden { get => Fields.Get<bool>(true, "Hidden"); set => Fields.Set(value, "Hidden"); }
+        public bool Hidden { get => Fields.Get<bool>(false, "Hidden"); set => Fields.Set(value, "Hidden"); }
         /// <summary>
         /// Is the feature read-only?
         /// </summary>
