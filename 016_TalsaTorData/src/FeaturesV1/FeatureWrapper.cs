@@ -195,13 +195,15 @@ namespace TalsaTor.Data.FeaturesV1
 
     /// <summary>
     /// Exposes one Field as a string-typed property named after the field; GetValue, SetValue and
-    /// ResetValue cast the component to Field, so the grid must pass the Field itself as the
-    /// component.
+    /// ResetValue act on that field, whatever component the grid passes.
     /// </summary>
     public class TestResultPropertyDescriptor : PropertyDescriptor
     {
+        private readonly Field _field;
+
         public TestResultPropertyDescriptor(Field field) : base(field.Name, null)
         {
+            _field = field;
           
         }
 
@@ -217,13 +219,13 @@ namespace TalsaTor.Data.FeaturesV1
         /// Returns Contents as stored, even though PropertyType reports string.
         /// </summary>
         public override object GetValue(object component) =>
-            ((Field) component).Contents;
+            _field.Contents;
 
         public override void ResetValue(object component) => 
-            ((Field) component).Contents = null;
+            _field.Contents = null;
 
         public override void SetValue(object component, object value) => 
-            ((Field) component).Contents = value;
+            _field.Contents = value;
 
         /// <summary>
         /// Returning false means designers treat the value as unchanged from its default and do not
