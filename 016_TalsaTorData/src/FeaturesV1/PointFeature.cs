@@ -31,7 +31,7 @@ namespace TalsaTor.Data.FeaturesV1
 
         public PointFeature(string name) : base(name)
         {
-            this.Location = new TalsaTor.Geographic.Coordinate(Location);
+            this.Location = new TalsaTor.Geographic.Coordinate();
         }
 
         public PointFeature(Coordinate point)
@@ -51,7 +51,7 @@ namespace TalsaTor.Data.FeaturesV1
 
         public PointFeature(PointFeature pointFeature) : base(pointFeature)
         {
-            this.Location = pointFeature.Location;
+            this.Location = pointFeature.Location == null ? null : new Coordinate(pointFeature.Location);
         }
         #endregion
 
