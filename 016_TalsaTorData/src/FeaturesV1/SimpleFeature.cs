@@ -79,7 +79,7 @@ namespace TalsaTor.Data.FeaturesV1
                     }
 
                     // closing segment, except for lines
-                    if (!(this is LineFeature))
+                    if (!(this is LineFeature) && Points.Count > 0)
                     {
                         m_handles.Add(new Coordinate(
                             (Points.Last().X + Points.First().X) / 2,
