@@ -249,6 +249,7 @@ namespace TalsaTor.Data
                     return (T)field.Contents;
                 default:
                     var c = field as ComplexField;
+                    if (c == null) return (T)field.Contents;
                     return c.Value == null ? (T)Serializer.Deserialize(typeof(T), c.XmlString) : (T)c.Value;
             }
         }
