@@ -204,7 +204,7 @@ namespace TalsaTor.Data.GeometryModel
 		public Geometries(IEnumerable<Geometry> geometries) => AddRange(geometries);
 
 		/// <summary>Count of geometries within</summary>
-		public int Count => Collection.Count;
+		public int Count => Collection?.Count ?? 0;
 
 		/// <summary>Adds a geometry to the collection</summary>
 		/// <param name="geometry">Geometry object</param>
@@ -249,7 +249,7 @@ namespace TalsaTor.Data.GeometryModel
 		public override void Project(IProjection projection) {
 			m_envelope = null;
 			Collection?.ForEach(g => g.Project(projection));
-			SRS      = Collection.First().SRS;
+			SRS      = Collection?.FirstOrDefault()?.SRS ?? SRS;
 			Envelope = null;
 		}
 
@@ -257,16 +257,16 @@ namespace TalsaTor.Data.GeometryModel
 		/// <param name="point">Point</param>
 		/// <param name="threshold">Threshold</param>
 		public override bool Hit(Point point, double threshold) =>
-			Envelope.Contains(point) && Collection.Any(x => x.Hit(point, threshold));
+			Envelope.Contains(point) && Collection != null && Collection.Any(x => x.Hit(point, threshold));
 
 		/// <summary>Calculates the <see cref="Extents"/> for all the geometries in the collection</summary>
-		protected override Extents CalculateExtents() => Collection.Select(x => x.Envelope).UnionAll();
+		protected override Extents CalculateExtents() => Collection == null ? new Extents() : Collection.Select(x => x.Envelope).UnionAll();
 
 		/// <summary>Moves the geometry by the point value</summary>
 		/// <param name="point">Point representing the offset</param>
 		public override void Move(IPointD point) {
 			if (point is ISpatialRef && ((ISpatialRef) point).SRS != SRS) return;
-			Collection.ForEach(x => x.Move(point));
+			Collection?.ForEach(x => x.Move(point));
 			Envelope = null;
 		}
 
@@ -291,6 +291,7 @@ namespace TalsaTor.Data.GeometryModel
 		/// <summary>Wrapper around IList.Insert to check the SRS before insertion</summary>
 		/// <param name="geometry">Insert geometry into collection.</param>
 		public void InsertAt(Geometry geometry, int index = 0) {
+			if (Collection == null) Collection = new GeometryCollection();
 			if (Collection.Count != 0 && Collection.First().SRS != geometry.SRS) {
 				Trace.TraceError("GeometryCollection.Add: geometry being added does not have the same SRS as the colection");
 				return;
