@@ -68,6 +68,11 @@ namespace TalsaTor.Data
             this.Data = other.Data;
             this.SaveDataInline = other.SaveDataInline;
             this.Name = other.Name;
+            this.Uri = other.Uri;
+            this.Format = other.Format;
+            this.Description = other.Description;
+            this.Cache = other.Cache;
+            this.CacheSpecified = other.CacheSpecified;
         }
 
         #endregion
@@ -210,6 +215,7 @@ namespace TalsaTor.Data
             if (value == null)
             {
                 // delete the image, we have no more data
+                m_image = null;
                 this.Data = null;
                 return;
             }
@@ -228,7 +234,7 @@ namespace TalsaTor.Data
             // update data bytes
             using (var mstream = new MemoryStream())
             {
-                var bitmap = new Bitmap(value);
+                using (var bitmap = new Bitmap(value))
 
                 if (value.RawFormat.Guid == ImageFormat.Bmp.Guid)
                 {
