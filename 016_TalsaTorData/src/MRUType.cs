@@ -45,7 +45,7 @@ namespace TalsaTor.Data
 
 			if(MaxSpecified || Max > 0)
 				if (Paths.Count > Max)
-					Paths.RemoveAt(Paths.Count - 1);
+					Paths.RemoveAt(0);
 		}
 
 		[field: NonSerialized]
