@@ -83,16 +83,16 @@ namespace TalsaTor.Data
                     return new PointFType(rect.Left, rect.Top);
 
                 case ContentAlignmentType.TopCenter:
-                    return new PointFType(rect.Width / 2, rect.Top);
+                    return new PointFType(rect.Left + rect.Width / 2, rect.Top);
 
                 case ContentAlignmentType.MiddleRight:
-                    return new PointFType(rect.Right, rect.Height / 2);
+                    return new PointFType(rect.Right, rect.Top + rect.Height / 2);
 
                 case ContentAlignmentType.MiddleLeft:
-                    return new PointFType(rect.Left, rect.Height / 2);
+                    return new PointFType(rect.Left, rect.Top + rect.Height / 2);
 
                 case ContentAlignmentType.MiddleCenter:
-                    return new PointFType(rect.Width / 2, rect.Height / 2);
+                    return new PointFType(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
 
                 case ContentAlignmentType.BottomRight:
                     return new PointFType(rect.Right, rect.Bottom);
@@ -101,7 +101,7 @@ namespace TalsaTor.Data
                     return new PointFType(rect.Left, rect.Bottom);
 
                 case ContentAlignmentType.BottomCenter:
-                    return new PointFType(rect.Width / 2, rect.Bottom);
+                    return new PointFType(rect.Left + rect.Width / 2, rect.Bottom);
 
                 case ContentAlignmentType.Specified:
                     return new PointFType(0,0);
