@@ -45,7 +45,7 @@ namespace TalsaTor.Data
         /// <summary>
         /// constructor
         /// </summary>
-        public PluginData(string name, string type, string assembly, bool enabled, System.Xml.XmlElement any)
+        public PluginData(string name, string type, string assembly, bool enabled, System.Xml.XmlElement any) : this()
         {
             this.Name = name;
             this.Type = type;
