@@ -27,11 +27,12 @@ namespace TalsaTor.Data
         /// <param name="row"></param>
         public Row(Row row) : this()
         {
-            // The source row must hold the same element type. Its values are rebuilt from its
-            // Text, not from its Items.
+            // The source row must hold the same element type. Its values are copied from its
+            // Items when it has them, else rebuilt from its Text.
             if (this.Type != row.Type)
                 throw new Exception("Type mismatch");
-            this.Items = RowHelper.ParseValues<T>(row.Text);
+            Row<T> typed = row as Row<T>;
+            this.Items = typed != null && typed.Items != null ? new List<T>(typed.Items) : RowHelper.ParseValues<T>(row.Text);
         }
 
         public Row(string name) : this()
