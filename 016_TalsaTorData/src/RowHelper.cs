@@ -99,10 +99,15 @@ namespace TalsaTor.Data
         public static string[] SaveValues<T>(List<T> values)
         {
             StringBuilder sb = new StringBuilder();
-            // Every item gets a trailing comma, and values are not quoted. An empty list gives an
-            // empty string.
+            // Every item gets a trailing comma. Only a value holding a comma, quote or line break is
+            // quoted, so the reader keeps it whole. An empty list gives an empty string.
             foreach (var item in values)
-                sb.AppendFormat("{0},", item.ToString());
+            {
+                var text = item == null ? string.Empty : item.ToString();
+                if (text.IndexOfAny(new[] { ',', '"', '\r', '\n' }) >= 0)
+                    text = "\"" + text.Replace("\"", "\"\"") + "\"";
+                sb.AppendFormat("{0},", text);
+            }
             return new string[] { sb.ToString() };
         }
     }
