@@ -109,6 +109,10 @@ namespace TalsaTor.Data.StyleModel
             PrioritySpecified = label.PrioritySpecified;
             Visible = label.Visible;
             VisibleSpecified = label.VisibleSpecified;
+            Rotate = label.Rotate;
+            RotateSpecified = label.RotateSpecified;
+            Shadow = label.Shadow;
+            ShadowSpecified = label.ShadowSpecified;
         }
         public LabelStyle(System.Drawing.Font font)
         {
