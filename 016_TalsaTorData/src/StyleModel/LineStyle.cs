@@ -284,6 +284,13 @@ namespace TalsaTor.Data.StyleModel
             this.JoinSpecified = lineStyle.JoinSpecified;
             this.Cap = lineStyle.Cap;
             this.CapSpecified = lineStyle.CapSpecified;
+            this.Units = lineStyle.Units;
+            this.UnitsSpecified = lineStyle.UnitsSpecified;
+            this.Priority = lineStyle.Priority;
+            this.PrioritySpecified = lineStyle.PrioritySpecified;
+            this.DashPattern = (float[])lineStyle.DashPattern?.Clone();
+            this.DashCap = lineStyle.DashCap;
+            this.DashCapSpecified = lineStyle.DashCapSpecified;
         }
 
         LineStyle IHasStroke.LineStyle => this;
