@@ -75,6 +75,7 @@ namespace TalsaTor.Data.StyleModel
         public PointStyle(PointStyle style) : base(style)
         {
             Colour = new ColourType(style.Colour);
+            LineColour = style.LineColour == null ? null : new ColourType(style.LineColour);
             Size = style.Size;
             SizeSpecified = style.SizeSpecified;
         }
