@@ -50,7 +50,7 @@ namespace TalsaTor.Data.StyleModel
             var path = Path.Replace("ref:","");
             var path_list = path.Split('.').ToList();
             path_list.RemoveRange(path_list.Count - dots, dots);
-            derefence = path_list.Aggregate((current,next) => current + "." + next) + "." + Ref.TrimStart(new[]{'.'});
+            derefence = (path_list.Count > 0 ? path_list.Aggregate((current,next) => current + "." + next) + "." : "") + Ref.TrimStart(new[]{'.'});
             return derefence;
 
         }
