@@ -147,6 +147,7 @@ namespace TalsaTor.Data
             var values = this.GetValues<T>();
             values.Add(value);
             this.Text = RowHelper.SaveValues<T>(values);
+            this.m_values_cache = values;
         }
 
         public void Set<T>(int i, T value)
@@ -158,6 +159,7 @@ namespace TalsaTor.Data
 			}
 			values[i] = value;
             this.Text = RowHelper.SaveValues<T>(values);
+            this.m_values_cache = values;
         }
 
 
@@ -205,6 +207,7 @@ namespace TalsaTor.Data
             }
             set {
                 this.textField = value;
+                this.m_values_cache = null;
                 this.RaisePropertyChanged("Text");
             }
         }
