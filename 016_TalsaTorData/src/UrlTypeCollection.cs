@@ -56,7 +56,7 @@ namespace TalsaTor.Data
                 // skipped. An empty list, or one where every url fails, returns false.
                 try
                 {
-                    using (m_client = url.CreateClient())
+                    m_client = url.CreateClient();
                     {
                         // connect event handlers
                         this.m_client.DownloadProgressChanged += this.Client_DownloadProgressChanged;
@@ -75,6 +75,7 @@ namespace TalsaTor.Data
                     // if we have an error attempting to download, that is the url not working
                     // we go to the next one and hope for the best
                     System.Diagnostics.Trace.TraceError("Error downloading from {0} to {1}:\r\n{2}", url.Path, fileName, ex);
+                    m_client?.Dispose();
                 }
             }
 
