@@ -55,13 +55,13 @@ namespace TalsaTor.DefaultGrid.Data {
                 xValues = new double[1];
                 yValues = new double[1];
             } else {
-                xValues = new double[(int)(gridRect.Width / interval.Size + 1)];
+                xValues = new double[(int)(gridRect.Width / (int)(interval.Size * multiplier)) + 2];
                 for (int i = (int)(gridRect.Left - gridRect.Left % (interval.Size * multiplier)); i <= gridRect.Right; i += (int)(interval.Size * multiplier))
-                    xValues[i - (int)(gridRect.Left - gridRect.Left % (interval.Size * multiplier))] = i;
+                    xValues[(i - (int)(gridRect.Left - gridRect.Left % (interval.Size * multiplier))) / (int)(interval.Size * multiplier)] = i;
 
-                yValues = new double[(int)(gridRect.Height / interval.Size + 1)];
+                yValues = new double[(int)(gridRect.Height / (int)(interval.Size * multiplier)) + 2];
                 for (int i = (int)(gridRect.Top - gridRect.Top % (interval.Size * multiplier)); i <= gridRect.Bottom; i += (int)(interval.Size * multiplier))
-                    yValues[i - (int)(gridRect.Top - gridRect.Top % (interval.Size * multiplier))] = i;
+                    yValues[(i - (int)(gridRect.Top - gridRect.Top % (interval.Size * multiplier))) / (int)(interval.Size * multiplier)] = i;
             }
         }
     }
