@@ -137,7 +137,7 @@ namespace TalsaTor.DefaultGrid.Data {
             get => Enabled;
             set {
                 Enabled = value;
-                EnabledSpecified = false;
+                EnabledSpecified = true;
             }
         }
         [XmlIgnore]
