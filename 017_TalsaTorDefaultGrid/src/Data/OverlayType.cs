@@ -60,7 +60,7 @@ namespace TalsaTor.DefaultGrid.Data
       set
       {
         Enabled = value;
-        EnabledSpecified = false;
+        EnabledSpecified = !value;
       }
     }
 
