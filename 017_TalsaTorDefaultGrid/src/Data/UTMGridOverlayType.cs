@@ -121,6 +121,14 @@ namespace TalsaTor.DefaultGrid.Data {
             m_zone = new UTMZone(gridRect.SRS);
 
             var mult = Multiplier(pixelSize);
+            if (mult == 0)
+                return;
+
+            if (MinorInterval != null && MinorInterval.Enabled) {
+                var minorExtents = AdjustForScreen(gridRect, MinorInterval, mult);
+                GetIntervals(out var minorX, out var minorY, minorExtents, MinorInterval, mult);
+                DrawLines(context, minorX, minorY, MinorInterval.Line);
+            }
 
             var adjustedExtents = AdjustForScreen(gridRect, MajorInterval, mult);
 
