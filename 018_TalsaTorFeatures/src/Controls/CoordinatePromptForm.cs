@@ -121,6 +121,8 @@ namespace TalsaTor.Features.Controls
             // handler that was added.
             MapForm.Renderer.FrameFinish -= new EventHandler<IRenderContext>(Renderer_FrameFinish);
 
+            if (MapForm is IHaveInput h) h.InputHandler.MouseClick -= InputHandler_MouseClick;
+
             MapForm.Cursor = Cursors.Default;
             MapForm.RefreshGraphics();
 
