@@ -237,6 +237,7 @@ namespace TalsaTor.Features.Controls
 		[EventSubscription("event:Map/Layer/ReadOnly", HandlerStrategy.UserInterface)]
 		public void LayerReadOnly(object sender, LayerEventArgs e)
 		{
+         if (m_layer == null || !ReferenceEquals(e.Layer, m_layer)) return;
          this.myAnnotationsToolStrip.Enabled = !e.Layer.IsReadOnly.GetValueOrDefault(false);
          this.myDrawToolStrip.Enabled = !e.Layer.IsReadOnly.GetValueOrDefault(false);
 		}
