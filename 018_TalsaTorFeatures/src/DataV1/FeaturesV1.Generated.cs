@@ -50,6 +50,8 @@ CreatedBy = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 Modified = System.DateTime.Now;
 ModifiedBy = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 Fields = new Data.FieldCollection();
+CreatedSpecified = true;
+ModifiedSpecified = true;
         }
 
         /**************** DIRTY *********************/
