@@ -118,13 +118,20 @@ namespace TalsaTor.Features
                 if (m_featuresData == value) return;
                 if (m_featuresData != null)
                     EventHelper.UnregisterAll(m_featuresData);
+                m_spatialIndex.Clear();
                 // Null is replaced by an empty FeaturesData, so Data is never null after
                 // assignment.
                 m_featuresData = value ?? new FeaturesData();
                 m_featuresData.CreateMetaData();
-                // Features are indexed here only when their SRS already matches the index;
-                // otherwise the Map setter indexes them after projecting.
-                if (m_featuresData.Collection.SRS == m_spatialIndex.Extents.SRS) // if we have spatial projection then assume the index is valid
+                // Features are projected into the map's projection and indexed when the layer is
+                // on a map; otherwise they are indexed only when their SRS already matches the
+                // index, and the Map setter indexes them after projecting.
+                if (Map != null && m_featuresData.Collection.SRS != Map.Projection.SRS)
+                {
+                    m_featuresData.Collection.Project(Map.Projection);
+                    m_featuresData.Extents.Clear();
+                }
+                if (Map != null || m_featuresData.Collection.SRS == m_spatialIndex.Extents.SRS) // if we have spatial projection then assume the index is valid
                     m_spatialIndex.InsertRange(m_featuresData.Collection);
             }
         }
@@ -266,6 +273,8 @@ namespace TalsaTor.Features
             // Going through the Data setter creates the metadata and indexes the restored
             // features.
             Data = (FeaturesData)info.GetValue("Data", typeof(FeaturesData));
+            m_layerContextMenu = new LayerContextMenuControl(this);
+            m_layerContextMenu.Opening += LayerContextMenu_Opening;
         }
 
         /// <summary>
@@ -391,7 +400,14 @@ namespace TalsaTor.Features
         /// </summary>
         /// <param name="index">The index.</param>
         /// <param name="feature">The feature.</param>
-        public void Insert(int index, IFeature feature) => Data.Collection.Insert(index, feature as Feature);
+        public void Insert(int index, IFeature feature)
+        {
+            if (Map != null && feature.SRS != Map.Projection.SRS)
+                feature.Project(Map.Projection);
+            Data.Extents = null;
+            Data.Collection.Insert(index, feature as Feature);
+            m_spatialIndex.Insert(feature);
+        }
 
         /// <summary>
         /// Gets the <see cref="IFeature"/> with the specified i.
