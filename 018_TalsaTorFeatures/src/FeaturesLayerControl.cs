@@ -53,8 +53,7 @@ namespace TalsaTor.Features
     {
       get
       {
-        // Reads the base layer, not m_layer, so it also reflects Load's direct base.Layer
-        // assignment.
+        // Reads the base layer, not m_layer.
         return Layer as FeaturesLayer;
       }
       set
@@ -168,13 +167,14 @@ namespace TalsaTor.Features
     }
 
     /// <summary>
-    /// Assigning base.Layer skips this class's Layer override, so the binding source and menu text
-    /// are not refreshed here.
+    /// Falls back to the active features layer only when no layer was given; assigning Layer runs
+    /// this class's Layer override, so the binding source and menu text are refreshed.
     /// </summary>
     void FeaturesLayerControl_Load(object sender, EventArgs e)
     {
-      // get the active featurelayer;
-      base.Layer = this.Controller.GetActiveLayer<FeaturesLayer>();
+      // get the active featurelayer when none was given;
+      if (this.Layer == null)
+        this.Layer = this.Controller.GetActiveLayer<FeaturesLayer>();
     }
     #endregion
   }
