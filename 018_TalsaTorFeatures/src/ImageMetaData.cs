@@ -92,9 +92,9 @@ namespace TalsaTor.Features
 				// division is in float.
 				uint num2 = BitConverter.ToUInt32(valueItem.Value, 4);
 				float altitudeFloat = ((float) num1 / (float) num2);                      
-				// The reference byte is read but does not change the sign of the result, so
-				// altitudes below sea level come back positive.
+				// A reference byte of 1 means below sea level, so the result is made negative.
 				string direction = Encoding.ASCII.GetString( new byte[ ] { directionItem.Value[ 0 ] } );
+				if (directionItem.Value[ 0 ] == 1) altitudeFloat = -altitudeFloat;
 				return altitudeFloat;
 			}
 			catch (ArgumentException)
