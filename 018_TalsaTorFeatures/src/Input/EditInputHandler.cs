@@ -127,7 +127,7 @@ namespace TalsaTor.Features.Input
       var handles = FeatureHelper.GetHandles(Feature);
 
       // Removing a vertex
-      if (e.Button == MouseButtons.Right)
+      if (e.Button == MouseButtons.Right && Feature != null)
       {
         // A right click on a vertex removes it and returns; a right click anywhere else goes on
         // and falls out at the left-button check.
@@ -316,12 +316,16 @@ namespace TalsaTor.Features.Input
     /// </summary>
     protected virtual void OnCancelEdit()
     {
-      // Putting the backup back restores the shape from before the edit began.
-      Feature.Geometry = m_backupGeometry;
+      if (Feature != null)
+      {
+        // Putting the backup back restores the shape from before the edit began.
+        Feature.Geometry = m_backupGeometry;
 
-      // The refresh happens before Exit clears the selection, while the feature can still be
-      // found.
-      MapView.Refresh(Feature, -1);
+        // The refresh happens before Exit clears the selection, while the feature can still be
+        // found.
+        MapView.Refresh(Feature, -1);
+      }
+
       Exit();
     }
 
