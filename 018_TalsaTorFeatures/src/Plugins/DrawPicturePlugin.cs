@@ -184,6 +184,8 @@ namespace TalsaTor.Features.Plugins
 
       // Unsubscribed before adding, so the handler runs once per prompt.
       form.FormClosed -= Form_FormClosed;
+      if (form.DialogResult != System.Windows.Forms.DialogResult.OK)
+        return;
       // The coordinate's Y is latitude and X is longitude, matching AddImage's parameter order.
       AddImage(form.Layer, base.Controller, m_path, form.Coordinate.Y, form.Coordinate.X, form.Coordinate.Altitude);
     }
