@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
@@ -362,7 +363,7 @@ namespace TalsaTor.Geographic
       foreach (Coordinate coordinate in this)
       {
         var geoCoord = new GeographicCoordinate(coordinate);
-        builder.AppendFormat("{0},{1} ", geoCoord.Longitude, geoCoord.Latitude);
+        builder.AppendFormat(CultureInfo.InvariantCulture, "{0},{1} ", geoCoord.Longitude, geoCoord.Latitude);
       }
       // Removes the trailing space after the last pair; an empty collection has none to remove.
       if (Count > 0)
