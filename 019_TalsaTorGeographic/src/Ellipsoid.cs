@@ -105,12 +105,18 @@ namespace TalsaTor.Geographic
       if (extents.SRS != ProjectionDefinition.Geographic)
         return null;
       
-      UTMCoordinate left = ToUTM(extents.TopLeft);
-      UTMCoordinate right = ToUTM(extents.BottomRight);
       UTMCoordinate center = ToUTM(extents.Center);
+      double east = 0;
+      double north = 0;
+      UTMZone cornerZone = new UTMZone();
+      GeographicToUTM((int) DatumType.WGS84, extents.TopLeft.Y, extents.TopLeft.X, ref north, ref east, ref cornerZone, (int)center.UTMZone.N);
+      UTMCoordinate left = new UTMCoordinate(east, north, cornerZone.ToString());
+      cornerZone = new UTMZone();
+      GeographicToUTM((int) DatumType.WGS84, extents.BottomRight.Y, extents.BottomRight.X, ref north, ref east, ref cornerZone, (int)center.UTMZone.N);
+      UTMCoordinate right = new UTMCoordinate(east, north, cornerZone.ToString());
 
-      // The corners are computed in their own zones, but the result is labelled with the zone of
-      // the centre. Corners that fall in other zones keep their own-zone easting.
+      // The corners are computed in the zone of the centre, and the result is labelled with that
+      // zone.
       return new Extents(left, right, center.Zone);
     }
 
@@ -242,6 +248,11 @@ namespace TalsaTor.Geographic
 
     public static void GeographicToUTM(int referenceEllipsoid, double lat, double lon, ref double UTMNorthing, ref double UTMEasting, ref UTMZone zone)
     {
+      GeographicToUTM(referenceEllipsoid, lat, lon, ref UTMNorthing, ref UTMEasting, ref zone, 0);
+    }
+
+    private static void GeographicToUTM(int referenceEllipsoid, double lat, double lon, ref double UTMNorthing, ref double UTMEasting, ref UTMZone zone, int forcedZone)
+    {
       double UTMScaleFactor = 0.9996;
       double a = Ellipsoid.Ellipsoids[referenceEllipsoid].A;
       double f = 1 / Ellipsoid.Ellipsoids[referenceEllipsoid].rF;
@@ -268,6 +279,7 @@ namespace TalsaTor.Geographic
         else if(normalizedLon >= 33.0  && normalizedLon < 42.0){lonZone = 37;}
 
       }
+      if(forcedZone > 0){lonZone = forcedZone;}
       //+3 puts origin in middle of zone
       double lonOrigin = (lonZone - 1)*6 - 180 + 3;
 
