@@ -18,7 +18,7 @@ namespace TalsaTor.Tests
             Assert.Equal("45°30'36\"N 75°42'18\"W", c.ToString("DMS"));
             Assert.Equal("45°30.6'N 075°42.3'W", c.ToString("DM"));
             Assert.Equal("45.5100°N 075.7050°W", c.ToString("D"));
-            Assert.Equal("POINT (075.7050°W 45.5100°N)", c.ToString("WKT"));
+            Assert.Equal("POINT (-75.705 45.51)", c.ToString("WKT"));
             Assert.Equal("18T 444930 5039849", c.ToString("UTM"));
 
             var iso = GeographicCoordinate.Parse("+4530.600-07542.300/", CoordinateFormats.ISO);

@@ -98,7 +98,7 @@ internal static class CoordinateFormat
                 sb.AppendFormat("{0} {1}", FormatLatitude((float)coordinate.Latitude, format), FormatLongitude((float)coordinate.Longitude, format));
                 break;
             case "WKT":
-                sb.AppendFormat("POINT ({1} {0})", FormatLatitude((float)coordinate.Latitude, "D"), FormatLongitude((float)coordinate.Longitude, "D"));
+                sb.AppendFormat(numberInfo, "POINT ({1} {0})", coordinate.Latitude, coordinate.Longitude);
                 break;
 
             case "UTM":
