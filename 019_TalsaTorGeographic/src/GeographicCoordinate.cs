@@ -130,7 +130,7 @@ namespace TalsaTor.Geographic
             return CoordinateFormat.Format(this, format);
         }
 
-        object ICloneable.Clone() => new GeographicCoordinate(Latitude, Longitude);
+        object ICloneable.Clone() => new GeographicCoordinate(this);
 
         public static GeographicCoordinate Parse(string value)
         {
@@ -444,7 +444,7 @@ namespace TalsaTor.Geographic
                 Trace.TraceVerbose("CoordinateParser.ParseValue: value is null when parsing {0}", name);
                 return s;
             }
-            if (!float.TryParse(value, out s))
+            if (!float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out s))
             {
                 Trace.TraceError("CoordinateParser.ParseValue: Error parsing {0}: {1}", name, value);
                 throw new ArgumentOutOfRangeException(value + " (" + name + ") could not be parsed");
