@@ -69,6 +69,7 @@ namespace TalsaTor.Geographic.SpatialIndex
 		{
 			// Each node is cleared depth-first, and the root and its extents are kept.
 			m_root.DepthFirstTraverse(x => x.Clear());
+			m_root.Clear();
 		}
 
 		public List<T> Query(Extents area)
