@@ -411,7 +411,7 @@ namespace TalsaTor.Geometry
         /// FromMatrix reads Elements and offsets in the matching order, so a round trip keeps A to
         /// F up to float precision.
         /// </summary>
-        public Matrix ToMatrix() => new Matrix((float)A, (float)B, (float)D, (float)E, (float)C, (float)F);
+        public Matrix ToMatrix() => new Matrix((float)A, (float)D, (float)B, (float)E, (float)C, (float)F);
 
         /// <summary>
         /// Performs the unary negation on a matrix.
@@ -585,9 +585,9 @@ namespace TalsaTor.Geometry
             new MatrixD
                 (
                     matrix.Elements[0],
-                    matrix.Elements[1],
-                    matrix.OffsetX,
                     matrix.Elements[2],
+                    matrix.OffsetX,
+                    matrix.Elements[1],
                     matrix.Elements[3],
                     matrix.OffsetY
                 );
