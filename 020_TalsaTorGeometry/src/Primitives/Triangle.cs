@@ -41,8 +41,8 @@ namespace TalsaTor.Geometry.Primitives
             // passed.
             if (m_normal == null)
             {
-                var p1Minusp2 = new Vector3d(new PointDType(points[0])-new PointDType(points[1]));
-                var p3Minusp2 = new Vector3d(new PointDType(points[2])-new PointDType(points[1]));
+                var p1Minusp2 = new Vector3d(new PointDType(points[P1])-new PointDType(points[P2]));
+                var p3Minusp2 = new Vector3d(new PointDType(points[P3])-new PointDType(points[P2]));
                 m_normal = Vector3d.CrossProduct(p1Minusp2, p3Minusp2);
             }
             return m_normal;
