@@ -169,6 +169,8 @@ namespace TalsaTor.GPS
           Style = ProgressBarStyle.Marquee
         }.ToEventArgs());
 
+        this.myGPSDevicesComboBox.Items.Clear();
+
         var comPortNames = new ComPortNames();
         foreach (string str in comPortNames)
           this.AddComPortToList(str);
