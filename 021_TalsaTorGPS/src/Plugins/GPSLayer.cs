@@ -286,7 +286,7 @@ namespace TalsaTor.GPS.Plugins
                 form?.RefreshGraphics();
 
                 // recentre on the current position
-                if (Configuration.Centre && item.Position.HasValue && Map != null) form.Navigator.NavigateTo(m_currentCoordinate, -1d);
+                if (Configuration.Centre && item.Position.HasValue && Map != null && form != null) form.Navigator.NavigateTo(m_currentCoordinate, -1d);
                 
                 RaisePositionUpdate(new PositionItemEventArgs(item));
             }
@@ -342,8 +342,8 @@ namespace TalsaTor.GPS.Plugins
                 Trace.TraceInformation("GPSLayer.Start: Port {0} ({1})", Configuration.Port, Configuration.Baud);
 
                 // The handlers are attached before Start, so no early fixes are missed. If Start
-                // throws, they stay attached while IsStarted remains false, and Stop will not
-                // remove them.
+                // throws, the catch below detaches them again, as Stop will not remove them while
+                // IsStarted remains false.
                 NMEAManager.Interpreter.PositionUpdate += HandlePositionUpdate;
                 NMEAManager.Interpreter.ErrorReceived += HandleErrorReceived;
 
@@ -355,6 +355,8 @@ namespace TalsaTor.GPS.Plugins
             }
             catch (Exception ex)
             {
+                NMEAManager.Interpreter.PositionUpdate -= HandlePositionUpdate;
+                NMEAManager.Interpreter.ErrorReceived -= HandleErrorReceived;
                 RaiseError(new Exception("Error starting interpreter", ex));
                 Trace.TraceError("GPSLayer.Start: Error starting Port {0} ({1}):\r\n{2}", Configuration.Port, Configuration.Baud, ex);
             }
