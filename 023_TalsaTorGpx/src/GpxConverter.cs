@@ -215,7 +215,7 @@ namespace TalsaTor.Gpx
 
 			var tline = trk.GetTopografixLine();
 			// A Topografix line colour, when present, overrides any Garmin colour set just above.
-			if (tline != null)
+			if (tline != null && tline.color != null)
 				track.Style = Utility.GetTrackStyle(StyleManager, "Features.TrackFeature.Garmin", new ColourType(tline.color[0], tline.color[1], tline.color[2])) as Style;
 
 			int index = 0;
