@@ -78,11 +78,13 @@ namespace TalsaTor.Kml
 				document.Load(connection);
 				if (document.DocumentElement.NamespaceURI == "http://www.opengis.net/kml/2.2") return connection;
 				// The old default namespace attribute is removed before the KML 2.2 one is set.
+				document.ReplaceChild(MoveToNamespace(document.DocumentElement, document.DocumentElement.NamespaceURI, "http://www.opengis.net/kml/2.2"), document.DocumentElement);
 				document.DocumentElement.RemoveAttribute("xmlns");
 				document.DocumentElement.SetAttribute("xmlns", "http://www.opengis.net/kml/2.2");
 				// The repaired copy goes to the temp Kml folder under the same file name,
 				// overwriting any earlier copy.
 				var path = Path.Combine(Paths.Expand("{TalsaTorTemp}"), "Kml", Path.GetFileName(connection));
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
 				document.Save(path);
 				return path;
 			}
@@ -93,6 +95,24 @@ namespace TalsaTor.Kml
 				// unchanged.
 				return connection;
 			}
+		}
+
+		private static XmlNode MoveToNamespace(XmlNode node, string oldNs, string newNs)
+		{
+			if (node.NodeType != XmlNodeType.Element) return node.CloneNode(true);
+			XmlElement copy;
+			if (node.NamespaceURI == oldNs)
+			{
+				copy = node.OwnerDocument.CreateElement(node.Prefix, node.LocalName, newNs);
+				foreach (XmlAttribute attr in node.Attributes)
+				{
+					if (attr.NamespaceURI == "http://www.w3.org/2000/xmlns/" && attr.Value == oldNs) continue;
+					copy.SetAttributeNode((XmlAttribute)attr.CloneNode(true));
+				}
+			}
+			else copy = (XmlElement)node.CloneNode(false);
+			foreach (XmlNode child in node.ChildNodes) copy.AppendChild(MoveToNamespace(child, oldNs, newNs));
+			return copy;
 		}
 	}
 }
