@@ -119,9 +119,8 @@ namespace TalsaTor.Print
 
                 using (var image = renderer.RenderToImage(localViewport, Map))
                 {
-                    // Rendered at printable-area size, then stretched to fill the full page
-                    // bounds.
-                    e.Graphics.DrawImage(image, 0, 0, e.PageBounds.Width, e.PageBounds.Height);
+                    // Rendered and drawn at printable-area size.
+                    e.Graphics.DrawImage(image, 0, 0, rectangle.Width, rectangle.Height);
                 }
             }
             catch (Exception ex)
