@@ -86,6 +86,7 @@ namespace TalsaTor.Print
                         Owner = job.GetProperty("Owner"),
                         Printer = printer,
                         State = job.GetProperty("JobStatus"),
+                        Pages = Convert.ToInt32(job.Properties["TotalPages"].Value),
                         ID = iD,
                     };
 
