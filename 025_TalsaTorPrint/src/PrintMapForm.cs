@@ -323,11 +323,16 @@ namespace TalsaTor.Print
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			base.OnClosing(e);
-			SaveCopies();
-			// The printer name and its settings are stored on close, to be restored by
-			// LoadPrinting next time.
-			Document.SaveSettings();
-			PrintPlugin2.Configuration.DefaultPrinter = Document.PrinterSettings.PrinterName;
+
+			if (Document != null)
+			{
+				SaveCopies();
+				// The printer name and its settings are stored on close, to be restored by
+				// LoadPrinting next time.
+				Document.SaveSettings();
+				PrintPlugin2.Configuration.DefaultPrinter = Document.PrinterSettings.PrinterName;
+			}
+
 			myMapControl.Renderer.FrameFinish -= Renderer_FrameFinish;
 		}
 
