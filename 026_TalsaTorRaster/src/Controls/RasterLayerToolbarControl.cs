@@ -74,7 +74,7 @@ namespace TalsaTor.Raster.Controls
                 myFeatureToolStrip.Enabled = (m_layer == null || m_layer.IsReadOnly == true ? false : true);
                 // With no layer the source binds to the type, so the name and description bindings
                 // still resolve without an instance.
-                this.rasterLayerConfigBindingSource.DataSource = ((Layer == null) ? typeof(RasterLayerConfig) : Layer.Config);
+                this.rasterLayerConfigBindingSource.DataSource = ((m_layer == null) ? typeof(RasterLayerConfig) : m_layer.Config);
             }
         }
 
@@ -105,6 +105,11 @@ namespace TalsaTor.Raster.Controls
         [EventSubscription("event:Map/Layer/Active", HandlerStrategy.Asynchronous | HandlerStrategy.Publisher)]
         public void ActiveLayerChanged(object sender, LayerEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action(() => ActiveLayerChanged(sender, e)));
+                return;
+            }
             Layer = e.Layer as RasterLayer;
         }
 
