@@ -29,7 +29,9 @@ namespace TalsaTor.Raster.Tile
         private void TileParametersForm_Load(object sender, EventArgs e)
         {
             // Filled with enum names because the combo's Text is bound to ResamplingMethod.
+            var savedMethod = Convert.ToString(TileSettings.ResamplingMethod);
             resamplingMethodComboBox.DataSource = Enum.GetNames(typeof(Resampling)).ToList();
+            resamplingMethodComboBox.Text = savedMethod;
         }
 
         private void ChooseFolderButton_Click(object sender, EventArgs e)
