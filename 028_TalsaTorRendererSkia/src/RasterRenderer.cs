@@ -51,6 +51,8 @@ namespace TalsaTor.Renderer.Skia
 
             SKImage image = LoadBitmap(data, context.Frame, feature.Name);
 
+            if (image == null) return;
+
             (context.Surface as SKCanvas)?.DrawImage(image, rect.ToSKRect());
         }
 
