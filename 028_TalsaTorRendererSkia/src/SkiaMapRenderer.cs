@@ -255,14 +255,14 @@ namespace TalsaTor.Renderer.Skia
         #region Rendering Methods
 
         /// <summary>
-        /// The page is sized in viewport units and the canvas is scaled by dpi/96. For example, 192
+        /// The page is sized in viewport units times dpi/96 and the canvas is scaled by dpi/96. For example, 192
         /// dpi gives a scale of 2, so drawing in 96-dpi units fills the page.
         /// </summary>
         private void RenderToXPS(System.IO.Stream stream, IViewport viewport, IMap map, float dpi)
         {
             using (var document = SKDocument.CreateXps(stream, dpi))
             {
-                var canvas = document.BeginPage(viewport.Bounds.Width, viewport.Bounds.Height);
+                var canvas = document.BeginPage(viewport.Bounds.Width * dpi / 96, viewport.Bounds.Height * dpi / 96);
                 canvas.Scale(dpi / 96);
                 canvas.Clear(SKColors.WhiteSmoke);
                 Render(canvas, viewport, map);
@@ -293,7 +293,7 @@ namespace TalsaTor.Renderer.Skia
         {
             using (var document = SKDocument.CreatePdf(stream, dpi))
             {
-                var canvas = document.BeginPage(viewport.Bounds.Width, viewport.Bounds.Height);
+                var canvas = document.BeginPage(viewport.Bounds.Width * dpi / 96, viewport.Bounds.Height * dpi / 96);
                 canvas.Scale(dpi / 96);
                 canvas.Clear(SKColors.WhiteSmoke);
                 Render(canvas, viewport, map);
