@@ -235,7 +235,7 @@ namespace TalsaTor.Reports
                     return;
                 }
 
-                Controller.UIManager.ShowDialog(m_progressForm);
+                m_progressForm.Show(this);
                 // StandardPrintController prints without the framework's own "Printing" status
                 // dialog.
                 document.PrintController = new StandardPrintController();
@@ -481,7 +481,7 @@ namespace TalsaTor.Reports
             m_screenExtents             = myMapControl.Viewport.Extents.Clone();
             // Panning only moves the page rectangle and keeps its size. Its size changes only
             // through InitViewport, when the scale, report or printer changes.
-            m_pageExtents.Center        = m_screenExtents.Center;
+            if (m_pageExtents != null) m_pageExtents.Center = m_screenExtents.Center;
         }
 
         private void ScaleComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -571,7 +571,9 @@ namespace TalsaTor.Reports
 
         private void LoadReportToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            ReportType previous = ReportType;
             DoLoadReport();
+            if (ReportType == null || ReportType == previous) return;
             // A loaded report is queued straight away with the current copies count.
             SingletonBase<PrintQueue>.Instance.DoPrint(ReportType, string.Empty, GetCopies());
         }
