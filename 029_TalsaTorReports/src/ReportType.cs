@@ -90,10 +90,9 @@ namespace TalsaTor.Reports
             {
                 if (LogoBytes == null || LogoBytes.Length == 0)
                     return null;
-                using (MemoryStream stream = new MemoryStream(LogoBytes))
-                {
-                    return Image.FromStream(stream);
-                }
+                // The stream stays open for the image's lifetime, as GDI+ requires.
+                MemoryStream stream = new MemoryStream(LogoBytes);
+                return Image.FromStream(stream);
             }
             set
             {
@@ -281,7 +280,7 @@ namespace TalsaTor.Reports
             // The images are reassigned through their setters after the base clone; the Logo is
             // re-encoded to PNG on the way.
             var result = base.Clone();
-            result.MapImage = MapImage;
+            result.MapImage = MapImage == null ? null : (Image)MapImage.Clone();
             result.Logo = Logo;
             return result;
         }
