@@ -44,10 +44,14 @@ namespace TalsaTor.Tiles
                 }
             }, null);
 
-            // When the callback ran on this thread the response is already set, so no wait is
-            // needed.
+            // When the callback ran on this thread the response or error is already set, so no
+            // wait is needed.
             if (ar.CompletedSynchronously)
+            {
+                if (exception != null)
+                    throw exception;
                 return response;
+            }
 
             // A null timeout waits without limit.
             if (!waitHandle.WaitOne(timeout ?? -1))
