@@ -76,14 +76,15 @@ namespace TalsaTor.Tools.Actions.Startup
                     // existing folder without a save default is left alone.
                     var folder = library.FirstOrDefault();
                     if (folder == null)
-                        library.DefaultSaveFolder = AddDefaultFolder(library, LibraryPath);
+                        library.DefaultSaveFolder = AddDefaultFolder(library,
+                            LibraryPath.IsNullOrEmpty() ? Paths.MyDocuments : LibraryPath);
                 }
 
                 // get new path
                 var newPath =  library.DefaultSaveFolder;
 
                 // get old path
-                var oldPath = Paths.Expand(LibraryPath).Replace("/", "\\");
+                var oldPath = Paths.Expand(LibraryPath)?.Replace("/", "\\");
 
                 // if different set LibraryPath and Register new path
                 if (oldPath != newPath)
