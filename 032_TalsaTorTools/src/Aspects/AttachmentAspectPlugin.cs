@@ -20,7 +20,7 @@ namespace TalsaTor.Tools.Aspects
     /// <summary>Update attachment paths before the map is saved.</summary>
     /// <param name="sender">The object that raised the event.</param>
     /// <param name="args">The arguments for this event.</param>
-    [EventSubscription("event:Map/Saving", HandlerStrategy.Background)]
+    [EventSubscription("event:Map/Saving", HandlerStrategy.Publisher)]
     public void MapSaving(object sender, MapEventArgs args)
     {
       try
