@@ -96,8 +96,8 @@ namespace TalsaTor.Tools.Aspects
                 if (Feature is TrackFeature tf)
                 {
                     // Every route of the track is appended to the same series, and each one
-                    // restarts its distance at zero. The axis limits are those of the last route
-                    // with at least two waypoints.
+                    // continues the distance of the previous one. The axis limits cover all
+                    // plotted routes.
                     foreach (RouteFeature route in tf.Routes)
                         UpdateChart(route);
                 }
@@ -112,7 +112,7 @@ namespace TalsaTor.Tools.Aspects
         {
             if (feature == null) return;
             Coordinate end = null;
-            var dist = 0.0;
+            var dist = m_series.Points.Count > 0 ? m_series.Points.Last().XValue : 0.0;
             // With fewer than two waypoints nothing is plotted and the axis limits keep their
             // previous values; the points were already cleared by the caller.
             if (feature.Waypoints.Count < 2) return;
@@ -133,10 +133,10 @@ namespace TalsaTor.Tools.Aspects
                 m_series.Points.AddXY(dist, wp.Coordinate.Z);
             }
 
-            var minEle = feature.Waypoints.Min(x => x.Coordinate.Z);
+            var minEle = m_series.Points.Min(p => p.YValues[0]);
 
             // Rounds the lowest elevation down to a multiple of 100, e.g. 1234.5 gives 1200 and
-            // -50 gives -100. The waypoint list is non-empty here, so Min cannot throw.
+            // -50 gives -100. The series is non-empty here, so Min cannot throw.
             myElevationProfile.ChartAreas[0].AxisY.Minimum = Math.Floor(minEle / 100) * 100;
             myElevationProfile.ChartAreas[0].AxisY.IntervalAutoMode = IntervalAutoMode.VariableCount;
             myElevationProfile.ChartAreas[0].AxisX.Minimum = 0;
