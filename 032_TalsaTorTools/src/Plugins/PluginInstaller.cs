@@ -177,9 +177,12 @@ namespace TalsaTor.Tools.Plugins
 
             // load any plugin definitions from the current directory
             string[] files = Directory.GetFiles(directory, "*.Plugins.xml");
-            // A directory with no definition files is left untouched, so its templates, layers and
-            // documents are only moved when at least one definition file is present.
-            if (files.Count() == 0)
+            // A directory with no definition files and no remaining content folders is left
+            // untouched, so content left behind by an interrupted move is retried on a later startup.
+            if (files.Count() == 0 &&
+                !Directory.Exists(Path.Combine(directory, "Templates")) &&
+                !Directory.Exists(Path.Combine(directory, "Layers")) &&
+                !Directory.Exists(Path.Combine(directory, "Documents", "html")))
                 return;
 
             Trace.TraceVerbose("PluginInstaller.ImportPluginDirectory: {0} plugin files found", files.Count());
@@ -243,12 +246,13 @@ namespace TalsaTor.Tools.Plugins
                         }
                     }
                     // This removes the source tree, including any files that failed to delete
-                    // above. Any failure in the copy or delete is swallowed, so a partial move is
+                    // above. Any failure in the copy or delete is logged, and a partial move is
                     // retried on the next startup.
                     Directory.Delete(source, true);
                 }
-                catch
+                catch (Exception x)
                 {
+                    Trace.TraceError("PluginInstaller.InstallDirectory: Error moving \"{0}\" to \"{1}\":\r\n{2}", source, target, x);
                 }
             }
         }
