@@ -63,6 +63,8 @@ namespace TalsaTor.Tools
             {
                 //calculate the the hour angle for the solarTime/latitude/longitude/theta
                 //where noon is not 720
+                // Outside -1..1 the sun stays up or down all day; the nearest valid value is used.
+                x = Math.Max(-1d, Math.Min(1d, x));
                 if (solarTime == SolarTime.Dawn)
                     hourAngleSunrise = RadToDeg(-Math.Acos(x));
                 else
