@@ -151,6 +151,13 @@ namespace TalsaTor.Update
                 };
                 m_progressForm.ShowDialog(Controller.MainForm);
 
+                if(m_progressForm.IsError)
+                {
+                    Error = m_progressForm.Error;
+                    Controller.UIManager.DisplayError(m_progressForm.Error , "Error executing update");
+                    return false;
+                }
+
                 result = Controller.UIManager.DisplayMessage("Update Available", "Plugin updates are ready to install, would you like to restart now?" , Resources.Extension , TalsaTor.Interfaces.MessageFormButtons.YesNo);
                 if(result == DialogResult.Yes) Controller.Restart();
                 return true;
