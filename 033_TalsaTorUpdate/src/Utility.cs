@@ -67,14 +67,17 @@ namespace TalsaTor.Update
 
         if(waitForExit) proc.WaitForExit();
 
-        if(proc.ExitCode != 0)
-          Trace.TraceError("Utility.StartProcess: Process \"{0}\" exited with code {1}", path, proc.ExitCode);
-        else
-          Trace.TraceVerbose("Utility.StartProcess: Process \"{0}\" exited with code {1}", path, proc.ExitCode);
+        if(proc.HasExited)
+        {
+          if(proc.ExitCode != 0)
+            Trace.TraceError("Utility.StartProcess: Process \"{0}\" exited with code {1}", path, proc.ExitCode);
+          else
+            Trace.TraceVerbose("Utility.StartProcess: Process \"{0}\" exited with code {1}", path, proc.ExitCode);
 
-        // The executable is deleted after each run. A second call for the same path then fails the
-        // File.Exists check.
-        FileSystem.DeleteFile(path);
+          // The executable is deleted after each run. A second call for the same path then fails the
+          // File.Exists check.
+          FileSystem.DeleteFile(path);
+        }
         // True means only that the process started. A nonzero exit code is traced but still
         // returns true.
         return true;
