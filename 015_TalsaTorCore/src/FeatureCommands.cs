@@ -377,11 +377,8 @@ namespace TalsaTor.Core
             feature.Hidden = m_hide;
             feature.HiddenSpecified = m_hide;
 
-            // The event carries the active layer as its container, which need not be the layer
-            // that owns the feature.
-            IMap map = controller.Maps.Active;
-            ILayer layer = map?.Layers.Active;
-            IFeatureContainer container = layer as IFeatureContainer;
+            // The event carries the layer that holds the feature, or null when none is found.
+            IFeatureContainer container = controller.Maps.FindLayer(m_feature) as IFeatureContainer;
 
             FeatureChanged?.Invoke(this, new FeatureLayerEventArgs(feature, container));
             return true;

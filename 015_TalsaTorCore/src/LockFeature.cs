@@ -7,8 +7,7 @@ namespace TalsaTor.Core
 {
     /// <summary>
     /// Sets or clears a feature's read-only flag and announces the change. The event carries the
-    /// active layer of the active map, which may be null, not necessarily the layer that holds the
-    /// feature.
+    /// layer that holds the feature, or null when none is found.
     /// </summary>
     public class LockFeature : Command
     {
@@ -29,7 +28,7 @@ namespace TalsaTor.Core
         {
             (m_feature as Feature).ReadOnly = m_lock;
 
-            var layer = controller.Maps.Active?.Layers.Active as IFeatureContainer;
+            var layer = controller.Maps.FindLayer(m_feature) as IFeatureContainer;
 
             FeatureChanged?.Invoke(this, new FeatureLayerEventArgs(m_feature, layer));
 
