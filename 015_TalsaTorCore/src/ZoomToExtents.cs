@@ -55,9 +55,8 @@ namespace TalsaTor.Core
 			}
 			catch (Exception e)
 			{
-				// m_mapForm is never null here, because the null case returns before the try body
-				// can throw.
-				Trace.TraceError("ZoomToExtents.Execute: Error zooming current map to it's extents: map {0}:\r\n{1}", m_mapForm.Map.Name, e);
+				// The view is still null here if looking it up threw.
+				Trace.TraceError("ZoomToExtents.Execute: Error zooming current map to it's extents: map {0}:\r\n{1}", m_mapForm?.Map?.Name, e);
 				return false;
 			}
 		}
