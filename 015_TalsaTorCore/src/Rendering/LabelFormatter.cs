@@ -280,6 +280,7 @@ namespace TalsaTor.Core.Rendering
                 {
                     int start = text.IndexOf(Tag.TrimEnd('}'));
                     int end = text.IndexOf('}', start);
+                    if (end < 0) break;
                     text = text.Remove(start, end - start);
                 }
             }
