@@ -318,10 +318,10 @@ namespace TalsaTor.Controls
         }
 
         /// <summary>
-        /// Unlike the other subscriptions, this one runs in the background rather than on the UI
-        /// thread.
+        /// Like the other subscriptions, this one runs on the UI thread, where InitLayer installs
+        /// the layer's input handler.
         /// </summary>
-        [EventSubscription("event:Map/Layer/Active", HandlerStrategy.Background | HandlerStrategy.Asynchronous)]
+        [EventSubscription("event:Map/Layer/Active", HandlerStrategy.UserInterface | HandlerStrategy.Asynchronous)]
         public void HandleActiveLayerChanged(object sender, LayerEventArgs e)
         {
             if (e.Layer == null || e.Layer.Map != Map) return;
