@@ -197,7 +197,7 @@ namespace TalsaTor2.Forms
 				(message.Msg == 161 || message.Msg == 164 || message.Msg == 167))
 			{
 				// Calculate mouse position
-				Point clientPos = new Point(message.LParam.ToInt32() & (0xffff), message.LParam.ToInt32() >> 16);
+				Point clientPos = new Point(unchecked((int)message.LParam.ToInt64()));
 				Control root = Control.FromHandle(message.HWnd);
 				if (root != null)
 					clientPos = root.PointToScreen(clientPos);
