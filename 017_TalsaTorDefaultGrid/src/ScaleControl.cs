@@ -16,7 +16,7 @@ namespace TalsaTor.DefaultGrid
         {
             var enabled = new CheckBox { Text = "Enabled", Dock = DockStyle.Top };
             var colour = new ColorComboBox { Dock = DockStyle.Top };
-            enabled.DataBindings.Add("Checked", myBindingSource, nameof(ScaleBarType.Enabled), true, DataSourceUpdateMode.OnPropertyChanged);
+            enabled.DataBindings.Add("Checked", myBindingSource, nameof(ScaleBarType.EnabledSet), true, DataSourceUpdateMode.OnPropertyChanged);
             colour.DataBindings.Add("SelectedColor", myBindingSource, nameof(ScaleBarType.Color), true, DataSourceUpdateMode.OnPropertyChanged);
             Controls.Add(colour);
             Controls.Add(enabled);
