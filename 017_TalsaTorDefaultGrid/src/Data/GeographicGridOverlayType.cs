@@ -115,6 +115,8 @@ namespace TalsaTor.DefaultGrid.Data
 
       Extents gridRect = geoBounds.Clone().Inflate(geoBounds.Width * 1.05, geoBounds.Height * 1.05);
       var mult = Multiplier(context.Viewport.GetPixelSize());
+      if (mult == 0)
+        return;
 
       float intervalSize = interval.Size * mult;
       
