@@ -230,6 +230,7 @@ namespace TalsaTor.Features.Controls
 		[EventSubscription("event:Map/Layer/Changed", HandlerStrategy.UserInterface)]
 		public void LayerChanged(object sender, LayerEventArgs e)
 		{
+			if (m_layer == null || !ReferenceEquals(e.Layer, m_layer)) return;
 			Layer = e.Layer as FeaturesLayer;
 		}
 		#endregion

@@ -91,6 +91,7 @@ namespace TalsaTor.Raster.Controls
         [EventSubscription("event:Map/Layer/Changed", HandlerStrategy.Synchronous | HandlerStrategy.Publisher)]
         public void LayerChanged(object sender, LayerEventArgs e)
         {
+            if (m_layer == null || !ReferenceEquals(e.Layer, m_layer)) return;
             Layer = e.Layer as RasterLayer;
         }
 
