@@ -481,6 +481,7 @@ namespace TalsaTor.Print
 			Document.PrinterSettings.DefaultPageSettings.PaperSize = e.ClickedItem.Tag as PaperSize;
 			m_pageText = null;
 			InitViewport();
+			myMapControl.Viewport.Extents = m_controlExtents;
 			myMapControl.RefreshGraphics();
 		}
 
