@@ -50,8 +50,8 @@ namespace TalsaTor.Tools
 
             double HAarg = (Math.Cos(zenith) / (Math.Cos(lat) * Math.Cos(decl)) - Math.Tan(lat) * Math.Tan(decl));
 
-            // HAarg is outside -1 to 1 during polar day or night, and Math.Acos then returns NaN.
-            double HA = Math.Acos(HAarg);
+            // HAarg is outside -1 to 1 during polar day or night; the nearest valid value is used.
+            double HA = Math.Acos(Math.Max(-1d, Math.Min(1d, HAarg)));
 
             return HA * (180 / Math.PI);
         }
