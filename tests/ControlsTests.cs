@@ -44,6 +44,26 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void LayerMenuNewFolderGoesInsideTheClickedFolder()
+        {
+            using (var form = StartTests.CreateMainWindow(x => false))
+            {
+                var map = StartTests.AddMap(form.Controller, "Trip");
+                var folder = (ILayerContainer)form.Controller.Execute(new AddLayer(new GroupLayer("Folder"), map, false, false, false));
+                var other = (ILayerContainer)form.Controller.Execute(new AddLayer(new GroupLayer("Other"), map, false, false, false));
+
+                using (var menu = new LayerContextMenuControl { Layer = (ILayer)folder })
+                {
+                    menu.SetController(form.Controller);
+                    ((System.Windows.Forms.ToolStripItem)typeof(LayerContextMenuControl).GetField("AddFolderMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(menu)).PerformClick();
+                }
+
+                Assert.IsType<GroupLayer>(Assert.Single(folder.Layers));
+                Assert.Empty(other.Layers);
+            }
+        }
+
+        [Fact]
         public void PropertiesWindowShowsLayerThenMapProperties()
         {
             using (var form = StartTests.CreateMainWindow(x => false))

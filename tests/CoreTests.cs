@@ -161,6 +161,27 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void UnreadableMapFileShowsAnError()
+        {
+            var file = Path.Combine(m_dir, "broken.tnm");
+            File.WriteAllText(file, "not a map");
+            var ui = new Answering(typeof(IUIManager));
+
+            Assert.Null(WithMainWindow(ui).Execute(new OpenMap(file, true, true)));
+            Assert.Contains(ui.Calls, x => x.MethodName == "DisplayError");
+        }
+
+        /// <summary>A label tag that its formatter cannot fill (a tile has no location) stays as it is.</summary>
+        [Fact]
+        public void LabelWhoseTagCannotBeFormattedStaysAsItIs()
+        {
+            var label = System.Threading.Tasks.Task.Run(() => LabelFormatter.ExpandLabel(new TileFeature { Text = "at {Location}" }));
+
+            Assert.True(label.Wait(5000), "the label never ends");
+            Assert.Equal("at {Location}", label.Result);
+        }
+
+        [Fact]
         public void MapWhoseLayerTypeIsGoneOpensWithAPlaceholder()
         {
             var map = NewMap();
@@ -382,6 +403,17 @@ namespace TalsaTor.Tests
             var opened = WithMainWindow().Execute(new OpenMap(file, false, true));
 
             Assert.Equal(3, InView(Assert.Single(opened.Layers)));
+        }
+
+        [Fact]
+        public void AddingABaseMapLeavesTheMapToBeSaved()
+        {
+            var map = NewMap();
+            map.IsDirty = false;
+
+            m_controller.Execute(new AddLayer(new TalsaTor.BaseMap.BaseMapLayer { BaseMapConfig = TalsaTor.BaseMap.BaseMapConfig.FromFile(BaseMapSet()) }, map, false, false, false));
+
+            Assert.True(map.IsDirty);
         }
 
         [Fact]

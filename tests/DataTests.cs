@@ -67,6 +67,17 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void RecentFilesDropTheOldestOnceFull()
+        {
+            var mru = new MRUType { Max = 2 };
+            mru.Add("/maps/a.tnm");
+            mru.Add("/maps/b.tnm");
+            mru.Add("/maps/c.tnm");
+
+            Assert.Equal(new[] { "/maps/b.tnm", "/maps/c.tnm" }, mru.Paths.ConvertAll(x => x.Path));
+        }
+
+        [Fact]
         public void MapDocumentRoundTripsLayersStylesAndFields()
         {
             var any = new XmlDocument();

@@ -171,6 +171,25 @@ namespace TalsaTor.Tests
             Assert.Equal(new[] { (0d, 0d), (100d, 60d), (200d, 0d) }, XY(line));
             Drag(150, 30, 150, 90);     // the handle halfway along the second edge
             Assert.Equal(new[] { (0d, 0d), (100d, 60d), (150d, 90d), (200d, 0d) }, XY(line));
+
+            // Escape after the line was deselected (deleted, say) ends the edit and leaves the line as it is.
+            layer.ClearSelected();
+            handler.OnKeyDown(m_mapView, new KeyEventArgs(Keys.Escape));
+            Assert.Equal(new[] { (0d, 0d), (100d, 60d), (150d, 90d), (200d, 0d) }, XY(line));
+        }
+
+        [Fact]
+        public void ReplacedAndInsertedFeaturesAreHitTestedAsTheyStand()
+        {
+            var layer = new FeaturesLayer();
+            var around = new Extents(new Coordinate(100, 100), 10, 10);
+            layer.Add(new PointFeature(100, 100));
+
+            layer.Data = new FeaturesData();
+            Assert.Empty(layer.HitTest(around));
+
+            layer.Insert(0, new PointFeature(100, 100));
+            Assert.Single(layer.HitTest(around));
         }
 
         [Fact]
@@ -275,6 +294,15 @@ namespace TalsaTor.Tests
                 Assert.Equal("Camps", back.Name);
                 Assert.Equal(new[] { "Camp", "Trail" }, back.Features.Select(x => x.Name));
                 Assert.Equal(layer.Features.SelectMany(XY), back.Features.SelectMany(XY));
+
+                // Saving a layer that is not the active one asks for the file and exports that layer.
+                var huts = new FeaturesLayer("Huts");
+                map.Layers.Add(huts);
+                map.Layers.Active = huts;
+                File.Delete(file);
+                ToolsTests.AnswerFileDialog(file);
+                Assert.True(export.Export(m_controller, "", new List<ILayer> { layer }));
+                Assert.Equal("Camps", Assert.Single(import.Import(m_controller, file, false)).Name);
             }
             finally
             {

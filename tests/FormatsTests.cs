@@ -292,6 +292,23 @@ Data0=(45.0,-75.0),(45.0,-75.1),(45.1,-75.1)
             Assert.Equal(features.Select(x => x.Points.Count), copy.Select(x => x.Points.Count));
         }
 
+        /// <summary>A Polish map file writes its numbers with a point, whatever the user's culture.</summary>
+        [Fact]
+        public void PolishMapFileReadsTheSameUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var peak = (PointFeature)BaseMapReader2.Read(Write("test.mp", MP))[0];
+                Assert.Equal(new[] { -75.25, 45.5 }, new[] { peak.Point.X, peak.Point.Y });
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void BaseMapConfigurationOpensByItsFileName()
         {

@@ -46,6 +46,34 @@ namespace TalsaTor.Tests
             Assert.Equal(place.Longitude, back.Longitude, 6);
         }
 
+        /// <summary>Extents across a zone boundary (-78°, zones 17 and 18) are given in the zone of their centre.</summary>
+        [Fact]
+        public void ExtentsAcrossAZoneBoundaryKeepTheirWidthInUtm()
+        {
+            var utm = Extents.FromLTRB(-78.5, 45.6, -77.5, 45.4, "4326").ToUTM();
+
+            Assert.Equal("18T", utm.SRS);
+            Assert.InRange(utm.Width, 75000, 82000);
+        }
+
+        [Fact]
+        public void CoordinatesParseAndWriteGmlUnderACommaCulture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var c = GeographicCoordinate.Parse("45.5 -75.7");
+                Assert.Equal(45.5, c.Latitude, 4);
+                Assert.Equal(-75.7, c.Longitude, 4);
+                Assert.Equal("<gml:coordinates>-75.7,45.4</gml:coordinates>", new CoordinateCollection { new Coordinate(-75.7, 45.4) }.ToGml());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Theory]
         [InlineData("Web Mercator")]
         [InlineData("PlateCaree")]

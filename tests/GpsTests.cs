@@ -106,6 +106,7 @@ namespace TalsaTor.Tests
                 var track = Assert.Single(layer.Data.Collection.OfType<FeatureGroup>().SelectMany(x => x.Collection.OfType<RouteFeature>()));
                 Assert.Equal("Track 1", track.Name);
                 Assert.Equal(4, track.Waypoints.Count);
+                Assert.All(track.Waypoints, x => Assert.Equal(545.4, x.Altitude, 1));
                 Assert.Equal(48 + 7.15 / 60, LocationManager.Instance.Current.Position.Y, 6);
             }
             finally

@@ -88,6 +88,15 @@ namespace TalsaTor.Tests
             File.Delete(exe);
         }
 
+        /// <summary>A start that stops at once (a configuration error) closes the splash as soon as it is open.</summary>
+        [Fact]
+        public void SplashClosesRightAfterOpening()
+        {
+            SplashScreen.OpenForm();
+            SplashScreen.Update("Loading configuration...", 1);
+            SplashScreen.CloseForm();
+        }
+
         [Fact]
         public void MainWindowLoadsShippedPluginsIntoMenusAndToolsTab()
         {

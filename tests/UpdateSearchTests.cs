@@ -146,6 +146,25 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void PluginPackageThatCannotBeStagedIsReportedWithNoRestartOffered()
+        {
+            var messages = CheckForUpdates($@"<Manifest xmlns=""{ManifestType.XmlNamespace}"">
+  <Update Name=""TalsaTor.Update"" To=""9.0"" Url=""{{0}}/release/TalsaTor.Update.tnpz"" />
+</Manifest>", path => path == "/release/TalsaTor.Update.tnpz" ? Encoding.ASCII.GetBytes("not a zip") : null);
+            try
+            {
+                Assert.Contains(messages, x => x.Contains("Error executing update"));
+                Assert.DoesNotContain(messages, x => x.Contains("ready to install"));
+            }
+            finally
+            {
+                if (Directory.Exists(PluginImporter.PluginStaging)) Directory.Delete(PluginImporter.PluginStaging, true);
+                var download = Path.Combine(PrideLix.Utility.Paths.Expand("{TalsaTorTemp}"), "Plugins", "Download");
+                if (Directory.Exists(download)) Directory.Delete(download, true);
+            }
+        }
+
+        [Fact]
         public void UpdateCheckFindsTheNewerPluginAndStagesItsPackage()
         {
             var staging = PluginImporter.PluginStaging;
