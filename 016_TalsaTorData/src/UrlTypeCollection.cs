@@ -57,18 +57,17 @@ namespace TalsaTor.Data
                 try
                 {
                     m_client = url.CreateClient();
-                    {
-                        // connect event handlers
-                        this.m_client.DownloadProgressChanged += this.Client_DownloadProgressChanged;
-                        this.m_client.DownloadFileCompleted += this.Client_DownloadFileCompleted;
 
-                        // download the file
-                        this.m_client.DownloadFileAsync(url.Uri, fileName);
-                        // Recorded before returning, so it always names the url whose download was
-                        // started.
-                        m_validUrl = url;
-                        return true;
-                    }
+                    // connect event handlers
+                    this.m_client.DownloadProgressChanged += this.Client_DownloadProgressChanged;
+                    this.m_client.DownloadFileCompleted += this.Client_DownloadFileCompleted;
+
+                    // download the file
+                    this.m_client.DownloadFileAsync(url.Uri, fileName);
+                    // Recorded before returning, so it always names the url whose download was
+                    // started.
+                    m_validUrl = url;
+                    return true;
                 }
                 catch (Exception ex)
                 {
