@@ -234,7 +234,7 @@ namespace TalsaTor.Data
             // update data bytes
             using (var mstream = new MemoryStream())
             {
-                using (var bitmap = new Bitmap(value))
+                using var bitmap = new Bitmap(value);
 
                 if (value.RawFormat.Guid == ImageFormat.Bmp.Guid)
                 {
