@@ -52,8 +52,8 @@ namespace TalsaTor.Core
             }
             catch (Exception x)
             {
-                // Reaches m_mapForm.Map only when the view and its map are present.
-                Trace.TraceError("PanToPosition.Execute: Error zooming current map to it's extents: map {0}:\r\n{1}", m_mapForm != null && m_mapForm.Map != null ? (object)m_mapForm.Map.Name : null, x);
+                // The view is still null here if looking it up threw.
+                Trace.TraceError("PanToPosition.Execute: Error zooming current map to it's extents: map {0}:\r\n{1}", m_mapForm?.Map?.Name, x);
                 return false;
             }
         }
