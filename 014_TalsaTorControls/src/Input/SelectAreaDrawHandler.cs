@@ -48,8 +48,7 @@ namespace TalsaTor.Controls.Input
         {
             base.OnMouseDown(sender, e);
 
-            // A 1x1 rectangle at the press point holds the starting position in its Location until
-            // the first move.
+            // A 1x1 rectangle at the press point stands until the first move.
             Area = new RectangleF(e.X, e.Y, 1, 1);
             m_start = new PointF(e.X, e.Y);
 
