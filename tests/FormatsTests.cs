@@ -210,6 +210,11 @@ namespace TalsaTor.Tests
             AssertKml((FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Write("doc.kml", string.Format(KML, "Document")))));
 
             AssertKml((FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Zip("pack.kmz", "doc.kml", string.Format(KML, "Folder")))));
+
+            // a network link is fetched from the web only: one to a local file brings nothing in
+            var link = $"<name>Doc</name><NetworkLink><Link><href>{new Uri(Write("linked.kml", string.Format(KML, "Document")))}</href></Link></NetworkLink>";
+            var linking = (FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Write("link.kml", string.Format(KML, "Document").Replace("<name>Doc</name>", link))));
+            Assert.Equal(3, linking.Data.Collection.Count);
         }
 
         /// <summary>A ZIP archive of the given names and texts.</summary>

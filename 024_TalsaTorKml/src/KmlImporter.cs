@@ -142,13 +142,14 @@ namespace TalsaTor.Kml
 
 		private Feature FromNetworkLink(NetworkLink link)
 		{
+			if (!CanFetch(link.Link.Href)) return null;
 			using (var webClient = new WebClient())
 			{
 				string uri = link.Link.Href.ToString();
 				string tempPath = FileHelper.GetTempFileName("Kml", "kml");
 				webClient.DownloadFile(uri, tempPath);
 
-				var converter = new KmlImporter(tempPath, HandleProgress);
+				var converter = new KmlImporter(tempPath, HandleProgress) { m_linkDepth = m_linkDepth + 1 };
 
 				var features = converter.ToFeatures();
 
@@ -401,6 +402,7 @@ namespace TalsaTor.Kml
 
         private ILayer FromNetworkLink2(NetworkLink link)
         {
+            if (!CanFetch(link.Link.Href)) return null;
             using (var webClient = new WebClient())
             {
                 string uri = link.Link.Href.ToString();
@@ -408,7 +410,7 @@ namespace TalsaTor.Kml
 
                 webClient.DownloadFile(uri, tempPath);
 
-                var converter = new KmlImporter(tempPath, HandleProgress);
+                var converter = new KmlImporter(tempPath, HandleProgress) { m_linkDepth = m_linkDepth + 1 };
                 return converter.ToLayer();
             }
         }
@@ -751,6 +753,13 @@ namespace TalsaTor.Kml
 
 			return style;
 		}
+
+        // A network link is fetched only over http or https, and only so many links deep, so that a
+        // link back to its own file ends.
+        private bool CanFetch(Uri uri) => m_linkDepth < MaxLinkDepth && uri.IsAbsoluteUri && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
+
+        private const int MaxLinkDepth = 10;
+        private int m_linkDepth;
 
 	    private static readonly Stack<IFeatureContainer> s_layerStack = new Stack<IFeatureContainer>();
         private static readonly Stack<IFeatureContainer> s_folderStack = new Stack<IFeatureContainer>();
