@@ -146,6 +146,14 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void VectorExportFilterPairsEachFormatWithItsPatterns()
+        {
+            var parts = Load<IExportPlugin>("ExportVector").Filter.Split('|');
+            Assert.Contains("GeoJSON", parts);
+            Assert.All(parts.Where((x, i) => i % 2 == 1), x => Assert.StartsWith("*.", x));
+        }
+
+        [Fact]
         public void MapWithImportedGeoTiffAndShapefileHasExtentsCoveringBothInItsProjection()
         {
             // a raster over 77–76 W 46.5–47 N, and points reaching east and north of it

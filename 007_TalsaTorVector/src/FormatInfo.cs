@@ -51,15 +51,15 @@ namespace TalsaTor.Vector
                 if (read && !write)
                 {
                     if (f.ReadSpecified && f.Read)
-                        s.AppendFormat("{0}|{1}|", f.Description, String.IsNullOrEmpty(f.Filter) ? "*.*" : f.Filter);
+                        s.AppendFormat("{0}|{1}|", f.Description, f.Extension.Length == 0 ? "*.*" : f.Extension.ToDelimited(';'));
                 }
                 else if (write && !read)
                 {
                     if (f.WriteSpecified && f.Write)
-                        s.AppendFormat("{0}|{1}|", f.Description, String.IsNullOrEmpty(f.Filter) ? "*.*" : f.Filter);
+                        s.AppendFormat("{0}|{1}|", f.Description, f.Extension.Length == 0 ? "*.*" : f.Extension.ToDelimited(';'));
                 }
                 else
-                    s.AppendFormat("{0}|{1}|", f.Description, String.IsNullOrEmpty(f.Filter) ? "*.*" : f.Filter);
+                    s.AppendFormat("{0}|{1}|", f.Description, f.Extension.Length == 0 ? "*.*" : f.Extension.ToDelimited(';'));
             }
             if (s.Length > 0)
                 s.Remove(s.Length - 1, 1);
