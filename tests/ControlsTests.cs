@@ -64,6 +64,32 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void MapMenuAddLayerAddsToTheMapItWasOpenedFor()
+        {
+            using (var form = StartTests.CreateMainWindow(x => false))
+            {
+                var trip = StartTests.AddMap(form.Controller, "Trip");
+                var active = StartTests.AddMap(form.Controller, "Active");
+                var templates = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString())).FullName;
+                Configuration.Current.Settings.LayerTemplateDirectory = templates;
+                var file = System.IO.Path.Combine(templates, "roads" + Core.Properties.Resources.ExtLayerTemplate);
+                new LayerData(new GroupLayer("Roads")).ToFile(file);
+                ToolsTests.Answer(x => x is ChooseLayerTemplateForm, x => x.DialogResult = System.Windows.Forms.DialogResult.Ignore);
+                ToolsTests.AnswerFileDialog(file);
+
+                using (var menu = new MapContextMenuControl { Map = trip })
+                {
+                    menu.SetController(form.Controller);
+                    ((System.Windows.Forms.ToolStripItem)typeof(MapContextMenuControl).GetField("AddLayerMenuItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(menu)).PerformClick();
+                }
+                System.IO.Directory.Delete(templates, true);
+
+                Assert.Equal("Roads", Assert.Single(trip.Layers).Name);
+                Assert.Empty(active.Layers);
+            }
+        }
+
+        [Fact]
         public void PropertiesWindowShowsLayerThenMapProperties()
         {
             using (var form = StartTests.CreateMainWindow(x => false))

@@ -38,8 +38,7 @@ namespace TalsaTor.Controls
             CloseMapMenuItem.Click += (s, e) => Controller.Execute(new CloseMap(Map));
             SaveMapMenuItem.Click += (s, e) => Controller.Execute(new SaveMap(Map));
             PasteLayerMenuItem.Click += (s, e) => Controller.Execute(new PasteLayer(Map));
-            // Add Layer does not take the map; the command itself asks which layer to add.
-            AddLayerMenuItem.Click += (s, e) => Controller.Execute(new PromptForLayer());
+            AddLayerMenuItem.Click += (s, e) => Controller.Execute(new PromptForLayer(Map));
             PropertiesMenuItem.Click += (s, e) => Controller.Execute(new ShowMapProperties(Map));
         }
 
