@@ -228,14 +228,14 @@ namespace TalsaTor.Controls
             return dpi;
         }
 
-        private void MapControl_ContextMenuClosing(object sender, ContextMenuEventArgs e)
+        private void MapControl_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
             CancelEventArgs args = new CancelEventArgs();
             InputHandler?.OnMenuOpening(this, args);
             e.Handled = args.Cancel;
         }
 
-        private void MapControl_ContextMenuOpening(object sender, ContextMenuEventArgs e)
+        private void MapControl_ContextMenuClosing(object sender, ContextMenuEventArgs e)
         {
             MenuClosingEventArgs args = new MenuClosingEventArgs(MenuCloseReason.KeyboardEsc);
             InputHandler?.OnMenuClosing(this, args);
