@@ -69,6 +69,18 @@ namespace TalsaTor.Tests
 
         IMap NewMap() => m_controller.Execute(new CreateMap("Test"));
 
+        [Fact]
+        public void SaveAsCancelledLeavesTheMapAsItWas()
+        {
+            var map = NewMap();
+            var id = map.ID;
+            var fields = map.Fields.Count;
+            ToolsTests.Answer(x => x.GetType().Name == "DialogForm", x => ((System.Windows.Forms.Button)x.CancelButton).PerformClick());
+            Assert.Null(m_controller.Execute(new SaveMapAs(map)));
+            Assert.Equal(id, map.ID);
+            Assert.Equal(fields, map.Fields.Count);
+        }
+
         /// <summary>A controller whose main window and UI manager answer every call with the default value, with a progress window.</summary>
         static AppController WithMainWindow(Answering ui = null)
         {

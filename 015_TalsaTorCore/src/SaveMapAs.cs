@@ -4,8 +4,8 @@ namespace TalsaTor.Core
 	using TalsaTor.Interfaces;
 
 	/// <summary>
-	/// Records the old ID and source in timestamped fields, then gives the map a new ID. This
-	/// happens before the prompt, so cancelling still leaves the map changed.
+	/// Once a file name is chosen, records the old ID and source in timestamped fields and gives
+	/// the map a new ID; cancelling the prompt leaves the map as it was.
 	/// </summary>
 	public class SaveMapAs : Command<IMap?>
 	{
@@ -24,12 +24,14 @@ namespace TalsaTor.Core
 				return null;
 			}
 
-			m_map.Fields.AddField(string.Format("SaveAs_ID_{0:s}", DateTime.Now), m_map.ID.ToString());
-			m_map.Fields.AddField(string.Format("SaveAs_Source_{0:s}", DateTime.Now), m_map.Source);
-			m_map.ID = Guid.NewGuid();
-
+			var id = m_map.ID;
+			var source = m_map.Source;
 			if (SaveMap.PromptForMapFileName(controller, m_map) != System.Windows.Forms.DialogResult.OK)
 				return null;
+
+			m_map.Fields.AddField(string.Format("SaveAs_ID_{0:s}", DateTime.Now), id.ToString());
+			m_map.Fields.AddField(string.Format("SaveAs_Source_{0:s}", DateTime.Now), source);
+			m_map.ID = Guid.NewGuid();
 
 			return controller.Execute(new SaveMap(m_map, m_map.Source, true));
 		}
