@@ -72,7 +72,7 @@ namespace TalsaTor.Data
 				Attachments = new PathTypeCollection(map.Attachments);
 
 			Extents = map.Extents;
-			ActiveLayer = map.Layers.Active == null ? Guid.Empty : map.Layers.Active.ID;
+			ActiveLayer = map.Layers?.Active == null ? Guid.Empty : map.Layers.Active.ID;
 		}
 
 		[XmlIgnore]
@@ -123,7 +123,7 @@ namespace TalsaTor.Data
 		}
 
 		protected override void OnPostSerialize()
-			=> base.OnPostDeserialize();
+			=> OnPostDeserialize();
 
 		protected override MapData OnPostDeserialize()
 		{
