@@ -263,7 +263,7 @@ namespace TalsaTor.GPS.Controls
             // 
             // myErrorTextBox
             // 
-            this.myErrorTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.positionItemBindingSource, "NumSatellites", true));
+            this.myErrorTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.positionItemBindingSource, "HError", true));
             this.myErrorTextBox.Location = new System.Drawing.Point(366, 29);
             this.myErrorTextBox.Name = "myErrorTextBox";
             this.myErrorTextBox.ReadOnly = true;
