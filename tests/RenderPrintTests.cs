@@ -92,6 +92,26 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void SkiaDrawsALineCornerWithItsJoin()
+        {
+            // a 20 pixel wide line east then north: a miter fills the outer corner, a bevel cuts it
+            foreach (var join in new[] { LineJoinType.Miter, LineJoinType.Bevel })
+            {
+                var data = new FeaturesData();
+                data.Add(new Feature("Bend", new LineString(new[] { new Point(-75.8, 45.4), new Point(-75.7, 45.4), new Point(-75.7, 45.45) }), new LineStyle(new ColourType(0, 128, 0), 20) { Join = join }));
+                var layer = new FeaturesLayer(data) { Name = "Bend" };
+                m_map.Layers.Add(layer);
+                using (var image = (Bitmap)RenderFactory.Create("Skia").RenderToImage(m_viewport, m_map))
+                {
+                    var corner = m_viewport.WorldToScreen(m_map.Projection.Project(-75.7, 45.4));
+                    var expected = join == LineJoinType.Miter ? Color.FromArgb(0, 128, 0) : Color.WhiteSmoke;
+                    Assert.Equal(expected.ToArgb(), image.GetPixel((int)corner.X + 8, (int)corner.Y + 8).ToArgb());
+                }
+                m_map.Layers.Remove(layer);
+            }
+        }
+
+        [Fact]
         public void MapPrintsToPdf()
         {
             using (var stream = new MemoryStream())

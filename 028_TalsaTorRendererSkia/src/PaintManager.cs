@@ -321,13 +321,13 @@ namespace TalsaTor.Renderer.Skia
 			switch (join.Value)
 			{
 				case LineJoinType.Bevel:
-					return SKStrokeJoin.Miter;
+					return SKStrokeJoin.Bevel;
 
 				case LineJoinType.Round:
 					return SKStrokeJoin.Round;
 
 				case LineJoinType.Miter:
-					return SKStrokeJoin.Bevel;
+					return SKStrokeJoin.Miter;
 			}
 
 			return SKStrokeJoin.Miter;
