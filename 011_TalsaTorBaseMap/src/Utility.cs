@@ -14,13 +14,13 @@ namespace TalsaTor.BaseMap
         
         /// <summary>
         /// Exact thresholds fall to the next branch down. Pixel size 60 with 3 levels gives 2,
-        /// exactly 50 with 3 levels gives 1, and 150 with 4 levels gives 0.
+        /// exactly 50 with 3 levels gives 1, and 150 with 4 levels gives 3.
         /// </summary>
         internal static short GetLevel(double pixelSize, short numLevels)
         {
             short level;
             if (pixelSize > 100 && numLevels > 3)
-                level = 0;
+                level = 3;
             else if (pixelSize > 50 && numLevels > 2)
                 level = 2;
             else if (pixelSize > 25 && numLevels > 1)
