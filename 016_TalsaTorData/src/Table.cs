@@ -129,7 +129,7 @@ namespace TalsaTor.Data
 
         public virtual int Count
         {
-            get { return this.m_values_cache == null ? 0 : this.m_values_cache.Count ;  }
+            get { return this.m_values_cache == null ? RowHelper.ParseValues<string>(this.Text).Count : this.m_values_cache.Count ;  }
         }
 
         public T Get<T>(int i)
