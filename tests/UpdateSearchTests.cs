@@ -214,7 +214,7 @@ namespace TalsaTor.Tests
         public void StagedPluginPackageIsInstalledAtTheNextStartAndItsPluginLoads()
         {
             var plugins = PrideLix.Utility.Paths.Expand("{Plugins}");
-            // the helper deletes itself once run
+            // kept to be put back should a run remove it
             var helper = File.ReadAllBytes(Path.Combine(plugins, "Update", "Copy.exe"));
             try
             {
@@ -240,6 +240,7 @@ namespace TalsaTor.Tests
                 var loaded = next.Execute(new LoadPlugins(saved));
 
                 Assert.False(Directory.Exists(package));
+                Assert.True(File.Exists(Path.Combine(plugins, "Update", "Copy.exe")));
                 Assert.Empty(next.PluginManager.LoadErrors);
                 Assert.Contains(loaded, x => x.GetType().FullName == "Extra.ExtraPlugin");
             }

@@ -26,7 +26,7 @@ namespace TalsaTor.Update
                 }
 
                 foreach(String directory in Directory.GetDirectories(staging)) ImportStagedPlugin(directory , pluginDir);
-                foreach(String exe in Directory.GetFiles(staging , "*.exe")) StartProcess(exe , "" , true);
+                foreach(String exe in Directory.GetFiles(staging , "*.exe")) if(StartProcess(exe , "" , true)) FileSystem.DeleteFile(exe);
             }
             catch(Exception e)
             {

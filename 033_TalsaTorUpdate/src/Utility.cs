@@ -73,10 +73,6 @@ namespace TalsaTor.Update
             Trace.TraceError("Utility.StartProcess: Process \"{0}\" exited with code {1}", path, proc.ExitCode);
           else
             Trace.TraceVerbose("Utility.StartProcess: Process \"{0}\" exited with code {1}", path, proc.ExitCode);
-
-          // The executable is deleted after each run. A second call for the same path then fails the
-          // File.Exists check.
-          FileSystem.DeleteFile(path);
         }
         // True means only that the process started. A nonzero exit code is traced but still
         // returns true.
