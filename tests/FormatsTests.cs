@@ -260,7 +260,8 @@ Elevation=M
 [END-IMG ID]
 
 [POI]
-Type=0x6616
+Type=0x66
+SubType=0x16
 Label=Peak~[0x1f]1200
 Data0=(45.50000,-75.25000)
 [END]

@@ -487,13 +487,13 @@ namespace TalsaTor.BaseMap
         private static void UpdateType(SimpleFeature feature, short type)
         {
             var stype = feature.Code;
-            // The first TYPE or SUBTYPE sets the code outright; later ones are ANDed in, so only
-            // shared bits survive.
+            // The first TYPE or SUBTYPE sets the code outright; a later one is the low byte under
+            // it: TYPE 0x2f with SUBTYPE 0x06 gives 0x2f06.
             if (stype == 0)
                 feature.Code = type;
             else
             {
-                stype &= type;
+                stype = (short)((stype << 8) | type);
                 feature.Code = stype;
             }
         }
