@@ -60,8 +60,7 @@ namespace TalsaTor.BaseMap.Loader
         //---< Methods >-------------------------------------------------------
         public void Save(SimpleFeatureList features, string fileName)
         {
-            // Save failures are only traced, so the caller cannot tell whether the write
-            // succeeded.
+            // A failing write is traced and thrown on, so the caller keeps its data marked dirty.
             try
             {
                 if (StringHelper.IsNullOrEmpty(fileName))
@@ -75,6 +74,7 @@ namespace TalsaTor.BaseMap.Loader
             catch (Exception e)
             {
                 Trace.TraceError("FeatureLoader.Save: Error saving map items to file {0}:\r\n{1}", fileName, e);
+                throw;
             }
         }
     }

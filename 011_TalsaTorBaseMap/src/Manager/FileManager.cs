@@ -221,6 +221,7 @@ namespace TalsaTor.BaseMap.Manager
             catch (Exception e)
             {
                 Trace.TraceError("FileManager.Save: error:\r\n{0}", e);
+                throw;
             }
         }
 
@@ -287,9 +288,9 @@ namespace TalsaTor.BaseMap.Manager
             }
 
             // When projection reports a non-zero result, the projected preview map is written back
-            // over its source file.
+            // over its source file. A failing write is traced by the loader; the map still shows.
             if (m_previewMap.Project(Projection) != 0)
-                m_featureLoader.Save(m_previewMap, BaseMapConfig.GetMapFileName(entry.File));
+                try { m_featureLoader.Save(m_previewMap, BaseMapConfig.GetMapFileName(entry.File)); } catch { }
             // The index is built after projection, so it matches the coordinates that queries use.
             m_previewMap.Index();
 
