@@ -215,6 +215,13 @@ namespace TalsaTor.Tests
             var link = $"<name>Doc</name><NetworkLink><Link><href>{new Uri(Write("linked.kml", string.Format(KML, "Document")))}</href></Link></NetworkLink>";
             var linking = (FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Write("link.kml", string.Format(KML, "Document").Replace("<name>Doc</name>", link))));
             Assert.Equal(3, linking.Data.Collection.Count);
+
+            // fill turned off: the lake keeps its colour for no fill
+            var hollow = (FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Write("hollow.kml", string.Format(KML, "Document").Replace("<fill>1</fill>", "<fill>0</fill>"))));
+            Assert.False(Named(hollow, "Lake").Style is StyleGroup group && group.Collection.OfType<SolidFillStyle>().Any());
+
+            // a point with no coordinates fails the import, rather than leaving out what follows it
+            Assert.Throws<TalsaTor.Common.ImportException>(() => Import(new ImportKmlFile(), Write("broken.kml", string.Format(KML, "Document").Replace("<coordinates>-75.25,45.5,100</coordinates>", ""))));
         }
 
         /// <summary>A ZIP archive of the given names and texts.</summary>

@@ -246,6 +246,7 @@ namespace TalsaTor.Kml
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -266,6 +267,7 @@ namespace TalsaTor.Kml
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -287,6 +289,7 @@ namespace TalsaTor.Kml
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -454,6 +457,7 @@ namespace TalsaTor.Kml
             }
             catch
             {
+                throw;
             }
             finally
             {
@@ -632,7 +636,7 @@ namespace TalsaTor.Kml
 				if (style.Polygon.Outline.HasValue && style.Polygon.Outline.Value)
 					styleGroup.Add(new LineStyle {Name = style.Id, Colour = style.Polygon.Color.ToColour(), Width = 2});
 
-				if (style.Polygon.Fill.HasValue && style.Polygon.Fill.Value || style.Polygon.Color.HasValue)
+				if (style.Polygon.Fill ?? style.Polygon.Color.HasValue)
 					styleGroup.Add(new SolidFillStyle {Name = style.Id, Colour = style.Polygon.Color.ToColour()});
 			}
 			
