@@ -151,6 +151,10 @@ namespace TalsaTor.Tests
             var parts = Load<IExportPlugin>("ExportVector").Filter.Split('|');
             Assert.Contains("GeoJSON", parts);
             Assert.All(parts.Where((x, i) => i % 2 == 1), x => Assert.StartsWith("*.", x));
+
+            // a file name whose extension no format lists is refused for want of a driver
+            var error = Assert.Throws<ArgumentException>(() => new TalsaTor.Vector.VectorIO().ExportVector(Path.Combine(m_dir, "out.xyz"), "Export Vector Data", m_map, new List<ILayer> { Survey() }, null));
+            Assert.StartsWith("No OGR driver", error.Message);
         }
 
         [Fact]

@@ -81,7 +81,7 @@ namespace TalsaTor.Vector
         internal string GetFormat(string ext)
         {
             // return the first format that has the extension ... not 100% safe
-            return Formats.Find(x => !String.IsNullOrEmpty(x.Filter) && x.Filter.Contains(ext)).Name;
+            return Formats.Find(x => !String.IsNullOrEmpty(x.Filter) && x.Filter.Contains(ext))?.Name;
         }
 
         internal List<string> GetExtensions()
@@ -174,7 +174,7 @@ namespace TalsaTor.Vector
 
         public string Filter
         {
-            get { return m_filter ?? (m_filter = String.Format("{0}|{1}", Description, Extension.ToDelimited(';'))); }
+            get { return m_filter ?? (m_filter = String.Format("{0}|{1}", Description, Extension?.ToDelimited(';'))); }
         }
 
         private string m_filter;
