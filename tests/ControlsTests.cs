@@ -44,6 +44,49 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void LayersTreeFollowsChangedAndRemovedFeaturesAndOpensFilesDroppedOnIt()
+        {
+            using (var form = StartTests.CreateMainWindow(x => x.Name == "ImportGpxFile"))
+            {
+                var map = StartTests.AddMap(form.Controller, "Trip");
+                TalsaTor.Features.FeaturesLayer Layer(string name, params string[] features)
+                {
+                    var data = new TalsaTor.Data.FeatureModel.FeaturesData();
+                    foreach (var feature in features)
+                        data.Add(new TalsaTor.Data.FeatureModel.WaypointFeature(feature) { Point = new TalsaTor.Data.GeometryModel.Point(1, 2, "3857") });
+                    return (TalsaTor.Features.FeaturesLayer)form.Controller.Execute(new AddLayer(new TalsaTor.Features.FeaturesLayer(data) { Name = name }, map, false, false, false));
+                }
+                var points = Layer("Points", "Camp", "Well");
+                var other = Layer("Other", "Hut");
+                var window = Assert.IsType<LayersForm>(Open(new ShowLayersWindow(), form.Controller));
+                var tree = StartTests.All(window).OfType<TreeViewAdv>().Single();
+                var model = (MapTreeModel)tree.Model;
+                var changed = new List<object>();
+                model.NodesChanged += (s, e) => changed.AddRange(e.Children);
+
+                var camp = points.Data.Collection.First();
+                form.Controller.Execute(new ChangeFeature(points, camp));
+                Assert.Contains(changed.Cast<BaseNode>(), x => x.Item == camp);
+
+                // removed while a feature of another layer is selected
+                for (var i = 0; i < 2; i++) foreach (var node in tree.AllNodes.ToList()) node.Expand();
+                tree.SelectedNode = tree.AllNodes.First(x => (x.Tag as BaseNode)?.Item == other.Data.Collection.First());
+                form.Controller.Execute(new RemoveFeature(camp));
+                Assert.DoesNotContain("Camp", Names(model, model.Root));
+
+                // files dropped with nothing selected go into the active map
+                tree.SelectedNode = null;
+                var gpx = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".gpx");
+                System.IO.File.WriteAllText(gpx, "<gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"><wpt lat=\"45\" lon=\"-75\"><name>Dropped</name></wpt></gpx>");
+                var drop = new System.Windows.Forms.DragEventArgs(new System.Windows.Forms.DataObject(System.Windows.Forms.DataFormats.FileDrop, new[] { gpx }), 0, 0, 0, System.Windows.Forms.DragDropEffects.Copy, System.Windows.Forms.DragDropEffects.Copy);
+                var control = StartTests.All(window).OfType<LayersControl>().Single();
+                typeof(LayersControl).GetMethod("TreeView_DragDrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { tree, drop });
+                System.IO.File.Delete(gpx);
+                Assert.Equal(3, map.Layers.Count);
+            }
+        }
+
+        [Fact]
         public void LayerMenuNewFolderGoesInsideTheClickedFolder()
         {
             using (var form = StartTests.CreateMainWindow(x => false))

@@ -407,10 +407,9 @@ namespace TalsaTor.Controls
             {
                 myTreeView.BeginUpdate();
 
-                // The lookup uses the current selection, not the removed feature. When the
-                // selected feature's node has a parent, only that parent is refreshed. Otherwise
-                // the whole tree is rebuilt.
-                var _node = m_model.FindNode<FeatureNode>(SelectedObject);
+                // When the removed feature's node has a parent, only that parent is refreshed.
+                // Otherwise the whole tree is rebuilt.
+                var _node = m_model.FindNode<FeatureNode>(e.Feature);
                 if (_node == null || _node.Parent == null)
                     UpdateData();
                 else
@@ -434,7 +433,7 @@ namespace TalsaTor.Controls
 
             myTreeView.BeginUpdate();
 
-            var _node = m_model.FindNode<FeatureNode>(e.Container);
+            var _node = m_model.FindNode<FeatureNode>(e.Feature);
             if (_node != null)
                 _node.Update();
             _node?.Changed();
@@ -894,7 +893,7 @@ namespace TalsaTor.Controls
             // into that layer's parent.
             var drop_layer = (CurrentLayer != null && CurrentLayer is ILayerContainer)
                 ? CurrentLayer as ILayerContainer
-                : CurrentLayer.Parent;
+                : CurrentLayer?.Parent;
 
             Controller.Execute(new OpenFiles(filenames: (string[])e.Data.GetData(DataFormats.FileDrop, false),
                 destination: drop_layer,
