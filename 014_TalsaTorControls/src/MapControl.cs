@@ -251,9 +251,9 @@ namespace TalsaTor.Controls
         private void MapControl_KeyUp(object sender, WpfInput.KeyEventArgs e)
         {
             InputHandler?.OnKeyUp(this, e.ToKeyEventArgs());
-            // KeyPress is made up after every KeyUp from the first character of the key's
-            // converted name, not from typed text.
-            var key = m_kc.ConvertToString(e.Key)[0];
+            // KeyPress is made up after every KeyUp from the key's virtual-key code, which is the
+            // character for letters, digits, space and enter, not from typed text.
+            var key = (char)WpfInput.KeyInterop.VirtualKeyFromKey(e.Key);
             InputHandler?.OnKeyPress(this, new KeyPressEventArgs(key)); ;
         }
 

@@ -245,10 +245,9 @@ namespace TalsaTor.Controls
         private void MapControl_KeyUp(object sender, KeyEventArgs e)
         {
             InputHandler?.OnKeyUp(this, e.ToKeyEventArgs());
-            string str = m_kc.ConvertToString(e.Key);
-            // A key press is synthesized from the first character of the converted key name after
-            // each key up.
-            InputHandler?.OnKeyPress(this, new System.Windows.Forms.KeyPressEventArgs(str[0]));
+            // A key press is synthesized after each key up from the key's virtual-key code, which
+            // is the character for letters, digits, space and enter.
+            InputHandler?.OnKeyPress(this, new System.Windows.Forms.KeyPressEventArgs((char)KeyInterop.VirtualKeyFromKey(e.Key)));
         }
 
         private void MapControl_KeyDown(object sender, KeyEventArgs e)
