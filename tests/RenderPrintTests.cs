@@ -112,6 +112,18 @@ namespace TalsaTor.Tests
         }
 
         [Fact]
+        public void StylePreviewsDrawFillsSolidHatchesAndFontSymbols()
+        {
+            // the swatches of the style chooser, in red: a fill, a solid hatch, and a font symbol with no font set
+            var renderer = RenderFactory.Create("Skia");
+            foreach (var style in new IStyle[] { new SolidFillStyle { Colour = new ColourType(255, 0, 0) },
+                new HatchFillStyle { Colour = new ColourType(255, 0, 0), Hatch = HatchType.Solid },
+                new FontPointStyle { Colour = new ColourType(255, 0, 0), Character = "A", Font = null } })
+                using (var image = (Bitmap)renderer.GetPreview(new Size(40, 40), style))
+                    Assert.Contains(Enumerable.Range(0, 1600).Select(i => image.GetPixel(i % 40, i / 40)), c => c.A > 0 && c.R > c.G);
+        }
+
+        [Fact]
         public void MapPrintsToPdf()
         {
             using (var stream = new MemoryStream())

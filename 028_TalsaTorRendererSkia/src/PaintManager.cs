@@ -142,10 +142,12 @@ namespace TalsaTor.Renderer.Skia
 					break;
 
 				case HatchType.Solid:
+					paint.Style = SKPaintStyle.Fill;
 					break;
 			}
 
-			paint.PathEffect = SKPathEffect.Create2DPath(scale, path);
+			// A solid hatch fills the whole area, so it takes no lattice.
+			if (fillStyle.Hatch != HatchType.Solid) paint.PathEffect = SKPathEffect.Create2DPath(scale, path);
 
 			fillStyle.CachedStyle = paint;
 
@@ -205,7 +207,7 @@ namespace TalsaTor.Renderer.Skia
 				Color = fontPointStyle.Colour.ToSkia(),
 				TextAlign = SKTextAlign.Center,
 				Typeface = fontPointStyle.Font.ToSkia(),
-				TextSize = fontPointStyle.Font.Size
+				TextSize = fontPointStyle.Font?.Size ?? FontType.DefaultSize
 			};
 
 			fontPointStyle.CachedStyle = paint;

@@ -125,12 +125,13 @@ namespace TalsaTor.Core.Rendering
 					return OnePt(size.Width, size.Height);
 				case FeatureType.LineString:
 					return FourPts(size.Width, size.Height);
+				case FeatureType.Polygon:
 				case FeatureType.Location:
 				case FeatureType.Any:
 				case FeatureType.Graphic:
 					return SixPts(size.Width, size.Height);
-				// Polygon and any other type not listed get no points, so the preview shows only
-				// what the renderer draws without geometry.
+				// Any other type not listed gets no points, so the preview shows only what the
+				// renderer draws without geometry.
 				default:
 					return new PointF[0];
 			}
