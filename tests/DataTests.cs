@@ -135,6 +135,13 @@ namespace TalsaTor.Tests
             var circle = Assert.IsType<CircleFeature>(copy.Collection[3]);
             Assert.Equal(5, (double)circle.Radius);
             Assert.Equal(5, Assert.IsType<PointFeature>(copy.Collection[4]).Point.Z);
+            Assert.True(new GeometryCollection { data.Collection[4].Geometry }.Equals(new GeometryCollection { copy.Collection[4].Geometry }));
+
+            // a copied picture keeps its name and has a raster of its own
+            var scan = new RasterFeature(new Bitmap(2, 2), TalsaTor.Geographic.Extents.FromLTRB(0, 1, 1, 0, "4326")) { Name = "Scan" };
+            var scanCopy = scan.Clone();
+            Assert.Equal("Scan", scanCopy.Name);
+            Assert.NotSame(scan.Raster, scanCopy.Raster);
         }
 
         [Fact]

@@ -28,8 +28,9 @@ namespace TalsaTor.Data.FeatureModel
     }
 
     // copy 
-    public RasterFeature(RasterFeature raster) : this()
-        => this.Raster = raster.Raster;
+    public RasterFeature(RasterFeature raster) : base(raster)
+    {
+    }
 
     public RasterFeature(Raster raster) : this()
         => Raster = raster;

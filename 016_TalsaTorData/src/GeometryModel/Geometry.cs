@@ -373,7 +373,7 @@ namespace TalsaTor.Data.GeometryModel
 			if (ReferenceEquals(this, other)) return true;
 			if (!(Count == other.Count)) return false;
 			for (int i = 0; i < Count; i++)
-				if (base[i] != other[i]) return false;
+				if (!Equals(base[i], other[i])) return false;
 			return true;
 		}
 		public override bool Equals(object obj)       => Equals(obj as GeometryCollection);
