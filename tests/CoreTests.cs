@@ -353,6 +353,10 @@ namespace TalsaTor.Tests
             var x = viewport.Center.X;
             Assert.True(controller.Execute(new PanRight()));
             Assert.Equal(x + 0.2 * 1920, viewport.Center.X, 3);
+
+            // a copy of the view pans on its own
+            viewport.Clone().Offset(500, 0);
+            Assert.Equal(x + 0.2 * 1920, viewport.Center.X, 3);
         }
 
         /// <summary>Imports as the Import menu does and adds the layers to a new map.</summary>

@@ -27,7 +27,7 @@ namespace TalsaTor.Core
 
         public Viewport(IViewport viewport)
         {
-            Extents = viewport.Extents;
+            Extents = viewport.Extents?.Clone();
             Bounds = viewport.Bounds;
             m_angle = viewport.Angle;
             CalculateTransform(m_angle);
@@ -234,7 +234,7 @@ namespace TalsaTor.Core
         public Coordinate Center => Extents?.Center;
 
         /// <summary>
-        /// The clone holds the same Extents instance as this viewport.
+        /// The clone holds a copy of this viewport's Extents.
         /// </summary>
         public IViewport Clone() => new Viewport(this);
 
