@@ -44,6 +44,10 @@ namespace TalsaTor.Tests
             GeographicCoordinate back = Convert.ToGeographic(south);
             Assert.Equal(place.Latitude, back.Latitude, 6);
             Assert.Equal(place.Longitude, back.Longitude, 6);
+
+            // an earth-centred position 100 m above the equator at 90°E
+            var above = GeographicCoordinate.FromECEF(0, Constants.EarthRadius + 100, 0);
+            Assert.Equal(new[] { 0.0, 90.0, 100.0 }, new[] { above.Latitude, above.Longitude, (double)above.Altitude }.Select(v => Math.Round(v, 6)));
         }
 
         /// <summary>Extents across a zone boundary (-78°, zones 17 and 18) are given in the zone of their centre.</summary>

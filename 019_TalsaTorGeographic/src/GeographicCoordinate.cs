@@ -309,7 +309,7 @@ namespace TalsaTor.Geographic
         public static GeographicCoordinate FromECEF(double x, double y, double z)
         {
             double a = Math.Sqrt(x * x + y * y + z * z);
-            return new GeographicCoordinate(Extensions.ToDegrees(Math.Asin(z / a)), Extensions.ToDegrees(Math.Atan2(y, x)), a);
+            return new GeographicCoordinate(Extensions.ToDegrees(Math.Asin(z / a)), Extensions.ToDegrees(Math.Atan2(y, x)), a - Constants.EarthRadius);
         }
 
         public static GeographicCoordinate FromArray(double[] array) => new()
