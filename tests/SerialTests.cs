@@ -22,6 +22,8 @@ namespace TalsaTor.Tests
             var device = PortManager.GetManager(settings).Create(settings);
             Assert.False(device.Open());
             Assert.False(device.IsOpen);
+            // what cannot be sent is not taken as sent
+            Assert.ThrowsAny<System.Exception>(() => device.Write(new byte[] { 1 }));
         }
     }
 }

@@ -186,12 +186,14 @@ namespace PrideLix.Serial.Devices
 				// Begin sending the data to the remote device.  
 				m_socket.BeginSend(data, 0, data.Length, 0, SendCallback, m_socket);
 				// Blocks the caller until the send callback signals or Timeout elapses; a timeout
-				// is not reported, and the wait result is ignored.
-				m_sendDone.WaitOne(Timeout);
+				// is thrown to the caller, as a failed send is.
+				if (!m_sendDone.WaitOne(Timeout))
+					throw new TimeoutException($"TcpDevice.Write: sending to {Address}:{Port} timed out");
 			}
 			catch (Exception ex)
 			{
 				Trace.TraceError("TcpDevice.Write: Error sending data to {0}:{1}\r\n{2}", Address, Port, ex);
+				throw;
 			}
 		}
 
