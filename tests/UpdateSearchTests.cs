@@ -89,14 +89,15 @@ namespace TalsaTor.Tests
             return listener;
         }
 
-        static byte[] Zip(string name, byte[] content)
+        static byte[] Zip(string name, byte[] content, string alsoAs = null)
         {
             var stream = new MemoryStream();
             using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(stream))
-            {
-                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry(name));
-                zip.Write(content, 0, content.Length);
-            }
+                foreach (var entry in new[] { name, alsoAs }.Where(x => x != null))
+                {
+                    zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry(entry));
+                    zip.Write(content, 0, content.Length);
+                }
             return stream.ToArray();
         }
 
@@ -190,7 +191,7 @@ namespace TalsaTor.Tests
             var staging = PluginImporter.PluginStaging;
             var package = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".tnpz");
             File.WriteAllBytes(package, Zip("Trails.Plugins.xml", Encoding.UTF8.GetBytes(
-                $@"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Trails"" Type=""Trails.TrailsPlugin"" Assembly=""Trails"" /></Plugins>")));
+                $@"<Plugins xmlns=""http://PrideLix.ca/TalsaTor/Configuration""><Plugin Name=""Trails"" Type=""Trails.TrailsPlugin"" Assembly=""Trails"" /></Plugins>"), "readme.txt"));
             try
             {
                 // Main menu ▸ Import ▸ Install plugin (or opening the file), with the shipped plugin.
@@ -198,8 +199,10 @@ namespace TalsaTor.Tests
                 data.AddRange(Data.Configuration.Current.Plugins.Where(x => x.Type == "TalsaTor.Update.PluginImporter"));
                 m_controller.Execute(new LoadPlugins(data));
                 m_controller.PluginManager.GetPlugins<IImportPlugin>().Single().Import(m_controller, package);
+                // installed again before the restart: the staged copy is replaced
+                m_controller.PluginManager.GetPlugins<IImportPlugin>().Single().Import(m_controller, package);
 
-                Assert.Equal(new[] { "Restart Plugin ready to install.\r\nRestart now?" }, m_ui.Messages);
+                Assert.Equal(Enumerable.Repeat("Restart Plugin ready to install.\r\nRestart now?", 2), m_ui.Messages);
                 Assert.True(Directory.Exists(Path.Combine(staging, Path.GetFileNameWithoutExtension(package))));
                 Assert.Equal("Trails", Data.Configuration.Current.Plugins.Single(x => x.Type == "Trails.TrailsPlugin").Assembly);
             }

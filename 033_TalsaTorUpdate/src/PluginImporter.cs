@@ -75,6 +75,7 @@ namespace TalsaTor.Update
             {
                 String destinationPath = Path.Combine(destinationDirectory , Path.GetFileNameWithoutExtension(sourcePath));                
                 Trace.TraceVerbose("PluginImporter.CopyToStaging: unzip \"{0}\" to \"{1}\"" , sourcePath , destinationPath);
+                if(Directory.Exists(destinationPath)) Directory.Delete(destinationPath , true);
                 if(!Directory.Exists(destinationPath)) Directory.CreateDirectory(destinationPath);
                 ZipFile.ExtractToDirectory(sourcePath , destinationPath);
                 Configuration.Current.Plugins.ImportPluginsData(destinationPath);
