@@ -25,7 +25,6 @@ namespace TalsaTor.Controls
     /// </summary>
     public partial class MapControl : UserControl, IControllable, IControl, ISynchronizeInvoke, IMapView, INotifyPropertyChanged, IHaveInput, IHasNavigator
     {
-        private readonly KeysConverter m_kc = new KeysConverter();
         private IMapControl m_innerMapControl = null;
         private IMap m_map = null;
         private Coordinate m_current_projected_pos;

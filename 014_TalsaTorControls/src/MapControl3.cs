@@ -29,7 +29,6 @@ namespace TalsaTor.Controls
     {
         private IMapControl m_wpfMapControl;
         private IMap m_map;
-        private readonly System.Windows.Forms.KeysConverter m_kc = new System.Windows.Forms.KeysConverter();
         private TalsaTor.Geographic.Coordinate m_current_projected_pos;
         private string m_status;
 
