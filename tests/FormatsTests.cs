@@ -216,7 +216,7 @@ namespace TalsaTor.Tests
             var linking = (FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Write("link.kml", string.Format(KML, "Document").Replace("<name>Doc</name>", link))));
             Assert.Equal(3, linking.Data.Collection.Count);
 
-            // fill turned off: the lake keeps its colour for no fill
+            // fill turned off while a colour is set: the lake gets no fill
             var hollow = (FeaturesLayer)Assert.Single(Import(new ImportKmlFile(), Write("hollow.kml", string.Format(KML, "Document").Replace("<fill>1</fill>", "<fill>0</fill>"))));
             Assert.False(Named(hollow, "Lake").Style is StyleGroup group && group.Collection.OfType<SolidFillStyle>().Any());
 
